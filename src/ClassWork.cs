@@ -5,9 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using CommonCustomControlLib;
-using CommonCustomControlLib.XCustomControls;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.CustomControls.Video;
 using CommonLib;
 using CommonLib.Control;
 using CommonLib.Channels;

@@ -10,9 +10,7 @@ using CommonCustomControlLib.CustomControls;
 using CommonMessageForms;
 
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.CustomControls.Map;
-using CommonCustomControlLib.FunctionSet;
-using EventViewMan;
+using Dele_EventlogBackup = DllEventViewMan.EventViewMan.Dele_EventlogBackup;
 using ReportLib;
 
 namespace DllEventViewMan

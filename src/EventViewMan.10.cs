@@ -8,17 +8,12 @@ using System.Linq;
 using System.Media;
 using CommonCustomControlLib;
 using CommonLib;
-using CommonLib.Attribute;
 using CommonLib.Control;
-using EmergencyCall;
-using SCCommonModuleLib;
-using Schematic;
 using XScreenCtrl;
 using XTile;
 using System.Diagnostics.Eventing.Reader;
 using ReportLib;
 using XmlLib;
-using EventLib;
 using DllGoogleMapViewerMan;
 
 namespace DllEventViewMan

@@ -6,14 +6,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.CustomTreeView;
 using CommonLib;
 using CommonLib.Control;
-using CommonLib.PlaybackHandle;
 using CommonMessageForms;
 using CommonModuleLib;
-using DllEventViewMan.ContextMenu;
-using DllEventViewMan.UserControls;
 using DllGoogleMapViewerMan;
 using ReportLib;
 

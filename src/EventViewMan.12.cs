@@ -11,41 +11,14 @@ using System.Xml.Linq;
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.CustomControlVideoPlayer;
-using CommonCustomControlLib.CustomCustomPTZ;
-using CommonCustomControlLib.CustomGISMap;
-using CommonCustomControlLib.CustomGISMap.ConstructorData;
-using CommonCustomControlLib.CustomGISMap.FigureData;
-using CommonCustomControlLib.CustomGISMap.XML;
-using CommonCustomControlLib.CustomGlobalEventListener;
-using CommonCustomControlLib.CustomGlobalMouseEventListener;
-using CommonCustomControlLib.CustomLogReport;
-using CommonCustomControlLib.CustomSequencePlayback;
-using CommonCustomControlLib.CustomSideMenu;
-using CommonCustomControlLib.CustomTreeView;
-using CommonCustomControlLib.CustomViewBase;
-using CommonCustomControlLib.CustomIVPTool.Tools.LCD;
-using CommonCustomControlLib.CustomIVPTool;
-using CommonCustomControlLib.CustomIVPTool.Tools.Etc;
 
 using CommonLib;
 using CommonLib.Channels;
-using CommonLib.Condition;
 using CommonLib.Control;
-using CommonLib.Message;
-using CommonLib.Message.Server;
-using CommonMenuControlLib.CustomMenuStrip;
-using CommonLib.GisMap;
-using Microsoft.Miscellaneous.COMMON_PROTOCOL;
 
-using PACKET_FLAG = CommonLib.PACKET_FLAG;
 using SYSTEM_TIME = CommonLib.SYSTEM_TIME;
-using BrightIdeasSoftware;
-using CommonCustomControlLib.CustomIVPTool.Tools.Retail;
 using DllGoogleMapViewerMan;
-using CommonCustomControlLib.CustomReportViewer;
 using CustomControls;
-using DllEventViewMan.Dialogs;
 
 namespace DllEventViewMan
 {

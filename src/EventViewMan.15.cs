@@ -12,13 +12,10 @@ using System.Globalization;
 
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls;
-using CommonCustomControlLib.CustomControls.Complex;
 using CommonCustomControlLib.CustomControls.Event;
 using CommonLib;
 using CommonLib.Channels;
 using CommonLib.Control;
-using CommonLib.UserManagement;
-using DllGoogleMap;
 using DllGoogleMapViewerMan;
 using ReportLib;
 

@@ -7,26 +7,17 @@ using System.Xml.XPath;
 
 
 using XScreenCtrl;
-using XScreenCtrl.Media;
-using XScreenCtrl.XTileAP;
 
 using CommonLib;
-using CommonLib.Language;
 using CommonLib.Channels;
 using CommonLib.Control;
-using CommonLib.Actions;
-using CommonLib.Control.Calendar;
-using CommonLib.WndTag;
 
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls.CustomTimeLine;
 
 using CommonModuleLib;
-using CommonModuleLib.PlayerView;
 using CommonModuleLib.TimeLine;
-using CommonModuleLib.Report;
 
-using CommonModuleLib.ToolTip;
 using DllGoogleMapViewerMan;
 
 using CommonCustomControlLib.CustomDateTimePicker;
@@ -386,38 +377,38 @@ namespace DllEventViewMan
 
             for (int i = 0; i < bCategoryList.Length; i++)
             {
-                if (i < (int)CATEGORY_TYPE.ANALYTICS_MD_DETECTION)
+                if (i < (int)CommonLib.CATEGORY_TYPE.ANALYTICS_MD_DETECTION)
                 {
                     if (bCategoryList[i])
                     {
                         switch (i)
                         {
-                            case (int)CATEGORY_TYPE.PRE:
+                            case (int)CommonLib.CATEGORY_TYPE.PRE:
                                 recType |= RECORD_TYPE.PRE_ALARMONLY;
                                 recType |= RECORD_TYPE.PRE_SCHEDULE;
                                 break;
-                            case (int)CATEGORY_TYPE.ALARM_IN:
+                            case (int)CommonLib.CATEGORY_TYPE.ALARM_IN:
                                 recType |= RECORD_TYPE.ALARMIN_ONLY;
                                 break;
-                            case (int)CATEGORY_TYPE.SHOCK_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.SHOCK_DETECTION:
                                 recType |= RECORD_TYPE.SHOCKALM_ONLY;
                                 break;
-                            case (int)CATEGORY_TYPE.MOTION_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.MOTION_DETECTION:
                                 recType |= RECORD_TYPE.MD_ONLY;
                                 break;
-                            case (int)CATEGORY_TYPE.MANUALALM:
+                            case (int)CommonLib.CATEGORY_TYPE.MANUALALM:
                                 recType |= RECORD_TYPE.MANUALALM_ONLY;
                                 break;
-                            case (int)CATEGORY_TYPE.VIDEOLOSS:
+                            case (int)CommonLib.CATEGORY_TYPE.VIDEOLOSS:
                                 recType |= RECORD_TYPE.ETC_DISPLAY_VIDEOLOSS;
                                 break;
-                            case (int)CATEGORY_TYPE.ARECODER_ERROR:
+                            case (int)CommonLib.CATEGORY_TYPE.ARECODER_ERROR:
                                 recType |= RECORD_TYPE.ARECORDER_FAIL;
                                 break;
-                            case (int)CATEGORY_TYPE.AUDIO_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.AUDIO_DETECTION:
                                 recType |= RECORD_TYPE.SENSOR_ALARM;
                                 break;
-                            case (int)CATEGORY_TYPE.ALARM_OUT:
+                            case (int)CommonLib.CATEGORY_TYPE.ALARM_OUT:
                                 recType |= RECORD_TYPE.ALARM_OUT;
                                 break;
                         }
@@ -429,34 +420,34 @@ namespace DllEventViewMan
                     {
                         switch (i)
                         {
-                            case (int)CATEGORY_TYPE.ANALYTICS_MD_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_MD_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.MD_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_SECRET_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_SECRET_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.SD_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_THEFT_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_THEFT_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.TD_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_LDFD_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_LDFD_DETECTION:
                                 // Line detection asks for both start and end events. The other
                                 // analytics categories ask only for the start.
                                 ivEvtType |= IV_EVENT_TYPE.LDFD_START;
                                 ivEvtType |= IV_EVENT_TYPE.LDFD_END;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_IA_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_IA_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.IA_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_DEFOCUS_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_DEFOCUS_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.DEFOCUS_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_LINE_CROSSING_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_LINE_CROSSING_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.CROSSING_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_RD_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_RD_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.RD_START;
                                 break;
-                            case (int)CATEGORY_TYPE.ANALYTICS_VDA_DETECTION:
+                            case (int)CommonLib.CATEGORY_TYPE.ANALYTICS_VDA_DETECTION:
                                 ivEvtType |= IV_EVENT_TYPE.IV_MD_START;
                                 break;
                         }

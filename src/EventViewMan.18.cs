@@ -8,32 +8,14 @@ using DllGoogleMapViewerMan;
 using System.Threading;
 using CommonMessageForms;
 using CommonCustomControlLib.CustomControls.CustomTimeLine;
-using CommonCustomControlLib.CustomControls.Control;
-using CommonCustomControlLib.Common;
 using CommonCustomControlLib.CustomControls;
-using DllEventViewMan.Lists.Recv;
-using DllEventViewMan.Device;
-using DllEventViewMan.Lists;
-using DllEventViewMan.Recv;
-using CommonCustomControlLib.CustomControls.DialogForms;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.CustomControls.Template;
 using ReportLib;
-using CommonCustomControlLib.CustomControls.Tile;
-using CommonCustomControlLib.CustomControls.Menu;
 using CommonLib.Channels;
-using CommonLib.Lists.Logs;
 using CommonMenuControlLib;
-using CommonCustomControlLib.CustomControls.Report;
 using CommonLib.Control;
-using CommonLib.Enum;
-using CommonLib.Lists;
-using DllEventViewMan.Lists.Objlist;
-using DllEventViewMan.Tree;
-using DllEventViewMan.UI;
 using Microsoft.Win32;
 using DllEventViewMan.Properties;
-using CommonCustomControlLib.CustomControls.Tree;
 using XTile;
 
 namespace DllEventViewMan
@@ -69,7 +51,6 @@ namespace DllEventViewMan
 
         #region Delegate
 
-        public delegate void DelegateEnabledRepeatBtn(bool bEanbled);
         public delegate void DelegateSetText();
         public delegate void DelePlayBackUIEnable(bool bEnable);
         public delegate void DeleSearchFailMessagePopUp();
@@ -80,9 +61,7 @@ namespace DllEventViewMan
 
         #region delegate functions
 
-        private delegate void DeleUIEnable();
 
-        private delegate void DeleBtnUIEnable();
         private delegate void Dele_Request(RequestObj obj);
         private delegate void Dele_Integer(int cmd);
         private delegate void DeleSetConfirmText(CommonLib.Control.Log _log, ref DataListViewEx EventList);
@@ -93,10 +72,7 @@ namespace DllEventViewMan
         private delegate void Dele_MediaControl(CommonLib.MEDIA_CONTROL MediaControlType, int speed, CommonLib.SYSTEM_TIME time);
         private delegate void Dele_Color(List<int> lst);
         private delegate void Dele_GoogleSeqPlayValue(string strTotal, string strCurrentRowIndex);
-        private delegate void Dele_FindMapIcon(Guid nSourceUID, Guid nUID);
         private delegate void Dele_UID(Guid uid);
-        private delegate void DeleReceiveSearchOverlapTrackID(CommonLib.Control.SearchOverlapTrack lstTrackID);
-        private delegate void DeleRequestOverlapTrackID(List<CommonLib.Channels.Recorder> selectedDevList);
         #endregion
         /// <summary>
         /// Sets a backup.

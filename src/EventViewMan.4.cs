@@ -9,14 +9,9 @@ using System.Windows.Forms.Integration;
 
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.GIS;
 using CommonLib;
 using CommonLib.Channels;
 using CommonLib.Control;
-using CommonLib.Data;
-using CommonLib.UiDef;
-using CommonLib.Utils;
-using CommonLib.winform;
 using CommonMenuControlLib;
 using CommonModuleLib;
 using DllEventViewMan.Properties;

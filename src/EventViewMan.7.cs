@@ -6,45 +6,22 @@ using System.Threading;
 
 using CommonLib;
 using CommonLib.Channels;
-using CommonLib.Channels.EventConfig;
 using CommonLib.Control;
-using CommonLib.Util;
 using CommonCustomControlLib;
-using CommonCustomControlLib.Data.Structure;
 using CommonCustomControlLib.CustomControls;
-using CommonCustomControlLib.CustomControls.TimeLine;
-using CommonCustomControlLib.CustomControls.XButton;
-using CommonCustomControlLib.CustomControls.ToolBar;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonCustomControlLib.DataConverter;
-using CommonCustomControlLib.Data.Dialog;
-using CommonCustomControlLib.Data.Search;
-using CommonCustomControlLib.Data.ListView;
-using CommonCustomControlLib.Data.Extern.ListView;
-using CommonCustomControlLib.UI.Views;
-using CommonCustomControlLib.Data.Extern.Grid;
-using CommonCustomControlLib.SubForm.ChannelStatus;
-using CommonCustomControlLib.SubForm.Timeline;
 using System.Windows.Forms.Integration;
 using DllGoogleMapViewerMan;
 
-using CommonCustomControlLib.CustomForm;
 
 using XScreenCtrl;
-using XScreenCtrl.Info;
 
 using CommonModuleLib;
 using XmlLib;
 using win = System.Windows;
 using CommonMessageForms;
 using DllGoogleMapViewerMan.Common;
-using CommonCustomControlLib.Data.Extern.Grid.Layout;
-using CommonMenuControlLib.Data;
-using CommonMenuControlLib.ChildForm;
-using CommonMenuControlLib.UI.Controls.Data;
-using CommonCustomControlLib.Data.Extern.Grid.View;
 using ReportLib;
-using DllGoogleMapViewerMan.Common.GmapData.View;
 using TimeZoneInfo = CommonLib.TimeZoneInfo2;
 
 namespace DllEventViewMan

@@ -5,6 +5,7 @@ namespace DllEventViewMan
     using CommonLib;
     using CommonLib.Channels;
     using CommonLib.Control;
+    using IManager = CommonLib.IManager;
     using CommonMenuControlLib;
     using DllGoogleMapViewerMan.Common;
     using ReportLib;

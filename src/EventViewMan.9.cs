@@ -6,25 +6,15 @@ using System.Xml.Serialization;
 
 using CommonLib;
 using CommonLib.Control;
+using IManager = CommonLib.IManager;
 using CommonModuleLib;
 using CommonMenuControlLib;
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls;
 using CommonCustomControlLib.CustomControls.Event;
-using CommonLib.Event;
-using CommonLib.Manager;
 using CommonLib.Channels;
-using CommonLib.Channels.BaseDevice;
-using CommonLib.Message;
-using CommonLib.Control.Channel;
-using CommonLib.Functional;
-using CommonLib.Control.Schedule;
-using CommonLib.Control.LayoutTreeInfo;
-using CommonLib.Control.SearchFilter;
-using CommonLib.Control.PtzPreset;
 
 using XScreenCtrl;
-using XScreenCtrl.Class.Event;
 using CommonMessageForms;
 using ReportLib;
 using System.Linq;

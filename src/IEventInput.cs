@@ -1,14 +1,7 @@
-using CommonCustomControlLib.CustomControls.Template;
 using CommonLib;
 using CommonLib.Channels;
 using CommonLib.Control;
-using CommonLib.Enum;
-using CommonLib.Events;
 using CommonLib.IManager;
-using CommonLib.Lists;
-using CommonLib.Lists.Logs;
-using DllEventViewMan.Device;
-using DllEventViewMan.Device.Media;
 using DllEventViewMan.Properties;
 using Microsoft.Win32;
 using System;

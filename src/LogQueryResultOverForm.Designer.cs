@@ -43,7 +43,7 @@ namespace DllEventViewMan
             this.m_lblRealStartTime = new System.Windows.Forms.Label();
             this.m_lblRealEndTime = new System.Windows.Forms.Label();
             this.m_lblRetrySearch = new System.Windows.Forms.Label();
-            this.m_btnOK = new CommonCustomControlLib.CustomTextButtonEx();
+            this.m_btnOK = new DllEventViewMan.CustomTextButtonEx();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.FormHeader.SuspendLayout();
             this.FormBody.SuspendLayout();

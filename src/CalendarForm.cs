@@ -1,0 +1,50 @@
+// Own type missing from the first commit, written from how EventViewMan uses it (CalForm/EndCalForm, 5.cs:548,
+// 6.cs:687, 9.cs:544): a borderless pop-up month calendar that reports the picked date as a "yyyy-MM-dd" string.
+using System;
+using System.Windows.Forms;
+
+namespace DllEventViewMan.CustomCalendarControl
+{
+    public class CustomCalendar : MonthCalendar
+    {
+        public event EventHandler CalendarEvent;
+
+        protected override void OnDateSelected(DateRangeEventArgs drevent)
+        {
+            base.OnDateSelected(drevent);
+            CalendarEvent?.Invoke(drevent.Start.ToString("yyyy-MM-dd"), EventArgs.Empty);
+        }
+    }
+
+    public class CalendarForm : Form
+    {
+        public CustomCalendar m_calendar = new CustomCalendar();
+        public bool IsOpenedCalendar;
+
+        public CalendarForm()
+        {
+            FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
+            ShowInTaskbar = false;
+            TopMost = true;
+            AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            m_calendar.MaxSelectionCount = 1;
+            m_calendar.DateSelected += (s, e) => HideCalendar();
+            Deactivate += (s, e) => HideCalendar();
+            Controls.Add(m_calendar);
+        }
+
+        // The form lives as long as the viewer, so the "today" mark is refreshed each time it opens.
+        public void SetCalendarText()
+        {
+            m_calendar.TodayDate = DateTime.Today;
+        }
+
+        private void HideCalendar()
+        {
+            IsOpenedCalendar = false;
+            Hide();
+        }
+    }
+}

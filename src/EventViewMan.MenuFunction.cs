@@ -1,0 +1,13 @@
+// Handler missing from the first commit: Res_ShowViewer (6.cs:726) detaches it from m_xScreen.OnNotifyMenuFunction
+// (XScreenCtrl.NotifyMenuFunction). The event viewer offers no menu on its player screen, so it does nothing.
+using System;
+
+namespace DllEventViewMan
+{
+    public partial class EventViewMan
+    {
+        private void m_xScreen_OnNotifyMenuFunction(object sender, EventArgs args)
+        {
+        }
+    }
+}

@@ -1,0 +1,160 @@
+// Stand-in for the maker's CommonCustomControlLib library (not available): the event list grid, written from how src uses it.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using CommonLib;
+using CommonLib.Control;
+using CommonCustomControlLib.CustomControls.Event;
+
+namespace CommonCustomControlLib
+{
+    // A grid of event rows; each row's Tag is the EventLogTagObj it shows.
+    public class DataListViewEx : DataGridView
+    {
+        public interface DataListViewExInterface { }
+        public enum DATALISTVIEW_STYLE { SINGLE_COLORLINE }
+
+        public DATALISTVIEW_STYLE DataListViewStyle;
+        public DATE_FORMAT_TYPE DateFormatType;
+        public TIME_FORMAT_TYPE TimeFormatType;
+        public bool AbleSelectEmptyCell, IsAbleSelect = true, UseColumnSelectForm, ScrollLock;
+        public List<int> m_lstChoiceSelect = new List<int>();
+        bool m_bFederation;
+        bool m_bChoiceSelect;
+
+        public event EventHandler ListItemDoubleClick;
+        public event EventHandler ListItemCallInstantViewer;
+        public event EventHandler EventTypeNofication;
+
+        public DataListViewEx()
+        {
+            AllowUserToAddRows = false;
+            AllowUserToDeleteRows = false;
+            ReadOnly = true;
+            RowHeadersVisible = false;
+            MultiSelect = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            CellFormatting += FormatCell;
+            CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) ListItemDoubleClick?.Invoke(this, EventArgs.Empty); };
+            CellClick += (s, e) => { if (e.RowIndex >= 0) EventTypeNofication?.Invoke(this, EventArgs.Empty); };
+            KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && SelectedTag != null) { e.Handled = true; ListItemCallInstantViewer?.Invoke(this, EventArgs.Empty); } };
+            SelectionChanged += (s, e) =>
+            {
+                if (!IsAbleSelect) { ClearSelection(); return; }
+                if (!m_bChoiceSelect) return;
+                m_lstChoiceSelect.Clear();
+                foreach (DataGridViewRow row in SelectedRows) m_lstChoiceSelect.Add(row.Index);
+                m_lstChoiceSelect.Sort();
+            };
+        }
+
+        public bool IsAbleChoiceSelect { get { return m_bChoiceSelect; } set { m_bChoiceSelect = value; MultiSelect = value; } }
+        public float FontSize { get { return Font.Size; } set { Font = new Font(Font.FontFamily, value); } }
+        public int ItemHeight { get { return RowTemplate.Height; } set { RowTemplate.Height = value; } }
+        public object SelectedTag { get { return SelectedRows.Count > 0 ? SelectedRows[0].Tag : null; } }
+
+        public void InsertTextBoxColumn(string strHeader, int nWidth, bool bVisible) { AddColumn(new DataGridViewTextBoxColumn(), strHeader, nWidth, bVisible); }
+        public void InsertImageBoxColumn(string strHeader, int nWidth, bool bVisible) { AddColumn(new DataGridViewTextBoxColumn(), strHeader, nWidth, bVisible); }
+        public void EndInsertColumn() { ApplyFederation(); }
+
+        void AddColumn(DataGridViewColumn col, string strHeader, int nWidth, bool bVisible)
+        {
+            col.Name = "COLUMN_" + Columns.Count;
+            col.HeaderText = strHeader;
+            col.Width = nWidth;
+            col.Visible = bVisible;
+            col.SortMode = DataGridViewColumnSortMode.NotSortable;
+            Columns.Add(col);
+        }
+
+        // Sets the headers in order, creating the columns a list does not have yet.
+        public void Update_Language(List<string> lstColumns)
+        {
+            for (int i = 0; i < lstColumns.Count; i++)
+            {
+                if (i >= Columns.Count) InsertTextBoxColumn(lstColumns[i], 100, true);
+                Columns[i].HeaderText = lstColumns[i];
+            }
+            ApplyFederation();
+        }
+
+        // The system column (1) is shown only for a federation.
+        public void SetFederationConfiguration(bool bFederation) { m_bFederation = bFederation; ApplyFederation(); }
+        void ApplyFederation() { if (Columns.Count > 1) Columns[1].Visible = m_bFederation; }
+
+        public int GetColumnCount() { return Columns.Count; }
+        public string GetColumnHeaderTag(int nCol) { return Columns[nCol].Name; }
+        public int GetColumnWidth(int nCol) { return Columns[nCol].Width; }
+        public DataGridViewRow GetRowByIndex(int nRow) { return Rows[nRow]; }
+        public object GetTagByStringIndex(int nRow) { return nRow >= 0 && nRow < Rows.Count ? Rows[nRow].Tag : null; }
+        public void SelectAllRows() { if (MultiSelect) SelectAll(); }
+        public void Clear() { Rows.Clear(); m_lstChoiceSelect.Clear(); }
+
+        public void Insert(object[] cells, EventLogTagObj tag, bool bLast, Color textColor) { AddRow(Rows.Count, cells, tag, textColor); }
+
+        internal void AddRow(int nIndex, object[] cells, EventLogTagObj tag, Color textColor)
+        {
+            while (Columns.Count < cells.Length) InsertTextBoxColumn("", 100, true);
+            Rows.Insert(nIndex, cells);
+            DataGridViewRow row = Rows[nIndex];
+            row.Tag = tag;
+            row.DefaultCellStyle.ForeColor = textColor;
+            if (!ScrollLock && IsHandleCreated && DisplayedRowCount(false) > 0) FirstDisplayedScrollingRowIndex = nIndex;
+        }
+
+        // Times show in the list's date and time formats, log types as their event names.
+        void FormatCell(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.Value is LOG_TYPE)
+            {
+                EventInfo info = DataCenter.GetInstance().EvtTable.Get((LOG_TYPE)e.Value);
+                e.Value = info != null ? info.m_strName : e.Value.ToString();
+                e.FormattingApplied = true;
+            }
+            if (!(e.Value is DateTime)) return;
+            DateTime t = (DateTime)e.Value;
+            e.FormattingApplied = true;
+            if (t == DateTime.MinValue) { e.Value = ""; return; }
+            string date = DateFormatType == DATE_FORMAT_TYPE.DATE_FORMAT_YYYYMMDD_DOT ? "yyyy.MM.dd" : DateFormatType == DATE_FORMAT_TYPE.DATE_FORMAT_MMDDYY ? "MM/dd/yyyy" : "yyyy-MM-dd";
+            string time = TimeFormatType == TIME_FORMAT_TYPE.TIME_FORMAT_AM_HHMMSS ? "HH:mm:ss" : "hh:mm:ss tt";
+            e.Value = t.ToString(date + " " + time);
+        }
+
+        public void SetRowColor(Color color, List<int> lstRow)
+        {
+            foreach (int n in lstRow) if (n >= 0 && n < Rows.Count) Rows[n].DefaultCellStyle.BackColor = color;
+        }
+
+        public void ResetRowColor()
+        {
+            foreach (DataGridViewRow row in Rows) row.DefaultCellStyle.BackColor = Color.Empty;
+        }
+
+        // Applies a confirmation to the row of the same log; the given tag gets the row's confirm count.
+        public bool Update(DataListViewExInterface item)
+        {
+            EventLogTagObj src = item as EventLogTagObj;
+            if (src == null) return false;
+            foreach (DataGridViewRow row in Rows)
+            {
+                EventLogTagObj tag = row.Tag as EventLogTagObj;
+                if (tag == null || tag.LogUid != src.LogUid) continue;
+                tag.m_strStatus = src.m_strStatus;
+                tag.m_strStatusText = src.m_strStatusText;
+                tag.m_strUser = src.m_strUser;
+                tag.DtConfirmTime = src.DtConfirmTime;
+                tag.m_strConFirmDescription = src.m_strConFirmDescription;
+                if (src.m_strKeyword != null) tag.m_strKeyword = src.m_strKeyword;
+                src.nConfirmCount = ++tag.nConfirmCount;
+                src.m_nType = tag.m_nType;
+                if (tag.CurrentLog != null) { tag.CurrentLog.m_nStatus = CONFIRM_STATUS.CONFIRMED; tag.CurrentLog.m_tConfirmTime = src.DtConfirmTime; }
+                int[] cols = { 2, 6, 9, 10, 11 };
+                object[] values = { tag.m_strStatusText, tag.m_strUser, tag.DtConfirmTime, tag.m_strConFirmDescription, tag.m_strKeyword };
+                for (int i = 0; i < cols.Length; i++) if (cols[i] < Columns.Count) row.Cells[cols[i]].Value = values[i];
+                return true;
+            }
+            return false;
+        }
+    }
+}

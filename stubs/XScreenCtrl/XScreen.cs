@@ -1,0 +1,243 @@
+// Stand-in for the maker's XScreenCtrl player library (not available; the real one is a video renderer): a plain
+// control whose tile shows, as text, the camera and the play time. Open/close requests go to the form holding the
+// screen (its IBaseMan.Request); the answers come back through OnResponse. A double-click on the tile asks the form to
+// pause/resume (DeleTilePlayBackCtrl), a right-click raises OnNotifyMenuFunction. Written from how src uses it.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using CommonLib;
+using CommonLib.Control;
+using CommonLib.IManager;
+using XTile;
+
+namespace XScreenCtrl
+{
+    public delegate void NotifyPlaybackTime(object sender, PlaybackEventArgs args);
+
+    public delegate void NotifySelectedTile(object sender, TileEventArgs args);
+
+    public delegate void NotifyMenuFunction(object sender, EventArgs args);
+
+    public class PlaybackEventArgs : EventArgs
+    {
+        public SYSTEM_TIME m_tRecTime;
+    }
+
+    public class TileEventArgs : EventArgs
+    {
+        public TileStatus Status;
+    }
+
+    public class XScreen : Control
+    {
+        public delegate void ReqTilePlaybackCtrl(Tile tile, PLAYBACK_CONTROL nCtrl);
+
+        public event NotifyPlaybackTime OnNotifyPlaybackTime;
+        public event NotifySelectedTile OnNotifySelectedTileStatus;
+        public event NotifyMenuFunction OnNotifyMenuFunction;
+        public ReqTilePlaybackCtrl DeleTilePlayBackCtrl;
+
+        public uint nScreenID;
+        public bool bParentFormClosing;
+
+        private readonly Tile m_Tile = new Tile();
+        private readonly Timer m_PlayTimer = new Timer();
+        private MediaReq m_OpenReq;
+        private DateTime m_tPlayTime;
+        private int m_nSpeed = 1;
+        private bool m_bPaused;
+        private bool m_bPlaybackActive;
+        private string m_strTimeFormat = "yyyy-MM-dd HH:mm:ss";
+
+        public XScreen()
+        {
+            BackColor = Color.Black;
+            m_Tile.Dock = DockStyle.Fill;
+            m_Tile.Click += (s, e) => OnNotifySelectedTileStatus?.Invoke(this, new TileEventArgs { Status = m_Tile.Status });
+            m_Tile.DoubleClick += (s, e) => { if (m_Tile.bMediaOpen) DeleTilePlayBackCtrl?.Invoke(m_Tile, m_bPaused ? PLAYBACK_CONTROL.RESUME : PLAYBACK_CONTROL.PAUSE); };
+            m_Tile.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) OnNotifyMenuFunction?.Invoke(this, EventArgs.Empty); };
+            Controls.Add(m_Tile);
+            m_PlayTimer.Interval = 250;
+            m_PlayTimer.Tick += PlayTimer_Tick;
+        }
+
+        public void SetParam(int nDisplayOSD, DATE_FORMAT_TYPE nDateFormat, TIME_FORMAT_TYPE nTimeFormat, bool bViewCamName2, bool bKeepAspectRatio,
+            int nEventSingleMode, int nUseLowVideoUID, int nFullDecChannel, int nDeblockingChannel, int nReserved, bool bReserved)
+        {
+            m_strTimeFormat = (nDateFormat == DATE_FORMAT_TYPE.DATE_FORMAT_MMDDYY ? "MM/dd/yyyy" : nDateFormat == DATE_FORMAT_TYPE.DATE_FORMAT_YYYYMMDD_DOT ? "yyyy.MM.dd" : "yyyy-MM-dd")
+                + (nTimeFormat == TIME_FORMAT_TYPE.TIME_FORMAT_AM_HHMMSS ? " HH:mm:ss" : " tt hh:mm:ss");
+            ShowTile();
+        }
+
+        public TileStatus GetSelectedTileStatus()
+        {
+            return m_Tile.Status;
+        }
+
+        public int MediaOpen_FromSelectedTile(ref List<MediaReq> lstMediaReq)
+        {
+            return SendMediaRequest(REQ_TYPE.REQ_MEDIA_OPEN, lstMediaReq.Count > 0 ? lstMediaReq[0] : null);
+        }
+
+        public int MediaOpen_FromEmptyTile(ref List<MediaReq> lstMediaReq, bool bSelectTile, bool bFullScreen)
+        {
+            return MediaOpen_FromSelectedTile(ref lstMediaReq);
+        }
+
+        public void MediaClose_AllTiles(bool bWait)
+        {
+            if (!m_Tile.bMediaOpen)
+                return;
+            MediaReq req = m_OpenReq;
+            CloseTile();
+            if (!bParentFormClosing)
+                SendMediaRequest(REQ_TYPE.REQ_MEDIA_CLOSE, req);
+        }
+
+        public void MediaControl_SelectedTile(MEDIA_CONTROL nControl, int nSpeed, SYSTEM_TIME tTime, int nTrackID = 0)
+        {
+            if (!m_Tile.bMediaOpen)
+                return;
+            if (tTime.wYear > 1970)
+                m_tPlayTime = tTime.ToDateTime();
+            if (nControl == MEDIA_CONTROL.PAUSE || nControl == MEDIA_CONTROL.REQ_MEDIA_STOP || nControl == MEDIA_CONTROL.MOVE2LIVE)
+                m_bPaused = true;
+            else
+            {
+                m_bPaused = false;
+                if (nSpeed != 0)
+                    m_nSpeed = nSpeed;
+            }
+            UpdateTimer();
+            ShowTile();
+        }
+
+        public void SetSelecteTilePlaybackActivate(bool bActivate)
+        {
+            m_bPlaybackActive = bActivate;
+            UpdateTimer();
+        }
+
+        public void SetDigitalZoom_SelectedTile(bool bZoomOn, bool bReserved, ref float fZoomRatio)
+        {
+            if (!bZoomOn || fZoomRatio < 1f)
+                fZoomRatio = 1f;
+            m_Tile.Status.m_fDzRatio = fZoomRatio;
+            ShowTile();
+        }
+
+        public void OnResponse(RequestObj ResObj)
+        {
+            MediaReq req = ResObj.m_lstData.Count > 0 ? ResObj.m_lstData[0] as MediaReq : null;
+            if (req == null || req.m_nScreenID != nScreenID)
+                return;
+            if (ResObj.m_nCommand == REQ_TYPE.RES_MEDIA_OPEN)
+            {
+                if (ResObj.m_nResCode != RES_CODE.NONE)
+                {
+                    CloseTile();
+                    m_Tile.Status.m_bNoData = true;
+                    m_Tile.Text = "No recording: " + CameraName(req.Uuid);
+                    return;
+                }
+                m_OpenReq = req;
+                m_Tile.Status.m_bMediaOpen = true;
+                m_Tile.Status.m_bNoData = false;
+                m_Tile.Status.m_CamUuid = req.Uuid;
+                m_Tile.Status.m_DeviceUuid = req.ParentUuid;
+                m_tPlayTime = req.m_lstTime.Count > 0 && req.m_lstTime[0].m_tStart.wYear > 1970 ? req.m_lstTime[0].m_tStart.ToDateTime() : DateTime.Now;
+                m_nSpeed = 1;
+                m_bPaused = false;
+                m_bPlaybackActive = true;
+                UpdateTimer();
+                ShowTile();
+            }
+            else if (ResObj.m_nCommand == REQ_TYPE.RES_MEDIA_CLOSE && ReferenceEquals(req, m_OpenReq))
+                CloseTile();
+        }
+
+        public void OnEvent(EventObj EvtObj)
+        {
+            if (EvtObj.m_nCommand == EVENT_TYPE.ON_Update_DB_Command && EvtObj.m_nSubCommand == SUB_EVENT_TYPE.ON_ALL_LIVEMEDIA_CLOSE)
+                CloseTile();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                m_PlayTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private int SendMediaRequest(REQ_TYPE nCommand, MediaReq req)
+        {
+            IBaseMan man = FindForm() as IBaseMan;
+            if (req == null || man == null)
+                return -1;
+            RequestObj ReqObj = new RequestObj();
+            ReqObj.m_nCommand = nCommand;
+            ReqObj.m_nScreenID = req.m_nScreenID;
+            ReqObj.m_lstData.Add(req);
+            if (nCommand == REQ_TYPE.REQ_MEDIA_OPEN)
+                m_Tile.Text = "Opening " + CameraName(req.Uuid) + " ...";
+            return man.Request(ref ReqObj);
+        }
+
+        private void CloseTile()
+        {
+            m_OpenReq = null;
+            m_Tile.Status = new TileStatus();
+            m_PlayTimer.Stop();
+            m_Tile.Text = "";
+        }
+
+        private void UpdateTimer()
+        {
+            if (m_Tile.bMediaOpen && m_bPlaybackActive && !m_bPaused)
+                m_PlayTimer.Start();
+            else
+                m_PlayTimer.Stop();
+        }
+
+        private void PlayTimer_Tick(object sender, EventArgs e)
+        {
+            m_tPlayTime = m_tPlayTime.AddMilliseconds(m_PlayTimer.Interval * m_nSpeed);
+            ShowTile();
+            OnNotifyPlaybackTime?.Invoke(this, new PlaybackEventArgs { m_tRecTime = new SYSTEM_TIME(m_tPlayTime) });
+        }
+
+        private void ShowTile()
+        {
+            if (!m_Tile.bMediaOpen)
+                return;
+            string state = m_bPaused ? "Paused" : string.Format("x{0}", m_nSpeed);
+            m_Tile.Text = string.Format("{0}\n{1}\n{2}  zoom {3:0.0}", CameraName(m_OpenReq.Uuid), m_tPlayTime.ToString(m_strTimeFormat), state, m_Tile.Status.m_fDzRatio);
+        }
+
+        private static string CameraName(Guid uuid)
+        {
+            BaseUnit unit = DataCenter.GetInstance().GetChannel(uuid);
+            return unit != null ? unit.Name : uuid.ToString();
+        }
+    }
+}
+
+namespace XTile
+{
+    public class Tile : Label
+    {
+        public TileStatus Status = new TileStatus();
+
+        public Tile()
+        {
+            ForeColor = Color.White;
+            TextAlign = ContentAlignment.MiddleCenter;
+        }
+
+        public bool bMediaOpen
+        {
+            get { return Status.m_bMediaOpen; }
+        }
+    }
+}

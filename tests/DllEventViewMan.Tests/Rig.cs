@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DllEventViewMan;
+using StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DllEventViewMan.Tests
+{
+    /// <summary>The form and the stand-in shell joined in-process as the example host joins them.</summary>
+    public sealed class Rig : IDisposable
+    {
+        public readonly ShellStandIn Shell;
+        public readonly EventViewMan Form;
+        public readonly string DbPath;
+
+        public Rig(string dataFolder = null)
+        {
+            DbPath = Path.Combine(Path.GetTempPath(), "evtest-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("EVENTVIEW_DB_PATH", DbPath);
+            Shell = new ShellStandIn(dataFolder ?? DataDir);
+            Form = EventViewHost.Program.Start(Shell);
+            Assert.True(WaitFor(() => Get<bool>("m_bCheckLoginState")), "login event never arrived");
+        }
+
+        public static string DataDir
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "stubs", "SampleData"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+                return Path.Combine(dir, "stubs", "SampleData");
+            }
+        }
+
+        /// <summary>Pumps the UI until the condition holds.</summary>
+        public bool WaitFor(Func<bool> condition, int ms = 15000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                if (condition()) return true;
+                Thread.Sleep(20);
+            }
+            return false;
+        }
+
+        public void Pump(int ms) { WaitFor(() => false, ms); }
+
+        public T Get<T>(string field) => (T)typeof(EventViewMan).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+
+        public object Call(string method, params object[] args) =>
+            typeof(EventViewMan).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);
+
+        public void Dispose()
+        {
+            Shell.StopService();
+            Form.StopService();
+            Form.Dispose();
+            try { Directory.Delete(DbPath, true); } catch (IOException) { }
+        }
+    }
+}
