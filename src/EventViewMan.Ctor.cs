@@ -100,6 +100,9 @@ namespace DllEventViewMan
             m_btnZoomIn.Click += m_btnTimelineZoomIn_Click;
             m_btnZoomOut.Click += m_btnTimelineZoomOut_Click;
             m_btnZoomBackToBasic.Click += m_btnTimLineRefresh_Click;
+
+            // The window opens on the live tab.
+            LiveTab_BtnClick(LiveTab, EventArgs.Empty);
         }
     }
 }

@@ -44,6 +44,8 @@ namespace CommonCustomControlLib
             SelectionChanged?.Invoke(this, e);
         }
 
+        // The Designer selects index 0 before any item exists; an index past the items is ignored.
+        public new int SelectedIndex { get { return base.SelectedIndex; } set { if (value < Items.Count) base.SelectedIndex = value; } }
         public int Count { get { return Items.Count; } }
         public void Add(string text) { Items.Add(text); }
         public void Insert(int index, object item) { Items.Insert(index, item); }

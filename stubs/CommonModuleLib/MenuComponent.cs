@@ -51,7 +51,7 @@ namespace CommonModuleLib
 
         public int OnResponse(RequestObj ResObj)
         {
-            BuildTrees();
+            if (ResObj.m_nSubCommand == SUB_REQ_TYPE.FIRST_DATA && CustomDeviceTreeview.treeView.Nodes.Count == 0) BuildTrees();
             return 0;
         }
 

@@ -360,6 +360,7 @@ namespace StandIn
             if (log.m_nLogID == "") log.m_nLogID = (++m_nLastLogID).ToString();
             m_lstLog.Add(log);
             m_dicHistory[log.m_nLogID] = new List<Log> { log.Copy() };
+            Note("event " + log.m_nLogID + " " + Data.EventType(log.m_nType)?.m_strName + " at " + Name(log.Uuid) + (m_bLoggedIn ? "" : " (signed out: not sent)"));
             if (m_bLoggedIn) Push(LogEvent(EVENT_TYPE.ON_MESSAGE, SUB_EVENT_TYPE.NONE, log));
         }
 
