@@ -30,6 +30,8 @@ namespace DllEventViewMan.CustomCalendarControl
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             m_calendar.MaxSelectionCount = 1;
+            // Mono draws no day numbers at the default 8.25 pt: they do not fit its day cells.
+            m_calendar.Font = new System.Drawing.Font(Font.FontFamily, 8f);
             m_calendar.DateSelected += (s, e) => HideCalendar();
             Deactivate += (s, e) => HideCalendar();
             Controls.Add(m_calendar);

@@ -18,5 +18,11 @@ namespace DllEventViewMan
         {
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
         }
+
+        // Draws its text itself: Mono's label drops the whole line when the font (a substitute for Tahoma) is taller than the label.
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.EndEllipsis | TextFormatFlags.NoPadding);
+        }
     }
 }

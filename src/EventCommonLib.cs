@@ -14,9 +14,17 @@ namespace DllEventViewMan
 {
     public class EventCommonLib
     {
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        private static extern int GetDiskFreeSpaceEx(string lpDirectoryName, out ulong lpFreeBytesAvailable,
-            out ulong lpTotalNumberOfBytes, out ulong lpTotalNumberOfFreeBytes);
+        // kernel32's GetDiskFreeSpaceEx does not exist under Mono (EntryPointNotFoundException, so every check
+        // failed): the free bytes of the path's volume come from DriveInfo.
+        private static int GetDiskFreeSpaceEx(string lpDirectoryName, out ulong lpFreeBytesAvailable,
+            out ulong lpTotalNumberOfBytes, out ulong lpTotalNumberOfFreeBytes)
+        {
+            System.IO.DriveInfo drive = new System.IO.DriveInfo(lpDirectoryName);
+            lpFreeBytesAvailable = (ulong)drive.AvailableFreeSpace;
+            lpTotalNumberOfBytes = (ulong)drive.TotalSize;
+            lpTotalNumberOfFreeBytes = (ulong)drive.TotalFreeSpace;
+            return 1;
+        }
 
         /// <summary>
         /// This is called first by CheckFreeSpace and does nothing.

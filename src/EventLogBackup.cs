@@ -246,8 +246,8 @@ namespace DllEventViewMan
 
             
             //폴더 경로만 추출해서 폴더가 존재하지 않는 경우 신규 폴더 생성
-            string strFileName = m_txtBoxBackupFileLocation.Text.Substring(0, m_txtBoxBackupFileLocation.Text.LastIndexOf("\\"));
-            string strFileFormat = m_txtBoxBackupFileLocation.Text.Substring(m_txtBoxBackupFileLocation.Text.LastIndexOf("\\"));
+            string strFileName = m_txtBoxBackupFileLocation.Text.Substring(0, m_txtBoxBackupFileLocation.Text.LastIndexOf(Path.DirectorySeparatorChar));
+            string strFileFormat = m_txtBoxBackupFileLocation.Text.Substring(m_txtBoxBackupFileLocation.Text.LastIndexOf(Path.DirectorySeparatorChar));
 
             if (false == Directory.Exists(strFileName))
             {
@@ -438,7 +438,7 @@ namespace DllEventViewMan
                 string strFolderName = m_txtBoxBackupFileLocation.Text;
                 backupComplete = new TwoBtnForm(Language.GetInstance().GetText("STRING_RECORD_FINISHED"), MSG_IMAGE_TYPE.INFO, MSG_FORM_TYPE.TYPE_2);
                 backupComplete.MessageText = Language.GetInstance().GetText("IDS_CMS_MSG_BACKUP_COMPLETE");
-                backupComplete.SetOpenFolderPath(strFolderName.Substring(0, strFolderName.LastIndexOf("\\")));
+                backupComplete.SetOpenFolderPath(strFolderName.Substring(0, strFolderName.LastIndexOf(Path.DirectorySeparatorChar)));
                 backupComplete.SetSelectFilePath(m_txtBoxBackupFileLocation.Text);
                 backupComplete.TopMost = true;
                 // Show is non-modal, unlike the other messages. Invoke can return to the worker

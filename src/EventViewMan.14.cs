@@ -668,9 +668,9 @@ namespace DllEventViewMan
                     m_bIsFirstReceivedResult = false;
                 }
 
-                // Row numbers start at the page start index times 500, plus 1. For example, start
-                // index 2 gives 1001.
-                SetData(ref m_EventSearchListView, queryLog, (queryLog.m_nResStartIndex * 500) + 1, false);
+                // Row numbers start at the page start index times the page size, plus 1. For
+                // example, start index 2 gives 101.
+                SetData(ref m_EventSearchListView, queryLog, (queryLog.m_nResStartIndex * (uint)m_nLogQueryCount) + 1, false);
             }
         }
 

@@ -735,7 +735,7 @@ namespace DllEventViewMan
                 EventViewerEventMap.IsAcsType(tempLog.m_nType) || EventViewerEventMap.IsEposType(tempLog.m_nType) ||
                 EventViewerEventMap.IsIntercomEventType(tempLog.m_nType))
             {
-                GetLinkedCameraInfo(ref parentUID, ref camUID, tempLog, eventActionTable, true);
+                GetLinkedCameraInfo(ref camUID, ref parentUID, tempLog, eventActionTable, true);
                 // A parameter of 5 also moves the map to the event's icon.
                 if (ResObj.m_nParam == 5)
                 {

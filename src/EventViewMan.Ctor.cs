@@ -39,6 +39,8 @@ namespace DllEventViewMan
             SearchEvtCount = new CountingEvent();
             m_DisabledDataListView = new DataListViewEx();
             m_PropertyManager = new ShowProperty();
+            // playback runs at x1 until a control changes it (repeat play loops only at a positive speed)
+            m_nSpeed = 1;
 
             // The player (screen id 20 is what the media answers are checked against), its timeline and the
             // overlap-track combo sit in the event info panel, where RelocateControls and InitControlLocation move them.
@@ -97,12 +99,10 @@ namespace DllEventViewMan
             m_LiveEventListView.ListItemCallInstantViewer += LiveEventListView_ListItemCallInstantViewer;
             m_EventSearchListView.ListItemCallInstantViewer += EventSearchListView_ListItemCallInstantViewer;
             m_EventSearchListView.MouseUp += EventSearchListView_MouseUp;
-            m_btnZoomIn.Click += m_btnTimelineZoomIn_Click;
-            m_btnZoomOut.Click += m_btnTimelineZoomOut_Click;
-            m_btnZoomBackToBasic.Click += m_btnTimLineRefresh_Click;
 
             // The window opens on the live tab.
             LiveTab_BtnClick(LiveTab, EventArgs.Empty);
+            m_bComponentInitialized = true;
         }
     }
 }

@@ -1284,9 +1284,9 @@ namespace DllEventViewMan
             this.m_EventSearchListView.FontSize = 8F;
             this.m_EventSearchListView.IsAbleChoiceSelect = false;
             this.m_EventSearchListView.IsAbleSelect = true;
-            this.m_EventSearchListView.Location = new System.Drawing.Point(0, 0);
+            this.m_EventSearchListView.Location = new System.Drawing.Point(264, 5);
             this.m_EventSearchListView.Name = "m_EventSearchListView";
-            this.m_EventSearchListView.Size = new System.Drawing.Size(681, 262);
+            this.m_EventSearchListView.Size = new System.Drawing.Size(874, 262);
             this.m_EventSearchListView.TabIndex = 31;
             this.m_EventSearchListView.TimeFormatType = CommonLib.TIME_FORMAT_TYPE.TIME_FORMAT_AM_HHMMSS;
             // 

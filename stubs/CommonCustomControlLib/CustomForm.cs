@@ -40,6 +40,9 @@ namespace CommonCustomControlLib
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
+            // the header spans the width and the body fills the rest, as the forms' Designers lay them out
+            FormHeader.Width = ClientSize.Width;
+            FormBody.Size = new Size(ClientSize.Width, ClientSize.Height - FormBody.Top);
             bool max = WindowState == FormWindowState.Maximized;
             MaximizeButton.Visible = Resizable && !max;
             RestoreButton.Visible = Resizable && max;

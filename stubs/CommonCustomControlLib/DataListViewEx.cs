@@ -33,7 +33,7 @@ namespace CommonCustomControlLib
             AllowUserToDeleteRows = false;
             ReadOnly = true;
             RowHeadersVisible = false;
-            MultiSelect = false;
+            MultiSelect = true;
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             CellFormatting += FormatCell;
             CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) ListItemDoubleClick?.Invoke(this, EventArgs.Empty); };
@@ -49,7 +49,10 @@ namespace CommonCustomControlLib
             };
         }
 
-        public bool IsAbleChoiceSelect { get { return m_bChoiceSelect; } set { m_bChoiceSelect = value; MultiSelect = value; } }
+        public bool IsAbleChoiceSelect { get { return m_bChoiceSelect; } set { m_bChoiceSelect = value; } }
+
+        // a right-click leaves the selection as it is, for the row menu to act on (as the framework's grid does)
+        protected override void OnMouseDown(MouseEventArgs e) { if (e.Button != MouseButtons.Right) base.OnMouseDown(e); }
         public float FontSize { get { return Font.Size; } set { Font = new Font(Font.FontFamily, value); } }
         public int ItemHeight { get { return RowTemplate.Height; } set { RowTemplate.Height = value; } }
         public object SelectedTag { get { return SelectedRows.Count > 0 ? SelectedRows[0].Tag : null; } }
@@ -87,7 +90,9 @@ namespace CommonCustomControlLib
         public string GetColumnHeaderTag(int nCol) { return Columns[nCol].Name; }
         public int GetColumnWidth(int nCol) { return Columns[nCol].Width; }
         public DataGridViewRow GetRowByIndex(int nRow) { return Rows[nRow]; }
-        public object GetTagByStringIndex(int nRow) { return nRow >= 0 && nRow < Rows.Count ? Rows[nRow].Tag : null; }
+        // the row shown with this number in its first cell (the sequence keeps rows by their numbers)
+        public object GetTagByStringIndex(int nRow) { return RowOfNumber(nRow)?.Tag; }
+        DataGridViewRow RowOfNumber(int n) { foreach (DataGridViewRow r in Rows) if (Convert.ToString(r.Cells[0].Value) == n.ToString()) return r; return null; }
         public void SelectAllRows() { if (MultiSelect) SelectAll(); }
         public void Clear() { Rows.Clear(); m_lstChoiceSelect.Clear(); }
 
@@ -123,12 +128,14 @@ namespace CommonCustomControlLib
 
         public void SetRowColor(Color color, List<int> lstRow)
         {
-            foreach (int n in lstRow) if (n >= 0 && n < Rows.Count) Rows[n].DefaultCellStyle.BackColor = color;
+            foreach (int n in lstRow) { DataGridViewRow r = RowOfNumber(n); if (r != null) r.DefaultCellStyle.BackColor = color; }
+            Invalidate();
         }
 
         public void ResetRowColor()
         {
             foreach (DataGridViewRow row in Rows) row.DefaultCellStyle.BackColor = Color.Empty;
+            Invalidate();
         }
 
         // Applies a confirmation to the row of the same log; the given tag gets the row's confirm count.

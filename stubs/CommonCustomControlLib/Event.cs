@@ -222,6 +222,8 @@ namespace CommonCustomControlLib.CustomControls.Event
 
         public void AddLog(Log log, bool bRealTime)
         {
+            // on the live tab the event type tree filters: a log of an unchecked type is not shown
+            if (bRealTime && Array.Exists(m_Tree.treeView.Nodes.Find(log.m_nType.ToString(), true), n => !n.Checked)) return;
             EventLogTagObj tag = InsertEvents.GetEventLogTagObj(log, ++m_nIndex, true);
             EventInfo info = DataCenter.GetInstance().EvtTable.Get(log.m_nType);
             object[] cells = { tag.EvtNumber, tag.SystemName, tag.m_strStatusText, tag.m_nType, info != null ? info.m_nPriority : 0, tag.DeviceName, tag.m_strUser,

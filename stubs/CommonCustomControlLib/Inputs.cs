@@ -15,7 +15,7 @@ namespace CommonCustomControlLib
 
     public static class CustomTextBox { public enum TextBoxStyle { STYLE_1 = 1 } }
 
-    // A drop-down list; lblText holds the text of the selected item, SelectionChanged follows the selection.
+    // A drop-down list; lblText holds the text of the selected item, SelectionChanged tells of the user's pick.
     public class CustomComboBoxEx : ComboBox, ISupportInitialize
     {
         public Label lblText = new Label();
@@ -41,6 +41,12 @@ namespace CommonCustomControlLib
         {
             base.OnSelectedIndexChanged(e);
             lblText.Text = SelectedIndex >= 0 ? Items[SelectedIndex].ToString() : "";
+        }
+
+        // only the user's pick is told: the code refills and sets the index without it (a refill during a sequence would end it)
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
             SelectionChanged?.Invoke(this, e);
         }
 

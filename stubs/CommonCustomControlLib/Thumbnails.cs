@@ -73,7 +73,7 @@ namespace CommonCustomControlLib
             if (!CustomThumbnail.IsAbleToPlayBackEvent(tag.m_strStatus, tag.m_nType)) return;
             CustomThumbnail tbn = new CustomThumbnail(new ThumbnailObject { EvtlogTag = tag, strLogID = log.m_nLogID, strCameraName = tag.DeviceName, dtEventTime = tag.DtOccurrencePCTime }, ThumbnailSaveFolder);
             tbn.DoubleClick += (s, e) => ThumbnailDoubleClick?.Invoke(s, e);
-            tbn.Click += (s, e) => ViewThumbnailClick?.Invoke(s, e);
+            tbn.MouseHover += (s, e) => ViewThumbnailClick?.Invoke(s, e);
             tbn.MouseLeave += (s, e) => HideViewThumnail?.Invoke(s, e);
             Controls.Add(tbn);
             Controls.SetChildIndex(tbn, 0);

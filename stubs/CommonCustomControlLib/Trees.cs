@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using CommonLib;
 using CommonLib.Control;
@@ -9,7 +10,8 @@ using CommonCustomControlLib.CustomControls.Event;
 
 namespace CommonCustomControlLib
 {
-    // A tree whose nodes carry a NodeInfo in their Tag; checking a node checks its children.
+    // A tree whose nodes carry a NodeInfo in their Tag; checking a node checks its children, and a parent is checked
+    // exactly when all its children are. Only the node the user changed raises AfterCheck.
     public class CustomTreeView : TreeView
     {
         // Node kinds; the tree's own kinds and the site's NODE_TYPE values compare as one.
@@ -47,12 +49,11 @@ namespace CommonCustomControlLib
 
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {
-            if (!m_bChecking)
-            {
-                m_bChecking = true;
-                SetChecked(e.Node.Nodes, e.Node.Checked);
-                m_bChecking = false;
-            }
+            if (m_bChecking) return;
+            m_bChecking = true;
+            SetChecked(e.Node.Nodes, e.Node.Checked);
+            for (TreeNode p = e.Node.Parent; p != null; p = p.Parent) p.Checked = p.Nodes.Cast<TreeNode>().All(n => n.Checked);
+            m_bChecking = false;
             base.OnAfterCheck(e);
         }
 

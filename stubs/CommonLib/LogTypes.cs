@@ -179,9 +179,9 @@ namespace CommonLib
         // counting groups
         public static readonly UNIT_TYPE CAM = 40, SENSOR = 41, RELAY = 42, SUBRECEIVER = 43, SAFETYSENSOR = 44,
             SAFETYALARM = 45, SAFETYSENSOR_MINI = 46, CATEGORYSEARCH = 47, USER = 48, LOG = 49;
-        // event list pages
-        public static readonly UNIT_TYPE EL_EVENTLOG_LIVE = 60, EL_EVENTLOG_RECORDING = 61, EL_EVENTLOG_TSM = 62,
-            EL_EVENTLOG_DEVICE = 63, EL_EVENTLOG_USER = 64, EL_EVENTLOG_SYSTEM = 65, EL_EVENTLOG_METADATA = 66,
+        // event list pages; a page of the event table's units is that unit (the search counts are kept per unit and read per page)
+        public static readonly UNIT_TYPE EL_EVENTLOG_LIVE = UNIT_CAMERA, EL_EVENTLOG_RECORDING = 61, EL_EVENTLOG_TSM = UNIT_SSM,
+            EL_EVENTLOG_DEVICE = UNIT_DEVICE, EL_EVENTLOG_USER = UNIT_USER, EL_EVENTLOG_SYSTEM = UNIT_SYSTEM, EL_EVENTLOG_METADATA = 66,
             EL_EVENTLOG_CAMERA_DETECT_VEHICLE = 67, EL_EVENTLOG_CAMERA_DETECT_FACE = 68,
             EL_EVENTLOG_CAMERA_DETECT_BARCODE_QRCODE_LPR = 69, EL_EVENTLOG_CAMERA_FACE_RECOGNITION = 70,
             EL_EVENTLOG_CATEGORYSEARCH = 71;

@@ -24,7 +24,7 @@ namespace CommonMenuControlLib
 
         public CommonUpperViewMenu()
         {
-            LogOut.Text = "로그인";
+            LogOut.Text = Language.GetInstance().GetText("IDS_CMS_LOGIN");
             LogOut.Size = new Size(80, 26);
             LogOut.Dock = DockStyle.Right;
             LogOut.Click += (s, e) => ControlEvent?.Invoke(this, e);
@@ -46,7 +46,7 @@ namespace CommonMenuControlLib
         {
             Login_ID.Text = strName;
             Login_ID.Visible = bLogin;
-            LogOut.Text = bLogin ? "로그아웃" : "로그인";
+            LogOut.Text = Language.GetInstance().GetText(bLogin ? "IDS_CMS_LOGOUT" : "IDS_CMS_LOGIN");
         }
 
         public int OnEvent(EventObj EvtObj)

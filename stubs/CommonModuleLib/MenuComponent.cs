@@ -34,6 +34,7 @@ namespace CommonModuleLib
             ctrlGroupPaneBarEx.AddPane(CustomPosTreeview, "POS");
             ctrlGroupPaneBarEx.AddPane(m_EvtTypeScrollTree, "Event type");
             ctrlGroupPaneBarEx.AddPane(EvtSearchPanel, "Search");
+            ctrlGroupPaneBarEx.groupPane[EVENT_SEARCH_SETTING_TREE_INDEX].MinimumExpandedHeight = 214;
         }
 
         public void VisiblePanel(int nIndex, bool bVisible)
@@ -85,6 +86,7 @@ namespace CommonModuleLib
                 tree.treeView.ExpandAll();
                 tree.treeView.EndUpdate();
             }
+            CommonCustomControlLib.Class.EventType.InsertCustomTreeNode(ref m_EvtTypeScrollTree);
             EvtSearchPanel.FillKeywords(dc.SysInfo);
         }
 
@@ -188,6 +190,9 @@ namespace CommonModuleLib
         {
             KeyWord.DropDownStyle = ComboBoxStyle.DropDownList;
             FillKeywords(null);
+            StartCalendar.BackColor = EndCalendar.BackColor = SystemColors.Window;
+            StartCalendar.ForeColor = EndCalendar.ForeColor = SystemColors.WindowText;
+            StartCalendar.Font = EndCalendar.Font = new Font(Font.FontFamily, 8f);
             StartCalendar.Click += (s, e) => ShowCalendarEvent?.Invoke(0, e);
             EndCalendar.Click += (s, e) => ShowCalendarEvent?.Invoke(1, e);
             m_EndTime.Value = DateTime.Today.AddDays(1).AddSeconds(-1);

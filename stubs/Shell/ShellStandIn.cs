@@ -27,6 +27,8 @@ namespace StandIn
         private readonly List<Log> m_lstLog;
         private readonly Dictionary<string, List<Log>> m_dicHistory = new Dictionary<string, List<Log>>();
         private readonly HashSet<Guid> m_setAuthority = new HashSet<Guid>();
+        // each camera's last recording begun before the run: the camera keeps recording it while the shell runs
+        private readonly HashSet<Recording> m_setRecordingNow;
         private readonly BlockingCollection<Action> m_Outbox = new BlockingCollection<Action>();
         private IManInput m_Viewer;
         private Thread m_LiveThread;
@@ -44,6 +46,8 @@ namespace StandIn
             LoginGroup = Data.GroupOfUser[LoginUser.Name];
             Data.FillDataCenter(LoginGroup);
             m_lstLog = Data.Logs.Select(l => l.Copy()).ToList();
+            m_setRecordingNow = new HashSet<Recording>(Data.Recordings.Where(r => r.m_tStart <= DateTime.Now).GroupBy(r => r.m_CamUuid)
+                .Select(g => g.OrderBy(r => r.m_tStart).Last()));
             m_nLastLogID = Data.Logs.Concat(Data.LiveLogs).Select(l => long.TryParse(l.m_nLogID, out long n) ? n : 0).DefaultIfEmpty(0).Max();
             foreach (Log l in m_lstLog)
             {
@@ -230,6 +234,7 @@ namespace StandIn
             res.m_nTotalCount = (uint)match.Count;
             IEnumerable<Log> page = q.m_nResCount == 0 ? match : match.Skip((int)(q.m_nResStartIndex * q.m_nResCount)).Take((int)q.m_nResCount);
             res.m_lstLog.AddRange(page.Select(l => l.Copy()));
+            Note("log query " + q.m_tStart + " - " + q.m_tEnd + ": " + match.Count + " match, page " + q.m_nResStartIndex + " x " + q.m_nResCount + " sends " + res.m_lstLog.Count);
             foreach (var type in match.GroupBy(l => (int)l.m_nType))
                 res.m_lstResCount.Add(new LogQuery.LogResCount { m_nType = type.Key, m_nCount = (uint)type.Count(),
                     m_nNewCount = (uint)type.Count(l => l.m_nStatus == CONFIRM_STATUS.NEW) });
@@ -284,6 +289,9 @@ namespace StandIn
             Send(Answer(REQ_TYPE.RES_AUTHORITY, req, auth, null, bGrant ? SUB_REQ_TYPE.RSP_GRANT_AUTH : SUB_REQ_TYPE.RSP_RELEASE_AUTH), code);
         }
 
+        private List<Recording> Recordings => Data.Recordings.Select(r => m_setRecordingNow.Contains(r) && r.m_tEnd < DateTime.Now
+            ? new Recording { m_CamUuid = r.m_CamUuid, m_tStart = r.m_tStart, m_tEnd = DateTime.Now, m_nTrackID = r.m_nTrackID } : r).ToList();
+
         private static Guid CameraOf(SearchTime st, Guid node) => st.m_lstCamUuid.Count > 0 ? st.m_lstCamUuid[0] : node;
 
         private SearchTime Calendar(SearchTime st, Guid node)
@@ -291,7 +299,7 @@ namespace StandIn
             var res = new SearchTime { Uuid = st.Uuid, m_tStart = st.m_tStart, m_tEnd = st.m_tEnd, m_nStreamType = st.m_nStreamType };
             res.m_lstCamUuid.Add(CameraOf(st, node));
             DateTime start = st.m_tStart.ToDateTime(), end = st.m_tEnd.ToDateTime();
-            foreach (Recording rec in Data.Recordings.Where(r => r.m_CamUuid == res.m_lstCamUuid[0] && r.m_tEnd >= start && r.m_tStart <= end))
+            foreach (Recording rec in Recordings.Where(r => r.m_CamUuid == res.m_lstCamUuid[0] && r.m_tEnd >= start && r.m_tStart <= end))
                 for (DateTime d = Max(rec.m_tStart, start).Date; d <= Min(rec.m_tEnd, end); d = d.AddDays(1))
                     if (d.Year == start.Year && d.Month == start.Month) res.m_aCalendar[d.Day - 1] = 1;
             return res;
@@ -304,7 +312,7 @@ namespace StandIn
                 m_nStreamType = st.m_nStreamType, m_nRecType = st.m_nRecType, m_nIVEvtType = st.m_nIVEvtType };
             res.m_lstCamUuid.Add(CameraOf(st, node));
             DateTime start = st.m_tStart.ToDateTime(), end = st.m_tEnd.ToDateTime();
-            foreach (Recording rec in Data.Recordings.Where(r => r.m_CamUuid == res.m_lstCamUuid[0] && r.m_tEnd >= start && r.m_tStart <= end
+            foreach (Recording rec in Recordings.Where(r => r.m_CamUuid == res.m_lstCamUuid[0] && r.m_tEnd >= start && r.m_tStart <= end
                 && (st.m_nTrackID == -1 || r.m_nTrackID == st.m_nTrackID)).OrderBy(r => r.m_tStart))
                 res.m_lstRecData.Add(new SearchTime.Record { m_tStart = new SYSTEM_TIME(Max(rec.m_tStart, start)),
                     m_tEnd = new SYSTEM_TIME(Min(rec.m_tEnd, end)), m_nTrackID = rec.m_nTrackID });
@@ -316,7 +324,7 @@ namespace StandIn
         {
             var res = new SearchOverlapTrack { Uuid = find.Uuid, m_tStart = find.m_tStart, m_tEnd = find.m_tEnd };
             DateTime start = find.m_tStart.ToDateTime(), end = find.m_tEnd.ToDateTime();
-            res.m_lstTrackID.AddRange(Data.Recordings.Where(r => Data.DeviceOf(r.m_CamUuid) == find.Uuid && r.m_tEnd >= start && r.m_tStart <= end)
+            res.m_lstTrackID.AddRange(Recordings.Where(r => Data.DeviceOf(r.m_CamUuid) == find.Uuid && r.m_tEnd >= start && r.m_tStart <= end)
                 .Select(r => r.m_nTrackID).Distinct().OrderBy(n => n));
             return res;
         }
@@ -328,7 +336,7 @@ namespace StandIn
             if (media.m_nStreamType == STREAM_TYPE.STREAM_TYPE_LIVE) return true;
             if (!m_setAuthority.Contains(Data.DeviceOf(media.Uuid))) return false;
             DateTime t = media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToDateTime() : DateTime.Now;
-            return Data.Recordings.Exists(r => r.m_CamUuid == media.Uuid && r.m_tStart <= t && t <= r.m_tEnd
+            return Recordings.Exists(r => r.m_CamUuid == media.Uuid && r.m_tStart <= t && t <= r.m_tEnd
                 && (media.m_nTrackID <= 0 || r.m_nTrackID == media.m_nTrackID));
         }
 

@@ -27,6 +27,7 @@ namespace StandIn
         public List<EventInfo> EventTypes = new List<EventInfo>();
         public Dictionary<string, LOG_TYPE> TypeCodes = new Dictionary<string, LOG_TYPE>();
         public List<User> Users = new List<User>();
+        public List<UserGroup> Accessory = new List<UserGroup>();
         public Dictionary<string, UserGroup> GroupOfUser = new Dictionary<string, UserGroup>();
         public SystemInfo SysInfo = new SystemInfo();
         public List<Log> Logs = new List<Log>();
@@ -60,6 +61,9 @@ namespace StandIn
                 foreach (var f in typeof(AUTHORITY_TYPE).GetFields())
                     if (r["permissions"] == "ALL" || r["permissions"].Split('|').Contains(f.Name)) bits |= (long)f.GetValue(null);
                 groups[r["name"]] = new UserGroup { Name = r["name"], m_nPermission = bits };
+                if (r.TryGetValue("accessory", out string acc) && acc != "")
+                    Accessory.Add(new UserGroup { Name = r["name"], m_nConfigType = CONFIGURATION_TYPE.ACCESSORYVIEW_EVENT,
+                        m_nPermission = acc.Split('|').Sum(n => (long)Enum.Parse(typeof(USERGROUP_PERMISSION), n)) });
             }
             foreach (var r in Read(folder, "Users.tsv"))
             {
@@ -106,6 +110,7 @@ namespace StandIn
             dc.m_lstConfig.Clear();
             dc.m_lstConfig.Add(site);
             dc.m_lstConfig.Add(new ClientConfig { m_nConfigType = CONFIGURATION_TYPE.CLIENT_PRIVATE_DATA_CAP, m_bKeepDeviceEvent = KeepDeviceEvent });
+            dc.m_lstConfig.AddRange(Accessory);
             var table = new SiteTable { Uuid = site.Uuid };
             table.List.AddRange(Units.Select(u => new SiteTable.ChannelNode { m_Uuid = u.Uuid }));
             dc.m_lstSiteTable.Clear();

@@ -17,10 +17,13 @@ namespace DllEventViewMan.Tests
         public readonly ShellStandIn Shell;
         public readonly EventViewMan Form;
         public readonly string DbPath;
+        private readonly bool m_bOwnDb;
 
-        public Rig(string dataFolder = null)
+        /// <summary>dbPath: a DB folder to use (and keep) instead of a new temporary one, e.g. for a restart.</summary>
+        public Rig(string dataFolder = null, string dbPath = null)
         {
-            DbPath = Path.Combine(Path.GetTempPath(), "evtest-" + Guid.NewGuid().ToString("N"));
+            m_bOwnDb = dbPath == null;
+            DbPath = dbPath ?? Path.Combine(Path.GetTempPath(), "evtest-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("EVENTVIEW_DB_PATH", DbPath);
             Shell = new ShellStandIn(dataFolder ?? DataDir);
             Form = EventViewHost.Program.Start(Shell);
@@ -62,7 +65,7 @@ namespace DllEventViewMan.Tests
             Shell.StopService();
             Form.StopService();
             Form.Dispose();
-            try { Directory.Delete(DbPath, true); } catch (IOException) { }
+            if (m_bOwnDb) try { Directory.Delete(DbPath, true); } catch (IOException) { }
         }
     }
 }

@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonCustomControlLib;
+using CommonLib;
+using CommonLib.Control;
+using CommonMessageForms;
+using CommonModuleLib;
+using ReportLib;
+using Xunit;
+
+namespace DllEventViewMan.Tests
+{
+    public class BackupTests
+    {
+        // a copy of the sample data with 3000 more logs, one each 20 s from 19 Dec 2026 22:00: those of 20 Dec are 360..2999
+        private static string DataWithManyLogs()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string file in Directory.GetFiles(Rig.DataDir)) File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            string[] kinds = { "{0}\tMOTION\tC11\t{1}\tNew\t\t\t\t{2}\t", "{0}\tSENSOR_IN\tS1\t{1}\tConfirmed\tguard\t1\t{1}\t{2}\t", "{0}\tVLOSS\tC22\t{1}\tLog\t\t\t\t{2}\t" };
+            File.AppendAllLines(Path.Combine(dir, "Logs.tsv"), Enumerable.Range(0, 3000).Select(i => string.Format(kinds[i % 3],
+                200000 + i, new DateTime(2026, 12, 19, 22, 0, 0).AddSeconds(i * 20).ToString("yyyy-MM-dd HH:mm:ss"), "Generated log " + i)));
+            return dir;
+        }
+
+        // runs act once a new form of type T is shown (inside the modal loop of whoever opened it); polls through the UI
+        // queue, as a timer would starve behind the batch answers
+        private static void OnShown<T>(Action<T> act) where T : Form
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            Action poll = null;
+            poll = () =>
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && !before.Contains(f));
+                if (form == null) before[0].BeginInvoke(poll);
+                else act(form);
+            };
+            before[0].BeginInvoke(poll);
+        }
+
+        private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
+
+        private static void Click(Form dlg, string button) => Field<Button>(dlg, button).PerformClick();
+
+        // the search tab with the range set to one day; the backup button opens the dialog, act runs in it and closes it
+        private static void Backup(Rig rig, int day, Action<EventLogBackup> act)
+        {
+            rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+            EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
+            panel.SetStartTimeCalendar(2026, 12, day);
+            panel.SetEndTimeCalendar(2026, 12, day);
+            panel.SetStartTimeDateTime(0, 0, 0);
+            panel.SetEndTimeDateTime(23, 59, 59);
+            bool bDone = false;
+            OnShown<EventLogBackup>(dlg => { act(dlg); bDone = true; dlg.Close(); });
+            rig.Get<CustomButtonEx>("m_btnEventLogBackup").PerformClick();
+            Assert.True(bDone);
+        }
+
+        // the folder button opens the file picker: type the name, Open
+        private static void ChooseFile(EventLogBackup dlg, string csv)
+        {
+            OnShown<Form>(fd =>
+            {
+                fd.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = csv;
+                fd.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
+            Click(dlg, "m_btnSelectBackupFileLocation");
+            Assert.Equal(csv, Field<Control>(dlg, "m_txtBoxBackupFileLocation").Text);
+        }
+
+        private static string Progress(EventLogBackup dlg) => Field<Label>(dlg, "m_lblProgressPercent").Text;
+
+        private static int Batches(Rig rig) => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_GET_EVENT);
+
+        [Fact]
+        public void BackupWritesEveryMatchingLogInBatchesOf500StopsOnStopAndShowsTheReport()
+        {
+            string data = DataWithManyLogs(), csv = Path.Combine(data, "backup.csv");
+            using (Rig rig = new Rig(data))
+                Backup(rig, 20, dlg =>
+                {
+                    ChooseFile(dlg, csv);
+                    // Stop after the first batch: confirmed, no batch is asked for after it and the file stays short
+                    Click(dlg, "m_btnBackup");
+                    Assert.True(rig.WaitFor(() => Progress(dlg) != "0.00%"));
+                    OnShown<TwoBtnForm>(confirm => ((Button)confirm.AcceptButton).PerformClick());
+                    Click(dlg, "m_btnBackupStop");
+                    int nAsked = Batches(rig);
+                    rig.Pump(1500);
+                    Assert.Equal(nAsked, Batches(rig));
+                    Assert.Equal("0.00%", Progress(dlg));
+                    Assert.True(File.ReadAllLines(csv).Length < 2641);
+
+                    int nBefore = rig.Shell.Received.Count;
+                    Click(dlg, "m_btnBackup");
+                    Assert.True(rig.WaitFor(() => !dlg.m_bBackupStart, 30000));
+                    Assert.Equal(Enumerable.Range(0, 6), rig.Shell.Received.Skip(nBefore).Where(r => r.m_nCommand == REQ_TYPE.REQ_GET_EVENT)
+                        .Select(r => (LogQuery)r.m_lstData[0]).Select(q => { Assert.Equal(500u, q.m_nResCount); return (int)q.m_nResStartIndex; }));
+                    Assert.Equal("100.00%", Progress(dlg));
+                    TwoBtnForm done = Application.OpenForms.OfType<TwoBtnForm>().Single(f => f.Visible);
+                    Assert.Contains(csv, done.MessageText);
+                    done.Close();
+
+                    // header and one numbered row per log of 20 Dec (the status action column holds the generated text)
+                    string[][] rows = File.ReadAllLines(csv).Select(l => l.Split('\t')).ToArray();
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NO"), rows[0][0]);
+                    Assert.All(rows, r => Assert.Equal(13, r.Length));
+                    Assert.Equal(Enumerable.Range(1, 2640).Select(n => n.ToString()), rows.Skip(1).Select(r => r[0]));
+                    Assert.Equal(Enumerable.Range(360, 2640).Select(i => "Generated log " + i).OrderBy(s => s), rows.Skip(1).Select(r => r[10]).OrderBy(s => s));
+
+                    // View report: the summary with the total and the count per type
+                    string[] report = null;
+                    OnShown<SummaryReportForm>(f => { report = Field<DataGridView>(f, "m_Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray(); f.Close(); });
+                    Click(dlg, "m_btnReport");
+                    Assert.Contains("m_nTotal=2640", report);
+                    Assert.Contains(rig.Shell.Data.TypeCodes["MOTION"] + "=880", report);
+                    Assert.Contains(rig.Shell.Data.TypeCodes["SENSOR_IN"] + "=880", report);
+                });
+            Directory.Delete(data, true);
+        }
+
+        [Fact]
+        public void BackupWithoutAPathWarnsAndSendsNothing()
+        {
+            using (Rig rig = new Rig())
+                Backup(rig, 12, dlg =>
+                {
+                    string text = null;
+                    OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
+                    Click(dlg, "m_btnBackup");
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_BACKUP_FILE_PATH_CHECK"), text);
+                    Assert.Equal(0, Batches(rig));
+                });
+        }
+
+        [Fact]
+        public void BackupOfConditionsThatMatchNoLogShowsTheNoDataMessage()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "evnodata-" + Guid.NewGuid().ToString("N") + ".csv");
+            using (Rig rig = new Rig())
+                Backup(rig, 25, dlg =>
+                {
+                    ChooseFile(dlg, csv);
+                    string text = null;
+                    OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
+                    Click(dlg, "m_btnBackup");
+                    Assert.True(rig.WaitFor(() => text != null));
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NODATA"), text);
+                    Assert.Equal(1, Batches(rig));
+                    Assert.False(File.Exists(csv));
+                });
+        }
+    }
+}

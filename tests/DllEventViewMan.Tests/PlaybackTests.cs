@@ -1,0 +1,233 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonCustomControlLib;
+using CommonCustomControlLib.CustomControls.CustomTimeLine;
+using CommonCustomControlLib.CustomControls.Event;
+using CommonCustomControlLib.CustomDateTimePicker;
+using CommonLib;
+using CommonLib.Control;
+using CommonModuleLib;
+using XScreenCtrl;
+using Xunit;
+
+namespace DllEventViewMan.Tests
+{
+    // The sample data with 2 s before and 3 s after an event (system pre/post time), so repeat and sequences turn quickly.
+    public sealed class ShortTimesData : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
+
+        public ShortTimesData()
+        {
+            Directory.CreateDirectory(Dir);
+            foreach (string f in Directory.GetFiles(Rig.DataDir))
+                File.WriteAllLines(Path.Combine(Dir, Path.GetFileName(f)), File.ReadAllLines(f).Select(l =>
+                    l.StartsWith("m_nSeqPlayPreTime") ? "m_nSeqPlayPreTime\t2" : l.StartsWith("m_nSeqPlayPostTime") ? "m_nSeqPlayPostTime\t3" : l));
+        }
+
+        public void Dispose() => Directory.Delete(Dir, true);
+    }
+
+    public class PlaybackTests : IClassFixture<ShortTimesData>
+    {
+        private readonly string m_strData;
+
+        public PlaybackTests(ShortTimesData data) { m_strData = data.Dir; }
+
+        // raises a control's protected On<Event>, as the control does on the user's action
+        private static void Raise(Control c, string method, EventArgs e) =>
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+        // the search tab with the sample logs of the given days of Dec 2026 (newest first)
+        private static DataListViewEx Search(Rig rig, int nFirstDay = 11, int nLastDay = 13)
+        {
+            rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+            EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
+            panel.SetStartTimeCalendar(2026, 12, nFirstDay);
+            panel.SetStartTimeDateTime(0, 0, 0);
+            panel.SetEndTimeCalendar(2026, 12, nLastDay);
+            panel.SetEndTimeDateTime(23, 59, 59);
+            rig.Get<CustomButtonEx>("m_btnEventSearch").PerformClick();
+            DataListViewEx list = rig.Get<DataListViewEx>("m_EventSearchListView");
+            Assert.True(rig.WaitFor(() => list.Rows.Count > 0), "no rows shown");
+            return list;
+        }
+
+        private static int RowOf(DataListViewEx list, string logId) =>
+            list.Rows.Cast<DataGridViewRow>().First(r => ((EventLogTagObj)r.Tag).LogUid == logId).Index;
+
+        // selects the rows (a click, then ctrl-clicks) and releases the button over the last
+        private static void Click(DataListViewEx list, MouseButtons button, params int[] rows)
+        {
+            list.ClearSelection();
+            foreach (int row in rows) list.Rows[row].Selected = true;
+            Raise(list, "OnCellMouseUp", new DataGridViewCellMouseEventArgs(0, rows.Last(), 5, 5, new MouseEventArgs(button, 1, 5, 5, 0)));
+        }
+
+        private static void DoubleClick(DataListViewEx list, int row)
+        {
+            Click(list, MouseButtons.Left, row);
+            Raise(list, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, row));
+        }
+
+        private static DateTime LastOpenedAt(Rig rig) =>
+            ((MediaReq)rig.Shell.Received.Last(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN).m_lstData[0]).m_lstTime[0].m_tStart.ToDateTime();
+
+        private static bool Plays(Rig rig, string camera)
+        {
+            TileStatus ts = rig.Get<XScreen>("m_xScreen").GetSelectedTileStatus();
+            return ts.m_bMediaOpen && ts.m_CamUuid == rig.Shell.Data.Units.First(u => u.Name == camera).Uuid;
+        }
+
+        private static DateTime PlayTime(Rig rig) => rig.Get<SYSTEM_TIME>("m_PlayBackRecTime").ToDateTime();
+
+        private static bool Asked(Rig rig, REQ_TYPE cmd, int nParam = 0) => rig.Shell.Received.Exists(r => r.m_nCommand == cmd && r.m_nParam == nParam);
+
+        [Fact]
+        public void DoubleClickingALiveRowPlaysItsCameraWithItsTimeline()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = rig.Get<DataListViewEx>("m_LiveEventListView");
+                Assert.True(rig.WaitFor(() => list.Rows.Count > 0));
+                DoubleClick(list, RowOf(list, "100121")); // motion at Lobby Entrance, pushed just now
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
+                Assert.True(Asked(rig, REQ_TYPE.REQ_GET_SERVER_EVENT, 2) && Asked(rig, REQ_TYPE.REQ_PERMISSION_MANAGE));
+                // an event younger than 30 s plays from 30 s before it
+                SYSTEM_TIME tEvent = ((EventLogTagObj)list.Rows[RowOf(list, "100121")].Tag).DeviceTime;
+                Assert.Equal(tEvent.ToDateTime().AddSeconds(-30), LastOpenedAt(rig));
+                Assert.True(Asked(rig, REQ_TYPE.SEARCH_CALENDAR) && Asked(rig, REQ_TYPE.SEARCH_TIME_RECORD));
+                Assert.True(rig.Get<CustomTimeLineEx>("PlayerTimeLine").TimeLineCtrl.IsExistRecData());
+            }
+        }
+
+        [Fact]
+        public void ASearchRowPlaysFromThePreTimeAndGoToZoomRepeatAndTheCameraComboWork()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig);
+                int row = RowOf(list, "100109"); // audio at Lobby Entrance, 2026-12-13 15:31:34, linked to Lobby Desk
+                Click(list, MouseButtons.Left, row);
+                CustomComboBoxEx cams = rig.Get<CustomComboBoxEx>("m_cbLinkedCamera");
+                Assert.True(rig.WaitFor(() => cams.Count == 2));
+                DoubleClick(list, row);
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Year == 2026), "not playing");
+                Assert.Equal(new DateTime(2026, 12, 13, 15, 31, 32), LastOpenedAt(rig));
+
+                rig.Get<CustomDateTimePicker>("m_GotoTimePicker").Value = new DateTime(2026, 12, 13, 15, 50, 0);
+                rig.Get<CustomButtonEx>("m_btnGoto").PerformClick();
+                Assert.True(rig.WaitFor(() => PlayTime(rig) >= new DateTime(2026, 12, 13, 15, 50, 0)), "go to time did not seek");
+
+                CustomButtonEx zoomIn = rig.Get<CustomButtonEx>("m_btnZoomIn");
+                zoomIn.PerformClick();
+                Assert.EndsWith("1.5", zoomIn.ToolTipText);
+                rig.Get<CustomButtonEx>("m_btnZoomOut").PerformClick();
+                Assert.EndsWith("1.0", zoomIn.ToolTipText);
+                zoomIn.PerformClick();
+                DateTime tOpened = LastOpenedAt(rig);
+                rig.Get<CustomButtonEx>("m_btnZoomBackToBasic").PerformClick();
+                Assert.EndsWith("1.0", zoomIn.ToolTipText);
+                rig.Pump(500);
+                Assert.True(PlayTime(rig) > tOpened.AddMinutes(10), "resetting the zoom reopened the media");
+
+                // repeat plays from 2 s before the event to 3 s after it, and again
+                rig.Get<CustomButtonEx>("m_btnRepeatPlay").PerformClick();
+                Assert.True(rig.WaitFor(() => PlayTime(rig) >= new DateTime(2026, 12, 13, 15, 31, 37)), "repeat did not reach the post time");
+                Assert.True(rig.WaitFor(() => PlayTime(rig) < new DateTime(2026, 12, 13, 15, 31, 34)), "repeat did not loop");
+
+                cams.SelectedIndex = 1; // the user picks Lobby Desk
+                Raise(cams, "OnSelectionChangeCommitted", EventArgs.Empty);
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Desk")), "the linked camera does not play");
+            }
+        }
+
+        [Fact]
+        public void AnEventInARecordingGapPlaysFromTheLastSegmentOfItsDay()
+        {
+            using (Rig rig = new Rig())
+            {
+                DataListViewEx list = Search(rig, 11, 11);
+                DoubleClick(list, RowOf(list, "100012")); // audio at Parking Gate 06:20:02: 10 s before is in the gap 06:00-06:20
+                Assert.True(rig.WaitFor(() => Plays(rig, "Parking Gate")), "not playing");
+                Assert.Equal(new DateTime(2026, 12, 11, 6, 20, 0), LastOpenedAt(rig));
+            }
+        }
+
+        [Fact]
+        public void DoubleClickingAThumbnailPlaysItsEventAndHoveringShowsThePreview()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                CustomThumbnailList strip = rig.Get<CustomThumbnailList>("m_ThumbnailList");
+                Func<CustomThumbnail> pos = () => strip.Controls.OfType<CustomThumbnail>().FirstOrDefault(t => t.ThumbnailObj.strLogID == "100125");
+                Assert.True(rig.WaitFor(() => pos() != null));
+                Raise(pos(), "OnDoubleClick", EventArgs.Empty); // a sale at Register 1: its linked camera plays
+                Assert.True(rig.WaitFor(() => Plays(rig, "Parking Level 1")), "not playing");
+                Assert.True(Asked(rig, REQ_TYPE.REQ_GET_SERVER_EVENT, 5));
+
+                Raise(pos(), "OnMouseHover", EventArgs.Empty);
+                Assert.True(rig.Get<Form>("m_ThumbnailPreviewForm").Visible);
+                Raise(pos(), "OnMouseLeave", EventArgs.Empty);
+                Assert.False(rig.Get<Form>("m_ThumbnailPreviewForm").Visible);
+            }
+        }
+
+        [Fact]
+        public void TheListMenuAsksTheShellForTheInstantViewersOfTheEvent()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = rig.Get<DataListViewEx>("m_LiveEventListView");
+                Assert.True(rig.WaitFor(() => list.Rows.Count > 0));
+                Click(list, MouseButtons.Right, RowOf(list, "100121"));
+                ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
+                menu.Items[0].PerformClick();
+                menu.Items[1].PerformClick();
+                menu.Close();
+                foreach (REQ_TYPE cmd in new[] { REQ_TYPE.SHOW_INSTANT_LIVE_VIEWER, REQ_TYPE.SHOW_INSTANT_PLAY_BACK_VIEWER })
+                    Assert.Equal("100121", ((EventLogTagObj)rig.Shell.Received.Single(r => r.m_nCommand == cmd).m_lstData[0]).LogUid);
+                Assert.Contains(rig.Shell.ShellLog, l => l.StartsWith("SHOW_INSTANT_PLAY_BACK_VIEWER") && l.EndsWith("Lobby Entrance"));
+            }
+        }
+
+        [Fact]
+        public void SequentialPlayPlaysEachSelectedRowInTurnUntilStopped()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig);
+                string[] ids = { "100109", "100113", "100118" }, cams = { "Lobby Entrance", "Lobby Desk", "Parking Level 2" };
+                Click(list, MouseButtons.Right, ids.Select(id => RowOf(list, id)).ToArray());
+                ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
+                menu.Items[2].PerformClick();
+                menu.Close();
+                for (int i = 0; i < ids.Length; i++)
+                {
+                    Assert.True(rig.WaitFor(() => Plays(rig, cams[i]), 20000), cams[i] + " did not play");
+                    Assert.Equal(EventCommonLib.GetPlayingRowsColor, list.Rows[RowOf(list, ids[i])].DefaultCellStyle.BackColor);
+                }
+                rig.Get<CustomButtonEx>("m_btnSeqPlayCtrl").PerformClick();
+                Assert.True(rig.WaitFor(() => !rig.Get<XScreen>("m_xScreen").GetSelectedTileStatus().m_bMediaOpen), "the player stays open");
+                Assert.False(rig.Get<SeqPlayBack>("m_seqPlayBack").m_bIsSeqPlay);
+            }
+        }
+
+        [Fact]
+        public void SequentialPlayNeedsTwoSelectedRows()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig);
+                Click(list, MouseButtons.Right, RowOf(list, "100109"));
+                ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
+                menu.Close();
+                Assert.False(rig.Get<CustomButtonEx>("m_btnSeqPlayCtrl").Enabled);
+                Assert.False(menu.Items[2].Enabled);
+            }
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonCustomControlLib;
+using CommonLib;
+using CommonLib.Control;
+using CommonMessageForms;
+using CommonModuleLib;
+using Xunit;
+
+namespace DllEventViewMan.Tests
+{
+    public class PresetTests
+    {
+        private static T F<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        // acts on the dialog of type T once its modal loop shows it
+        private static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                form.BeginInvoke(new Action(() => act(form)));
+            };
+            timer.Start();
+        }
+
+        // fills the save dialog (day offsets as combo indexes, times of today) and presses Save
+        private static void Save(EventSearchPresetSaveForm f, string name, int startDays, TimeSpan start, int endDays, TimeSpan end)
+        {
+            F<CustomTextBoxEx>(f, "m_txtBoxName").Text = name;
+            F<CustomComboBoxEx>(f, "m_cbBoxStartDay").SelectedIndex = startDays;
+            F<CustomComboBoxEx>(f, "m_cbBoxEndDay").SelectedIndex = endDays;
+            F<DateTimePicker>(f, "m_dtPickerStartDate").Value = DateTime.Today + start;
+            F<DateTimePicker>(f, "m_dtPickerEndDate").Value = DateTime.Today + end;
+            F<CustomTextButtonEx>(f, "m_btnSave").PerformClick();
+        }
+
+        private static ToolStripItemCollection Items(Rig rig) => rig.Get<ContextMenuStrip>("m_ContextMenuEventPreset").Items;
+
+        private static string PresetFile(Rig rig) => Path.Combine(rig.DbPath, "ConsoleLogQueryPreset.xml");
+
+        [Fact]
+        public void PresetsAreSavedModifiedAppliedAndDeletedAndTheTabConditionsSurviveARestart()
+        {
+            string db = Path.Combine(Path.GetTempPath(), "evtest-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                using (Rig rig = new Rig(null, db))
+                {
+                    rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                    MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
+                    Assert.True(menu.ctrlGroupPaneBarEx.groupPane[menu.EVENT_EVENTPRESET_TREE_INDEX].Visible);
+                    menu.CustomDeviceTreeview.treeView.Nodes[0].Nodes[1].Checked = false;   // search tab: Lobby Desk off
+                    menu.EvtSearchPanel.SetConfirmStatus(2);
+                    TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
+
+                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Marked", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Items(rig)[0].PerformClick();
+                    Assert.Equal("Marked", tree.Nodes.Cast<TreeNode>().Single().Text);
+                    Assert.Contains("Marked", File.ReadAllText(PresetFile(rig)));
+
+                    tree.SelectedNode = tree.Nodes[0];
+                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Marked 3 days", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Items(rig)[1].PerformClick();
+                    Assert.Equal("Marked 3 days", tree.Nodes[0].Text);
+
+                    menu.EvtSearchPanel.SetConfirmStatus(0);
+                    rig.Shell.HideViewer();   // the shell closes the viewer: the per-tab conditions are saved
+                    Assert.True(rig.WaitFor(() => File.Exists(Path.Combine(db, "ConsoleLogQueryEventViewerPreset.xml"))));
+                }
+                using (Rig rig = new Rig(null, db))
+                {
+                    MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
+                    TreeView devices = menu.CustomDeviceTreeview.treeView;
+                    Assert.True(devices.Nodes[0].Nodes[1].Checked);   // live tab
+                    rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                    Assert.False(devices.Nodes[0].Nodes[1].Checked);   // search tab, as left
+                    Assert.True(devices.Nodes[0].Nodes[0].Checked);
+
+                    TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
+                    Assert.Equal("Marked 3 days", tree.Nodes.Cast<TreeNode>().Single().Text);
+                    tree.SelectedNode = tree.Nodes[0];
+                    int nSent = rig.Shell.Received.Count;
+                    typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
+                    Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
+                    LogQuery q = (LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0];
+                    Assert.Equal(DateTime.Today.AddDays(-3), q.m_tStart);
+                    Assert.Equal(CONFIRM_STATUS.CONFIRM_MARK, q.m_nStatus);
+                    Assert.Equal(CONFIRM_STATUS.CONFIRM_MARK, menu.EvtSearchPanel.GetStatus);
+
+                    OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
+                    Items(rig)[2].PerformClick();
+                    Assert.Empty(tree.Nodes);
+                    Assert.DoesNotContain("Marked", File.ReadAllText(PresetFile(rig)));
+                }
+            }
+            finally
+            {
+                Directory.Delete(db, true);
+            }
+        }
+
+        [Theory]
+        [InlineData("", 23, "IDS_CMS_MSG_EMPTY_PRESET_NAME")]
+        [InlineData("Night", 1, "IDS_CMS_TIMELIMIT")]
+        public void AnEmptyNameOrAStartAfterTheEndShowsItsMessageAndSavesNothing(string name, int endHour, string message)
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                string shown = null;
+                OnDialog<EventSearchPresetSaveForm>(f =>
+                {
+                    OnDialog<OneBtnForm>(m => { shown = m.MessageText; ((Button)m.AcceptButton).PerformClick(); f.Close(); });
+                    Save(f, name, 0, new TimeSpan(12, 0, 0), 0, new TimeSpan(endHour, 0, 0));
+                });
+                Items(rig)[0].PerformClick();
+                Assert.Equal(Language.GetInstance().GetText(message), shown);
+                Assert.Empty(rig.Get<CustomScrollTree>("m_EventPresetTree").treeView.Nodes);
+                Assert.False(File.Exists(PresetFile(rig)));
+            }
+        }
+    }
+}

@@ -1,0 +1,136 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CommonCustomControlLib.CustomControls.Event;
+using CommonLib;
+using CommonMenuControlLib;
+using Xunit;
+
+namespace DllEventViewMan.Tests
+{
+    public class WindowTests
+    {
+        static bool Logged(Rig rig, string line) => rig.WaitFor(() => rig.Shell.ShellLog.Contains(line));
+
+        // a double-click on the row of a log, as the grid raises it
+        static void DoubleClickRow(DataGridView list, string logId)
+        {
+            int row = list.Rows.Cast<DataGridViewRow>().First(r => ((EventLogTagObj)r.Tag).LogUid == logId).Index;
+            list.ClearSelection();
+            list.Rows[row].Selected = true;
+            list.CurrentCell = list.Rows[row].Cells[1];
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(list, new object[] { new DataGridViewCellEventArgs(1, row) });
+        }
+
+        // J14 (maximise needs a window manager on the display)
+        [Fact]
+        public void UpperMenuWindowStatesAndCloseGoThroughTheShell()
+        {
+            using (Rig rig = new Rig())
+            {
+                EventViewMan f = rig.Form;
+                var menu = rig.Get<CommonUpperViewMenu>("EventMenu");
+                string user = rig.Shell.LoginUser.Name;
+                menu.LogOut.PerformClick();
+                Assert.True(Logged(rig, "logout " + user));
+                Assert.Equal("Log In", menu.LogOut.Text);
+                Assert.False(menu.Login_ID.Visible);
+                menu.LogOut.PerformClick();
+                Assert.True(Logged(rig, "login " + user));
+                Assert.True(rig.WaitFor(() => menu.Login_ID.Visible && menu.Login_ID.Text == user && menu.LogOut.Text == "Log Out"));
+                menu.Controls.OfType<Button>().Single(b => b != menu.LogOut).PerformClick();
+                Assert.True(Logged(rig, "screen locked"));
+
+                f.Size = new Size(1300, 900);
+                rig.Pump(300);
+                Assert.Equal(new Size(1300, 871), f.FormBody.Size);
+                Assert.Equal(1298, menu.Width);
+                Assert.Equal(rig.Get<Panel>("m_LivePanel").Height - 10, rig.Get<Panel>("m_LiveSideMenuPanel").Height);
+                f.MaximizeButton.PerformClick();
+                Assert.True(rig.WaitFor(() => f.WindowState == FormWindowState.Maximized && f.FormBody.Width == f.ClientSize.Width && f.ClientSize.Width > 1300));
+                Assert.True(f.RestoreButton.Visible);
+                Assert.True(Logged(rig, "REQ_MAP_VIEW_CTRL SUBREQ_GOOGLEMAP_GETSTATUS param 0"));
+                f.RestoreButton.PerformClick();
+                Assert.True(rig.WaitFor(() => f.WindowState == FormWindowState.Normal && f.FormBody.Width == 1300 && menu.Width == 1298));
+
+                f.CloseButton.PerformClick();
+                Assert.True(rig.WaitFor(() => f.IsDisposed));
+                Assert.Contains("show viewer VIEWER False -> 0", rig.Shell.ShellLog);
+            }
+        }
+
+        [Fact]
+        public void CloseRefusedByTheShellKeepsTheWindow()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Shell.CloseAnswer = 25;
+                rig.Form.CloseButton.PerformClick();
+                Assert.True(Logged(rig, "show viewer VIEWER False -> 25"));
+                rig.Pump(300);
+                Assert.True(rig.Form.Visible && !rig.Form.IsDisposed);
+            }
+        }
+
+        // J15
+        [Fact]
+        public void RefusedLicenceKeepsMapAndServerReportHidden()
+        {
+            using (Rig rig = new Rig())
+            {
+                var side = rig.Get<CommonModuleLib.MenuComponent>("m_LiveSideMenu");
+                Assert.True(rig.WaitFor(() => side.CustomDeviceTreeview.treeView.Nodes.Count > 0));
+                Assert.Null(rig.Get<object>("GoogleMapelementHostCtrl"));
+                Assert.Null(DllGoogleMapViewerMan.Common.GMapCommonUtil.CurrentUserGroup);
+                foreach (string name in new[] { "m_lblEventLocation", "m_btnGISLeft", "m_btnGISRight" })
+                    Assert.False(rig.Get<Control>(name).Visible, name);
+
+                var list = rig.Get<DataGridView>("m_LiveEventListView");
+                // the live events of two cameras that recorded
+                Assert.True(rig.WaitFor(() => list.Rows.Count >= 4));
+                DoubleClickRow(list, "100123");
+                Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media open"))));
+                DoubleClickRow(list, "100124");
+                Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media close"))));
+                Assert.True(rig.WaitFor(() => rig.Get<Control>("m_GotoTimePicker").Left == 165));
+
+                rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                rig.Pump(300);
+                Assert.True(rig.Get<Control>("m_btnEventLogBackup").Visible);
+                Assert.False(rig.Get<Control>("m_btnReportFromServer").Visible);
+                Assert.False(rig.Get<bool>("m_bGoogleLicensed"));
+            }
+        }
+
+        // J16
+        [Fact]
+        public void HiddenViewerDetachesClosesDialogsAndStopsItsThread()
+        {
+            using (Rig rig = new Rig())
+            {
+                EventViewMan f = rig.Form;
+                rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                rig.Get<CommonModuleLib.MenuComponent>("m_LiveSideMenu").EvtSearchPanel.StartCalendar.PerformClick();
+                Form calendar = rig.Get<Form>("CalForm");
+                Assert.True(calendar.Visible);
+
+                rig.Shell.HideViewer();
+                Assert.True(rig.WaitFor(() => f.IsClosed && rig.Get<ContextMenuStrip>("m_ContextMenu").Items.Count == 0));
+                f.StopService();
+                Assert.True(calendar.IsDisposed);
+                Assert.Null(rig.Get<Form>("EndCalForm"));
+
+                int sent = rig.Shell.Received.Count;
+                rig.Get<CommonUpperViewMenu>("EventMenu").LogOut.PerformClick();
+                Assert.Equal(sent, rig.Shell.Received.Count);
+                var logout = new RequestObj(REQ_TYPE.REQ_LOGIN_OUT);
+                rig.Shell.Request(ref logout);
+                Assert.True(Logged(rig, "logout " + rig.Shell.LoginUser.Name));
+                rig.Pump(1000);
+                Assert.True(rig.Get<bool>("m_bCheckLoginState"));
+            }
+        }
+    }
+}
