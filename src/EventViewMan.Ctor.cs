@@ -39,6 +39,7 @@ namespace DllEventViewMan
             SearchEvtCount = new CountingEvent();
             m_DisabledDataListView = new DataListViewEx();
             m_PropertyManager = new ShowProperty();
+            m_formEventPreset = new FormEventPresetCondi();
             // playback runs at x1 until a control changes it (repeat play loops only at a positive speed)
             m_nSpeed = 1;
 

@@ -51,8 +51,12 @@ namespace CommonCustomControlLib
 
         public bool IsAbleChoiceSelect { get { return m_bChoiceSelect; } set { m_bChoiceSelect = value; } }
 
-        // a right-click leaves the selection as it is, for the row menu to act on (as the framework's grid does)
-        protected override void OnMouseDown(MouseEventArgs e) { if (e.Button != MouseButtons.Right) base.OnMouseDown(e); }
+        // a right-click on a selected row keeps the selection for the row menu to act on; on another row it selects that row
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            int nRow = HitTest(e.X, e.Y).RowIndex;
+            if (e.Button != MouseButtons.Right || nRow < 0 || !Rows[nRow].Selected) base.OnMouseDown(e);
+        }
         public float FontSize { get { return Font.Size; } set { Font = new Font(Font.FontFamily, value); } }
         public int ItemHeight { get { return RowTemplate.Height; } set { RowTemplate.Height = value; } }
         public object SelectedTag { get { return SelectedRows.Count > 0 ? SelectedRows[0].Tag : null; } }

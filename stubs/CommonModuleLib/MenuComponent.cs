@@ -41,6 +41,7 @@ namespace CommonModuleLib
         {
             if (nIndex < ctrlGroupPaneBarEx.groupPane.Count)
                 ctrlGroupPaneBarEx.groupPane[nIndex].Visible = bVisible;
+            ctrlGroupPaneBarEx.PerformLayout();   // Mono leaves the scroll range stale when two panes change at once
         }
 
         public int OnEvent(EventObj EvtObj)

@@ -136,7 +136,11 @@ namespace StandIn
             {
                 case REQ_TYPE.REQ_PROC_LOG:
                 case REQ_TYPE.REQ_GET_EVENT:
-                    Send(Answer(REQ_TYPE.RES_LOG_QUERY, req, Query((LogQuery)data, out RES_CODE code)), code);
+                    LogQuery found = Query((LogQuery)data, out RES_CODE code);
+                    // the server takes its time to read the rows (0.2 ms a log): without it the backup's batch answers
+                    // follow each other so closely that the viewer never takes input (Stop) during a backup
+                    Post(() => Thread.Sleep(found.m_lstLog.Count / 5));
+                    Send(Answer(REQ_TYPE.RES_LOG_QUERY, req, found), code);
                     break;
                 case REQ_TYPE.LOG_CONTACT:
                     var q = (LogQuery)data;

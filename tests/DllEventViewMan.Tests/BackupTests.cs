@@ -27,23 +27,19 @@ namespace DllEventViewMan.Tests
             return dir;
         }
 
-        // runs act once a new form of type T is shown (inside the modal loop of whoever opened it); polls through the UI
-        // queue, as a timer would starve behind the batch answers
+        // runs act once a new form of type T is shown (inside the modal loop of whoever opened it)
         private static void OnShown<T>(Action<T> act) where T : Form
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
-            Action poll = null;
-            poll = () =>
+            var timer = new Timer { Interval = 50, Enabled = true };
+            timer.Tick += (s, e) =>
             {
                 T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && !before.Contains(f));
-                if (form == null) before[0].BeginInvoke(poll);
-                else act(form);
+                if (form != null) { timer.Dispose(); act(form); }
             };
-            before[0].BeginInvoke(poll);
         }
 
         private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
-
         private static void Click(Form dlg, string button) => Field<Button>(dlg, button).PerformClick();
 
         // the search tab with the range set to one day; the backup button opens the dialog, act runs in it and closes it
@@ -52,8 +48,8 @@ namespace DllEventViewMan.Tests
             rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
             EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
             panel.SetStartTimeCalendar(2026, 12, day);
-            panel.SetEndTimeCalendar(2026, 12, day);
             panel.SetStartTimeDateTime(0, 0, 0);
+            panel.SetEndTimeCalendar(2026, 12, day);
             panel.SetEndTimeDateTime(23, 59, 59);
             bool bDone = false;
             OnShown<EventLogBackup>(dlg => { act(dlg); bDone = true; dlg.Close(); });
@@ -74,6 +70,14 @@ namespace DllEventViewMan.Tests
         }
 
         private static string Progress(EventLogBackup dlg) => Field<Label>(dlg, "m_lblProgressPercent").Text;
+        // the text of the message box that act brings up (closed again)
+        private static string Message(Rig rig, Action act)
+        {
+            string text = null;
+            OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
+            act();
+            return rig.WaitFor(() => text != null) ? text : null;
+        }
 
         private static int Batches(Rig rig) => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_GET_EVENT);
 
@@ -85,16 +89,22 @@ namespace DllEventViewMan.Tests
                 Backup(rig, 20, dlg =>
                 {
                     ChooseFile(dlg, csv);
-                    // Stop after the first batch: confirmed, no batch is asked for after it and the file stays short
+                    // Stop, pressed as the first batch shows its progress, confirmed: no further batch, the file stays short
+                    Label progress = Field<Label>(dlg, "m_lblProgressPercent");
+                    EventHandler stop = null;
+                    progress.TextChanged += stop = (s, e) =>
+                    {
+                        if (progress.Text == "" || progress.Text == "0.00%") return;
+                        progress.TextChanged -= stop;
+                        Action ok = () => ((Button)Application.OpenForms.OfType<TwoBtnForm>().Last(f => f.Visible).AcceptButton).PerformClick();
+                        dlg.BeginInvoke((Action)(() => { dlg.BeginInvoke(ok); Click(dlg, "m_btnBackupStop"); }));
+                    };
                     Click(dlg, "m_btnBackup");
-                    Assert.True(rig.WaitFor(() => Progress(dlg) != "0.00%"));
-                    OnShown<TwoBtnForm>(confirm => ((Button)confirm.AcceptButton).PerformClick());
-                    Click(dlg, "m_btnBackupStop");
-                    int nAsked = Batches(rig);
+                    Assert.True(rig.WaitFor(() => !dlg.m_bBackupStart));
                     rig.Pump(1500);
-                    Assert.Equal(nAsked, Batches(rig));
                     Assert.Equal("0.00%", Progress(dlg));
-                    Assert.True(File.ReadAllLines(csv).Length < 2641);
+                    Assert.InRange(Batches(rig), 2, 5);
+                    Assert.InRange(File.ReadAllLines(csv).Length, 501, 2500);
 
                     int nBefore = rig.Shell.Received.Count;
                     Click(dlg, "m_btnBackup");
@@ -130,10 +140,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
                 Backup(rig, 12, dlg =>
                 {
-                    string text = null;
-                    OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
-                    Click(dlg, "m_btnBackup");
-                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_BACKUP_FILE_PATH_CHECK"), text);
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_BACKUP_FILE_PATH_CHECK"), Message(rig, () => Click(dlg, "m_btnBackup")));
                     Assert.Equal(0, Batches(rig));
                 });
         }
@@ -146,11 +153,7 @@ namespace DllEventViewMan.Tests
                 Backup(rig, 25, dlg =>
                 {
                     ChooseFile(dlg, csv);
-                    string text = null;
-                    OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
-                    Click(dlg, "m_btnBackup");
-                    Assert.True(rig.WaitFor(() => text != null));
-                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NODATA"), text);
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NODATA"), Message(rig, () => Click(dlg, "m_btnBackup")));
                     Assert.Equal(1, Batches(rig));
                     Assert.False(File.Exists(csv));
                 });

@@ -87,36 +87,29 @@ namespace DllEventViewMan.Tests
         private static bool Asked(Rig rig, REQ_TYPE cmd, int nParam = 0) => rig.Shell.Received.Exists(r => r.m_nCommand == cmd && r.m_nParam == nParam);
 
         [Fact]
-        public void DoubleClickingALiveRowPlaysItsCameraWithItsTimeline()
+        public void DoubleClickingALiveOrSearchRowPlaysItsCameraAndGoToZoomRepeatAndTheCameraComboWork()
         {
             using (Rig rig = new Rig(m_strData))
             {
-                DataListViewEx list = rig.Get<DataListViewEx>("m_LiveEventListView");
-                Assert.True(rig.WaitFor(() => list.Rows.Count > 0));
-                DoubleClick(list, RowOf(list, "100121")); // motion at Lobby Entrance, pushed just now
+                DataListViewEx live = rig.Get<DataListViewEx>("m_LiveEventListView");
+                Assert.True(rig.WaitFor(() => live.Rows.Count > 0));
+                DoubleClick(live, RowOf(live, "100121")); // motion at Lobby Entrance, pushed just now
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
                 Assert.True(Asked(rig, REQ_TYPE.REQ_GET_SERVER_EVENT, 2) && Asked(rig, REQ_TYPE.REQ_PERMISSION_MANAGE));
                 // an event younger than 30 s plays from 30 s before it
-                SYSTEM_TIME tEvent = ((EventLogTagObj)list.Rows[RowOf(list, "100121")].Tag).DeviceTime;
+                SYSTEM_TIME tEvent = ((EventLogTagObj)live.Rows[RowOf(live, "100121")].Tag).DeviceTime;
                 Assert.Equal(tEvent.ToDateTime().AddSeconds(-30), LastOpenedAt(rig));
                 Assert.True(Asked(rig, REQ_TYPE.SEARCH_CALENDAR) && Asked(rig, REQ_TYPE.SEARCH_TIME_RECORD));
                 Assert.True(rig.Get<CustomTimeLineEx>("PlayerTimeLine").TimeLineCtrl.IsExistRecData());
-            }
-        }
 
-        [Fact]
-        public void ASearchRowPlaysFromThePreTimeAndGoToZoomRepeatAndTheCameraComboWork()
-        {
-            using (Rig rig = new Rig(m_strData))
-            {
                 DataListViewEx list = Search(rig);
                 int row = RowOf(list, "100109"); // audio at Lobby Entrance, 2026-12-13 15:31:34, linked to Lobby Desk
                 Click(list, MouseButtons.Left, row);
                 CustomComboBoxEx cams = rig.Get<CustomComboBoxEx>("m_cbLinkedCamera");
                 Assert.True(rig.WaitFor(() => cams.Count == 2));
                 DoubleClick(list, row);
-                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Year == 2026), "not playing");
-                Assert.Equal(new DateTime(2026, 12, 13, 15, 31, 32), LastOpenedAt(rig));
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Year == 2026 && PlayTime(rig).Day == 13), "not playing");
+                Assert.Equal(new DateTime(2026, 12, 13, 15, 31, 32), LastOpenedAt(rig)); // the system pre-time (2 s) before it
 
                 rig.Get<CustomDateTimePicker>("m_GotoTimePicker").Value = new DateTime(2026, 12, 13, 15, 50, 0);
                 rig.Get<CustomButtonEx>("m_btnGoto").PerformClick();

@@ -17,7 +17,7 @@ namespace DllEventViewMan.Tests
         private static T F<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // acts on the dialog of type T once its modal loop shows it
-        private static void OnDialog<T>(Action<T> act) where T : Form
+        private static Timer OnDialog<T>(Action<T> act) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -25,9 +25,14 @@ namespace DllEventViewMan.Tests
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (form == null) return;
                 timer.Dispose();
-                form.BeginInvoke(new Action(() => act(form)));
+                form.BeginInvoke(new Action(() =>
+                {
+                    try { act(form); }
+                    catch (Exception ex) { Console.WriteLine(ex); form.Close(); }
+                }));
             };
             timer.Start();
+            return timer;
         }
 
         // fills the save dialog (day offsets as combo indexes, times of today) and presses Save
@@ -38,7 +43,7 @@ namespace DllEventViewMan.Tests
             F<CustomComboBoxEx>(f, "m_cbBoxEndDay").SelectedIndex = endDays;
             F<DateTimePicker>(f, "m_dtPickerStartDate").Value = DateTime.Today + start;
             F<DateTimePicker>(f, "m_dtPickerEndDate").Value = DateTime.Today + end;
-            F<CustomTextButtonEx>(f, "m_btnSave").PerformClick();
+            F<CommonCustomControlLib.CustomTextButtonEx>(f, "m_btnSave").PerformClick();
         }
 
         private static ToolStripItemCollection Items(Rig rig) => rig.Get<ContextMenuStrip>("m_ContextMenuEventPreset").Items;
@@ -51,27 +56,11 @@ namespace DllEventViewMan.Tests
             string db = Path.Combine(Path.GetTempPath(), "evtest-" + Guid.NewGuid().ToString("N"));
             try
             {
-                using (Rig rig = new Rig(null, db))
+                using (Rig rig = new Rig(null, db))   // the search tab's conditions are kept when the shell closes the viewer
                 {
                     rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-                    MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
-                    Assert.True(menu.ctrlGroupPaneBarEx.groupPane[menu.EVENT_EVENTPRESET_TREE_INDEX].Visible);
-                    menu.CustomDeviceTreeview.treeView.Nodes[0].Nodes[1].Checked = false;   // search tab: Lobby Desk off
-                    menu.EvtSearchPanel.SetConfirmStatus(2);
-                    TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
-
-                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Marked", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
-                    Items(rig)[0].PerformClick();
-                    Assert.Equal("Marked", tree.Nodes.Cast<TreeNode>().Single().Text);
-                    Assert.Contains("Marked", File.ReadAllText(PresetFile(rig)));
-
-                    tree.SelectedNode = tree.Nodes[0];
-                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Marked 3 days", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
-                    Items(rig)[1].PerformClick();
-                    Assert.Equal("Marked 3 days", tree.Nodes[0].Text);
-
-                    menu.EvtSearchPanel.SetConfirmStatus(0);
-                    rig.Shell.HideViewer();   // the shell closes the viewer: the per-tab conditions are saved
+                    rig.Get<MenuComponent>("m_LiveSideMenu").CustomDeviceTreeview.treeView.Nodes[0].Nodes[1].Checked = false;   // Lobby Desk
+                    rig.Shell.HideViewer();
                     Assert.True(rig.WaitFor(() => File.Exists(Path.Combine(db, "ConsoleLogQueryEventViewerPreset.xml"))));
                 }
                 using (Rig rig = new Rig(null, db))
@@ -82,23 +71,43 @@ namespace DllEventViewMan.Tests
                     rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
                     Assert.False(devices.Nodes[0].Nodes[1].Checked);   // search tab, as left
                     Assert.True(devices.Nodes[0].Nodes[0].Checked);
-
+                    Assert.True(menu.ctrlGroupPaneBarEx.groupPane[menu.EVENT_EVENTPRESET_TREE_INDEX].Visible);
+                    menu.EvtSearchPanel.SetConfirmStatus(1);
                     TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
-                    Assert.Equal("Marked 3 days", tree.Nodes.Cast<TreeNode>().Single().Text);
+
+                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Items(rig)[0].PerformClick();
+                    Assert.Equal("Confirmed", tree.Nodes.Cast<TreeNode>().Single().Text);
+                    Assert.Contains("Confirmed", File.ReadAllText(PresetFile(rig)));
+
+                    tree.SelectedNode = tree.Nodes[0];
+                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed 3 days", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Items(rig)[1].PerformClick();
+                    Assert.Equal("Confirmed 3 days", tree.Nodes[0].Text);
+                    menu.EvtSearchPanel.SetConfirmStatus(0);
+                }
+                using (Rig rig = new Rig(null, db))
+                {
+                    MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
+                    rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                    TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
+                    Assert.Equal("Confirmed 3 days", tree.Nodes.Cast<TreeNode>().Single().Text);
                     tree.SelectedNode = tree.Nodes[0];
                     int nSent = rig.Shell.Received.Count;
+                    Timer noData = OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
                     typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                         .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
                     Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
                     LogQuery q = (LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0];
+                    noData.Dispose();
                     Assert.Equal(DateTime.Today.AddDays(-3), q.m_tStart);
-                    Assert.Equal(CONFIRM_STATUS.CONFIRM_MARK, q.m_nStatus);
-                    Assert.Equal(CONFIRM_STATUS.CONFIRM_MARK, menu.EvtSearchPanel.GetStatus);
+                    Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, q.m_nStatus);
+                    Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, menu.EvtSearchPanel.GetStatus);
 
                     OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
                     Items(rig)[2].PerformClick();
                     Assert.Empty(tree.Nodes);
-                    Assert.DoesNotContain("Marked", File.ReadAllText(PresetFile(rig)));
+                    Assert.DoesNotContain("Confirmed", File.ReadAllText(PresetFile(rig)));
                 }
             }
             finally
