@@ -518,7 +518,7 @@ namespace DllEventViewMan
             if (m_bCheckLoginState)
             {                
                 m_bCheckLoginState = false;
-                EventMenu.LogOut.Text = m_CommonLanguage.GetText("IDS_CMS_LOGIN");
+                EventMenu.LogOut.Text = "로그인";
                 EventMenu.Login_ID.Visible = false;
                 ReqObj.m_nCommand = REQ_TYPE.REQ_LOGIN_OUT;
                 Request(ref ReqObj);

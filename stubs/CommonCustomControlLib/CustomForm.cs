@@ -25,6 +25,7 @@ namespace CommonCustomControlLib
         {
             FormBorderStyle = FormBorderStyle.None;
             FormHeader.Controls.AddRange(new Control[] { CloseButton, MaximizeButton, RestoreButton, MinimizeButton });
+            foreach (Control c in FormHeader.Controls) c.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             Controls.Add(FormBody);
             Controls.Add(FormHeader);
             CloseButton.Click += (s, e) => Close();
