@@ -90,7 +90,14 @@ namespace CommonCustomControlLib.CustomDateTimePicker
         public Image[] SpinUpBackgroundImageSet, SpinDownBackgroundImageSet;
         public Point SpinDownLocation;
         public Size SpinUpBtSize;
-        public StyleValue Style;
+        private StyleValue m_Style;
+
+        // look style 5 is the narrow time-of-day picker with spin buttons
+        public StyleValue Style
+        {
+            get { return m_Style; }
+            set { m_Style = value; if (value.Value == (int)LookStyle.STYLE_5) { CustomFormat = "HH:mm:ss"; ShowUpDown = true; } }
+        }
 
         public CustomDateTimePicker()
         {

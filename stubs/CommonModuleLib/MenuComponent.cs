@@ -196,6 +196,7 @@ namespace CommonModuleLib
             StartCalendar.Font = EndCalendar.Font = new Font(Font.FontFamily, 8f);
             StartCalendar.Click += (s, e) => ShowCalendarEvent?.Invoke(0, e);
             EndCalendar.Click += (s, e) => ShowCalendarEvent?.Invoke(1, e);
+            m_StartTime.Value = DateTime.Today;
             m_EndTime.Value = DateTime.Today.AddDays(1).AddSeconds(-1);
             Control[][] rows =
             {
