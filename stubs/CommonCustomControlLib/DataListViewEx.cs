@@ -25,7 +25,6 @@ namespace CommonCustomControlLib
 
         public event EventHandler ListItemDoubleClick;
         public event EventHandler ListItemCallInstantViewer;
-        public event EventHandler EventTypeNofication;
 
         public DataListViewEx()
         {
@@ -37,7 +36,6 @@ namespace CommonCustomControlLib
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             CellFormatting += FormatCell;
             CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) ListItemDoubleClick?.Invoke(this, EventArgs.Empty); };
-            CellClick += (s, e) => { if (e.RowIndex >= 0) EventTypeNofication?.Invoke(this, EventArgs.Empty); };
             KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && SelectedTag != null) { e.Handled = true; ListItemCallInstantViewer?.Invoke(this, EventArgs.Empty); } };
             SelectionChanged += (s, e) =>
             {
