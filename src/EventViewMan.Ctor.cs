@@ -51,7 +51,7 @@ namespace DllEventViewMan
             m_xScreen.Size = new Size(404, 290);
             PlayerTimeLine = new CustomTimeLineEx();
             PlayerTimeLine.Location = new Point(6, 301);
-            PlayerTimeLine.Size = new Size(860, 54);
+            PlayerTimeLine.Size = new Size(404, 54);
             combo_Overlap = new CustomComboBoxEx();
             combo_Overlap.Location = new Point(415, 70);
             combo_Overlap.Size = new Size(120, 22);
