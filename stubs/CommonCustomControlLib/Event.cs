@@ -190,16 +190,10 @@ namespace CommonCustomControlLib.CustomControls.Event
         }
     }
 
-    // Keeps what the shell reports about the screen: the maximum tile count.
+    // The screen property window: the viewer shows none, so what the shell reports about the screen is taken and dropped.
     public class ShowProperty
     {
-        public int m_nMaxTileCount;
-
-        public int OnResponse(RequestObj ResObj)
-        {
-            if (ResObj.m_nCommand == REQ_TYPE.RES_MAX_SCREEN_UNIT) m_nMaxTileCount = ResObj.m_nParam;
-            return 0;
-        }
+        public int OnResponse(RequestObj ResObj) { return 0; }
     }
 
     // The live event list: adds live logs as rows (newest first), counts them and writes the counts into the event type tree.

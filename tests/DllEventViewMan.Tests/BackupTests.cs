@@ -27,18 +27,6 @@ namespace DllEventViewMan.Tests
             return dir;
         }
 
-        // runs act once a new form of type T is shown (inside the modal loop of whoever opened it)
-        private static void OnShown<T>(Action<T> act) where T : Form
-        {
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new Timer { Interval = 50, Enabled = true };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && !before.Contains(f));
-                if (form != null) { timer.Dispose(); act(form); }
-            };
-        }
-
         private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
         private static void Click(Form dlg, string button) => Field<Button>(dlg, button).PerformClick();
 
@@ -52,7 +40,7 @@ namespace DllEventViewMan.Tests
             panel.SetEndTimeCalendar(2026, 12, day);
             panel.SetEndTimeDateTime(23, 59, 59);
             bool bDone = false;
-            OnShown<EventLogBackup>(dlg => { act(dlg); bDone = true; dlg.Close(); });
+            Rig.OnDialog<EventLogBackup>(dlg => { act(dlg); bDone = true; dlg.Close(); });
             rig.Get<CustomButtonEx>("m_btnEventLogBackup").PerformClick();
             Assert.True(bDone);
         }
@@ -60,7 +48,7 @@ namespace DllEventViewMan.Tests
         // the folder button opens the file picker: type the name, Open
         private static void ChooseFile(EventLogBackup dlg, string csv)
         {
-            OnShown<Form>(fd =>
+            Rig.OnDialog<Form>(fd =>
             {
                 fd.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = csv;
                 fd.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
@@ -74,7 +62,7 @@ namespace DllEventViewMan.Tests
         private static string Message(Rig rig, Action act)
         {
             string text = null;
-            OnShown<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
+            Rig.OnDialog<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
             act();
             return rig.WaitFor(() => text != null) ? text : null;
         }
@@ -125,7 +113,7 @@ namespace DllEventViewMan.Tests
 
                     // View report: the summary with the total and the count per type
                     string[] report = null;
-                    OnShown<SummaryReportForm>(f => { report = Field<DataGridView>(f, "m_Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray(); f.Close(); });
+                    Rig.OnDialog<SummaryReportForm>(f => { report = Field<DataGridView>(f, "m_Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray(); f.Close(); });
                     Click(dlg, "m_btnReport");
                     Assert.Contains("m_nTotal=2640", report);
                     Assert.Contains(rig.Shell.Data.TypeCodes["MOTION"] + "=880", report);

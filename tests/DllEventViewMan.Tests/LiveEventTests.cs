@@ -25,20 +25,6 @@ namespace DllEventViewMan.Tests
                 .Invoke(list, new object[] { new DataGridViewCellMouseEventArgs(2, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
         }
 
-        // runs act on the form of type T once it shows (a modal dialog blocks the caller until it closes)
-        static void OnShown<T>(Action<T> act) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Dispose();
-                act(form);
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void PushedEventsBecomeRowsAndThumbnailsUnlessUncheckedInTheSideTrees()
         {
@@ -177,7 +163,7 @@ namespace DllEventViewMan.Tests
                 Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100121" && t.m_strStatus == "Confirmed")));
 
                 string[][] rows = null;
-                OnShown<LogHistoryForm>(dlg =>
+                Rig.OnDialog<LogHistoryForm>(dlg =>
                 {
                     var grid = dlg.Controls.Find("LiveEventListView", true).OfType<DataListViewEx>().Single();
                     rows = grid.Rows.Cast<DataGridViewRow>().Select(r => new[] { (string)r.Cells[2].FormattedValue, (string)r.Cells[10].FormattedValue }).ToArray();

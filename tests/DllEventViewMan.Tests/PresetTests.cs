@@ -16,25 +16,6 @@ namespace DllEventViewMan.Tests
     {
         private static T F<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        // acts on the dialog of type T once its modal loop shows it
-        private static Timer OnDialog<T>(Action<T> act) where T : Form
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Dispose();
-                form.BeginInvoke(new Action(() =>
-                {
-                    try { act(form); }
-                    catch (Exception ex) { Console.WriteLine(ex); form.Close(); }
-                }));
-            };
-            timer.Start();
-            return timer;
-        }
-
         // fills the save dialog (day offsets as combo indexes, times of today) and presses Save
         private static void Save(EventSearchPresetSaveForm f, string name, int startDays, TimeSpan start, int endDays, TimeSpan end)
         {
@@ -75,13 +56,13 @@ namespace DllEventViewMan.Tests
                     menu.EvtSearchPanel.SetConfirmStatus(1);
                     TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
 
-                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Rig.OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
                     Items(rig)[0].PerformClick();
                     Assert.Equal("Confirmed", tree.Nodes.Cast<TreeNode>().Single().Text);
                     Assert.Contains("Confirmed", File.ReadAllText(PresetFile(rig)));
 
                     tree.SelectedNode = tree.Nodes[0];
-                    OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed 3 days", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                    Rig.OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed 3 days", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
                     Items(rig)[1].PerformClick();
                     Assert.Equal("Confirmed 3 days", tree.Nodes[0].Text);
                     menu.EvtSearchPanel.SetConfirmStatus(0);
@@ -94,7 +75,7 @@ namespace DllEventViewMan.Tests
                     Assert.Equal("Confirmed 3 days", tree.Nodes.Cast<TreeNode>().Single().Text);
                     tree.SelectedNode = tree.Nodes[0];
                     int nSent = rig.Shell.Received.Count;
-                    Timer noData = OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
+                    Timer noData = Rig.OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
                     typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                         .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
                     Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
@@ -104,7 +85,7 @@ namespace DllEventViewMan.Tests
                     Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, q.m_nStatus);
                     Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, menu.EvtSearchPanel.GetStatus);
 
-                    OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
+                    Rig.OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
                     Items(rig)[2].PerformClick();
                     Assert.Empty(tree.Nodes);
                     Assert.DoesNotContain("Confirmed", File.ReadAllText(PresetFile(rig)));
@@ -125,9 +106,9 @@ namespace DllEventViewMan.Tests
             {
                 rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
                 string shown = null;
-                OnDialog<EventSearchPresetSaveForm>(f =>
+                Rig.OnDialog<EventSearchPresetSaveForm>(f =>
                 {
-                    OnDialog<OneBtnForm>(m => { shown = m.MessageText; ((Button)m.AcceptButton).PerformClick(); f.Close(); });
+                    Rig.OnDialog<OneBtnForm>(m => { shown = m.MessageText; ((Button)m.AcceptButton).PerformClick(); f.Close(); });
                     Save(f, name, 0, new TimeSpan(12, 0, 0), 0, new TimeSpan(endHour, 0, 0));
                 });
                 Items(rig)[0].PerformClick();

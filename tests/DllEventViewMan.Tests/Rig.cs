@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -51,6 +53,23 @@ namespace DllEventViewMan.Tests
                 Thread.Sleep(20);
             }
             return false;
+        }
+
+        /// <summary>Runs act on the next dialog of type T once its modal loop shows it; a failure closes the dialog.</summary>
+        public static System.Windows.Forms.Timer OnDialog<T>(Action<T> act) where T : Form
+        {
+            List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && !before.Contains(f));
+                if (form == null) return;
+                timer.Dispose();
+                try { act(form); }
+                catch (Exception ex) { Console.WriteLine(ex); form.Close(); }
+            };
+            timer.Start();
+            return timer;
         }
 
         public void Pump(int ms) { WaitFor(() => false, ms); }
