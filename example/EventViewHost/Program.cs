@@ -19,6 +19,7 @@ namespace EventViewHost
             ShellStandIn shell = new ShellStandIn(args.Length > 0 ? args[0] : "stubs/SampleData");
             EventViewMan form = Start(shell);
             Application.Run(form);
+            form.StopService();
             shell.StopService();
         }
 

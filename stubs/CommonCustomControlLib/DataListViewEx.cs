@@ -55,6 +55,11 @@ namespace CommonCustomControlLib
             int nRow = HitTest(e.X, e.Y).RowIndex;
             if (e.Button != MouseButtons.Right || nRow < 0 || !Rows[nRow].Selected) base.OnMouseDown(e);
         }
+
+        // a grid being disposed raises no selection change, as on Windows (Mono's grid clears its selection first)
+        bool m_bDisposing;
+        protected override void Dispose(bool disposing) { m_bDisposing = true; base.Dispose(disposing); }
+        protected override void OnSelectionChanged(EventArgs e) { if (!m_bDisposing) base.OnSelectionChanged(e); }
         public float FontSize { get { return Font.Size; } set { Font = new Font(Font.FontFamily, value); } }
         public int ItemHeight { get { return RowTemplate.Height; } set { RowTemplate.Height = value; } }
         public object SelectedTag { get { return SelectedRows.Count > 0 ? SelectedRows[0].Tag : null; } }

@@ -206,6 +206,7 @@ namespace CommonCustomControlLib.CustomControls.Event
         readonly CustomScrollTree m_Tree;
         readonly int m_nMaxRows;
         uint m_nIndex;
+        bool m_bClosed;
 
         public InsertLog(DataListViewEx list, CustomScrollTree evtTypeTree, int nMaxRows)
         {
@@ -217,7 +218,7 @@ namespace CommonCustomControlLib.CustomControls.Event
         public void AddLog(Log log, bool bRealTime)
         {
             // on the live tab the event type tree filters: a log of an unchecked type is not shown
-            if (bRealTime && Array.Exists(m_Tree.treeView.Nodes.Find(log.m_nType.ToString(), true), n => !n.Checked)) return;
+            if (m_bClosed || bRealTime && Array.Exists(m_Tree.treeView.Nodes.Find(log.m_nType.ToString(), true), n => !n.Checked)) return;
             EventLogTagObj tag = InsertEvents.GetEventLogTagObj(log, ++m_nIndex, true);
             EventInfo info = DataCenter.GetInstance().EvtTable.Get(log.m_nType);
             object[] cells = { tag.EvtNumber, tag.SystemName, tag.m_strStatusText, tag.m_nType, info != null ? info.m_nPriority : 0, tag.DeviceName, tag.m_strUser,
@@ -287,6 +288,7 @@ namespace CommonCustomControlLib.CustomControls.Event
             if (m_bRealTime) InitEventTypeTreeText();
         }
 
-        public void Close() { Clear(); }
+        // The viewer is going: later logs are no longer added; the rows stay in the list until it is disposed.
+        public void Close() { m_bClosed = true; }
     }
 }

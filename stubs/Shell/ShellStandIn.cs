@@ -106,10 +106,10 @@ namespace StandIn
             return 0;
         }
 
-        // the shell hides the viewer: the viewer tears itself down on this answer
+        // the shell hides the viewer: the viewer tears itself down on this answer, at once when asked on its own thread
         public void HideViewer()
         {
-            Send(Answer(REQ_TYPE.RES_LOG_SEARCH_BROWSE, null, new ShowViewer { m_nManType = MAN_TYPE.EVT_VIEW_MAN, m_bShow = false }));
+            m_Viewer?.OnResponse(Answer(REQ_TYPE.RES_LOG_SEARCH_BROWSE, null, new ShowViewer { m_nManType = MAN_TYPE.EVT_VIEW_MAN, m_bShow = false }));
         }
 
         public int OnResponse(RequestObj ResObj) => 0;
@@ -190,7 +190,7 @@ namespace StandIn
                     var viewer = (ShowViewer)data;
                     Note("show viewer " + viewer.m_nManType + " " + viewer.m_bShow + (viewer.m_bShow ? "" : " -> " + CloseAnswer));
                     if (viewer.m_bShow) return 0;
-                    if (CloseAnswer == 0 && viewer.m_nManType == MAN_TYPE.EVT_VIEW_MAN) HideViewer();
+                    if (CloseAnswer == 0) HideViewer();
                     return CloseAnswer;
                 case REQ_TYPE.REQ_LOGIN:
                     m_bLoggedIn = true;

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -97,32 +98,30 @@ namespace DllEventViewMan.Tests
             }
         }
 
-        // J16
+        // J16: the shell allows the window's close and hides the viewer first; playback open, a live row selected, search tab shown
         [Fact]
-        public void HiddenViewerDetachesClosesDialogsAndStopsItsThread()
+        public void ClosedWindowReleasesPlaybackSavesItsSettingsAndClosesDialogs()
         {
             using (Rig rig = new Rig())
             {
                 EventViewMan f = rig.Form;
+                var list = rig.Get<DataGridView>("m_LiveEventListView");
+                Assert.True(rig.WaitFor(() => list.Rows.Count >= 4));
+                DoubleClickRow(list, "100123");
+                Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media open"))));
                 rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
                 rig.Get<CommonModuleLib.MenuComponent>("m_LiveSideMenu").EvtSearchPanel.StartCalendar.PerformClick();
                 Form calendar = rig.Get<Form>("CalForm");
                 Assert.True(calendar.Visible);
 
-                rig.Shell.HideViewer();
-                Assert.True(rig.WaitFor(() => f.IsClosed && rig.Get<ContextMenuStrip>("m_ContextMenu").Items.Count == 0));
-                f.StopService();
-                Assert.True(calendar.IsDisposed);
+                f.CloseButton.PerformClick();
+                Assert.True(f.IsDisposed && calendar.IsDisposed);
                 Assert.Null(rig.Get<Form>("EndCalForm"));
-
-                int sent = rig.Shell.Received.Count;
-                rig.Get<CommonUpperViewMenu>("EventMenu").LogOut.PerformClick();
-                Assert.Equal(sent, rig.Shell.Received.Count);
-                var logout = new RequestObj(REQ_TYPE.REQ_LOGIN_OUT);
-                rig.Shell.Request(ref logout);
-                Assert.True(Logged(rig, "logout " + rig.Shell.LoginUser.Name));
-                rig.Pump(1000);
-                Assert.True(rig.Get<bool>("m_bCheckLoginState"));
+                Assert.Empty(rig.Get<ContextMenuStrip>("m_ContextMenu").Items);
+                Assert.Contains(rig.Shell.ShellLog, l => l.StartsWith("media close"));
+                Assert.Contains(rig.Shell.ShellLog, l => l.StartsWith("release authority"));
+                Assert.True(File.Exists(Path.Combine(rig.DbPath, "ConsoleLogQueryEventViewerPreset.xml")));
+                Assert.True(File.Exists(Path.Combine(rig.DbPath, "UI_CONFIG.ini")));
             }
         }
     }
