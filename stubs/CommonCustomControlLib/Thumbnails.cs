@@ -63,8 +63,7 @@ namespace CommonCustomControlLib
 
         public void DeleteAllThumbnail()
         {
-            foreach (Control c in Controls) c.Dispose();
-            Controls.Clear();
+            while (Controls.Count > 0) Controls[0].Dispose();
         }
 
         void AddLog(Log log)

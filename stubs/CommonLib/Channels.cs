@@ -62,14 +62,12 @@ namespace CommonLib.Channels
 
     public class Recorder : BaseComponent
     {
-        public RECORDER_TYPE m_nRecorderType;
         public NetInfo NetInfo = new NetInfo();
 
         public Recorder(Guid uuid, Guid parentUuid, RECORDER_TYPE nType)
         {
             Uuid = uuid;
             ParentUuid = parentUuid;
-            m_nRecorderType = nType;
             ChannelType = CHANNEL_TYPE.DEVICE;
         }
     }
@@ -133,8 +131,6 @@ namespace CommonLib.Channels
         public bool m_bUseDocking;
         public int m_nSeqPlayPreTime = 10;
         public int m_nSeqPlayPostTime = 10;
-        public int m_nPreEventTime = 10;
-        public int m_nPostEventTime = 10;
         public int m_nDisplayOSD;
         public bool m_bViewCamName2;
         public bool m_bKeepAspectRatio;

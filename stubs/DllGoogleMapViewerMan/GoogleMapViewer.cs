@@ -16,8 +16,6 @@ namespace DllGoogleMapViewerMan
     {
         public delegate void Dele_Request(RequestObj ReqObj);
 
-        private Dele_Request m_Request;
-
         public GMapApplicationType GMapApplicationType;
         public GMapViewerType nViewerType;
 
@@ -30,7 +28,7 @@ namespace DllGoogleMapViewerMan
 
         public void LoadGMapContainer() { }
 
-        public void SetRequestForXScreen(Dele_Request request) { m_Request = request; }
+        public void SetRequestForXScreen(Dele_Request request) { }
 
         public void UnselectAll() { }
 
@@ -92,7 +90,8 @@ namespace DllGoogleMapViewerMan.Common
     {
         public static readonly GMapMessenger Instance = new GMapMessenger();
 
-        public event EventHandler<GMapLoadCompletedEventArgs> eGMapLoadCompleted;
+        // the map never loads here (its licence is refused), so no handler is kept
+        public event EventHandler<GMapLoadCompletedEventArgs> eGMapLoadCompleted { add { } remove { } }
     }
 }
 

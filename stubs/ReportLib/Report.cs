@@ -17,7 +17,7 @@ namespace ReportLib
 {
     public enum eMAKE_XML_REPORT { Nearline, Scheduled }
 
-    public enum reportMonth { January = 1, February, March, April, May, June, July, August, September, October, November, December }
+    public enum reportMonth { December = 12 }
 
     public enum SCHEDULE_REPORT_INTERVAL { MONTHLY }
 
@@ -198,8 +198,6 @@ namespace ReportLib
     public class ScheduledReportMan
     {
         private LogQuery m_Filter;
-        private bool m_bTimerOn;
-        private readonly List<KeyValuePair<DateTime, SCHEDULE_REPORT_INTERVAL>> m_lstGenHistory = new List<KeyValuePair<DateTime, SCHEDULE_REPORT_INTERVAL>>();
 
         public LogQuery GetFiterOptionForScheduledReport()
         {
@@ -211,14 +209,13 @@ namespace ReportLib
             m_Filter = filter;
         }
 
+        // the timer flag and the generation history go to the report service's registry, which nothing here reads back
         public void SetTimerRegValue(bool bOn)
         {
-            m_bTimerOn = bOn;
         }
 
         public void SaveScheduledReportGenHistory(DateTime dt, SCHEDULE_REPORT_INTERVAL interval)
         {
-            m_lstGenHistory.Add(new KeyValuePair<DateTime, SCHEDULE_REPORT_INTERVAL>(dt, interval));
         }
     }
 

@@ -17,7 +17,7 @@ namespace StandIn
     {
         public readonly SiteData Data;
         public readonly User LoginUser;
-        public readonly UserGroup LoginGroup;
+        private readonly UserGroup m_LoginGroup;
         // what REQ_SHOW_VIEWER answers when the viewer asks to be hidden or closed: 0 allows it, 25 refuses a close
         public int CloseAnswer;
 
@@ -43,8 +43,8 @@ namespace StandIn
             Data = new SiteData(dataFolder);
             string name = Environment.GetEnvironmentVariable("EVENTVIEW_USER");
             LoginUser = Data.Users.Find(u => u.Name == name) ?? Data.Users[0];
-            LoginGroup = Data.GroupOfUser[LoginUser.Name];
-            Data.FillDataCenter(LoginGroup);
+            m_LoginGroup = Data.GroupOfUser[LoginUser.Name];
+            Data.FillDataCenter(m_LoginGroup);
             m_lstLog = Data.Logs.Select(l => l.Copy()).ToList();
             m_setRecordingNow = new HashSet<Recording>(Data.Recordings.Where(r => r.m_tStart <= DateTime.Now).GroupBy(r => r.m_CamUuid)
                 .Select(g => g.OrderBy(r => r.m_tStart).Last()));
@@ -220,7 +220,7 @@ namespace StandIn
         {
             var evt = new EventObj { m_nCommand = EVENT_TYPE.ON_BTN_EVENT };
             evt.m_lstData.Add(LoginUser);
-            evt.m_lstData.Add(LoginGroup);
+            evt.m_lstData.Add(m_LoginGroup);
             return evt;
         }
 
