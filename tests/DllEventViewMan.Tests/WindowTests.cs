@@ -25,7 +25,8 @@ namespace DllEventViewMan.Tests
                 .Invoke(list, new object[] { new DataGridViewCellEventArgs(1, row) });
         }
 
-        // J14 (maximise and restore need a window manager, which the test display has not)
+        // log-out, log-in and lock reach the shell; the layout follows a resize; the close asks the shell
+        // (maximise and restore need a window manager, which the test display has not)
         [Fact]
         public void UpperMenuWindowStatesAndCloseGoThroughTheShell()
         {
@@ -68,7 +69,7 @@ namespace DllEventViewMan.Tests
             }
         }
 
-        // J15
+        // the licence stand-in refuses: map and report-from-server stay hidden, and playback still works beside them
         [Fact]
         public void RefusedLicenceKeepsMapAndServerReportHidden()
         {
@@ -98,7 +99,8 @@ namespace DllEventViewMan.Tests
             }
         }
 
-        // J16: the shell allows the window's close and hides the viewer first; playback open, a live row selected, search tab shown
+        // the window's close, which the shell allows and hides the viewer for, with playback open, a live row selected
+        // and the search tab shown: the media and authority are released, the settings saved and the dialogs closed
         [Fact]
         public void ClosedWindowReleasesPlaybackSavesItsSettingsAndClosesDialogs()
         {
