@@ -509,8 +509,8 @@ namespace DllEventViewMan
                 else
                 {
                     // No media is open, so no close response will come to release the authority;
-                    // it is released here directly if one is held.
-                    if (m_nAlreadyGetPid != Guid.Empty)
+                    // when the caller asked for a release, it is released here directly if one is held.
+                    if (bRequierdRelease && m_nAlreadyGetPid != Guid.Empty)
                     {
                         Request_Authority(m_nAlreadyGetPid, false);
                     }

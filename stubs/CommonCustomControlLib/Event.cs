@@ -114,11 +114,11 @@ namespace CommonCustomControlLib.CustomControls.Event
         public static bool IsAlarmOutType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_ALARM_OUT, UNIT_TYPE.UNIT_ALARMOUT_SIGNAL); }
         public static bool IsEposType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_POS); }
         public static bool IsHAType(LOG_TYPE t) { int n = t; return n >= LOG_TYPE.LOG_ROOT_HA && n <= LOG_TYPE.LOG_ROOT_HA + 0xFF; }
-        // the site data of this stand-in has no access-control, door, intercom or intrusion log types
-        public static bool IsAcsType(LOG_TYPE t) { return false; }
-        public static bool IsDoorType(LOG_TYPE t) { return false; }
-        public static bool IsIntercomEventType(LOG_TYPE t) { return false; }
-        public static bool IsIntrusionDetectType(LOG_TYPE t) { return false; }
+        // intrusion: the inputs of the sensor tree (detectors, alarm inputs), whose events play their linked cameras
+        public static bool IsIntrusionDetectType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_SENSOR, UNIT_TYPE.UNIT_ALARM_IN); }
+        public static bool IsAcsType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_ACS); }
+        public static bool IsDoorType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_DOOR); }
+        public static bool IsIntercomEventType(LOG_TYPE t) { return Unit(t, UNIT_TYPE.UNIT_INTERCOM); }
         internal static string GroupName(LOG_TYPE t)
         {
             return IsUserType(t) ? "User" : IsSystemType(t) ? "System" : IsDeviceType(t) ? "Device" : IsCameraType(t) ? "Camera" : IsSensorType(t) ? "Sensor" : IsAlarmOutType(t) ? "AlarmOut" : "";

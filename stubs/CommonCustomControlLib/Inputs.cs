@@ -92,11 +92,11 @@ namespace CommonCustomControlLib.CustomDateTimePicker
         public Size SpinUpBtSize;
         private StyleValue m_Style;
 
-        // look style 5 is the narrow time-of-day picker with spin buttons
+        // look style 5 and the vertical spin style are the narrow time-of-day picker with spin buttons
         public StyleValue Style
         {
             get { return m_Style; }
-            set { m_Style = value; if (value.Value == (int)LookStyle.STYLE_5) { CustomFormat = "HH:mm:ss"; ShowUpDown = true; } }
+            set { m_Style = value; if (value.Value == (int)LookStyle.STYLE_5 || value.Value == (int)SpinUpDownStyle.Vertical) { CustomFormat = "HH:mm:ss"; ShowUpDown = true; } }
         }
 
         public CustomDateTimePicker()

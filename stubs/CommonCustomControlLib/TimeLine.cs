@@ -30,7 +30,8 @@ namespace CommonCustomControlLib
             ForeColor = Color.White;
         }
 
-        public void SetRecData(List<SearchTime.Record> lstRec, Guid uid) { m_lstRec.Clear(); m_lstRec.AddRange(lstRec); m_uid = uid; }
+        // new recordings are those of the screen that plays them: drawn as recorded again after an unassign
+        public void SetRecData(List<SearchTime.Record> lstRec, Guid uid) { m_lstRec.Clear(); m_lstRec.AddRange(lstRec); m_uid = uid; m_bAssigned = true; }
         public void ClearRecData() { m_lstRec.Clear(); }
         public bool IsExistRecData() { return m_lstRec.Count > 0; }
         public void SetCurTime(SYSTEM_TIME time) { m_curTime = time; }

@@ -179,6 +179,8 @@ namespace CommonLib
         // counting groups
         public static readonly UNIT_TYPE CAM = 40, SENSOR = 41, RELAY = 42, SUBRECEIVER = 43, SAFETYSENSOR = 44,
             SAFETYALARM = 45, SAFETYSENSOR_MINI = 46, CATEGORYSEARCH = 47, USER = 48, LOG = 49;
+        // units of the event table for access-control readers, doors and intercoms
+        public static readonly UNIT_TYPE UNIT_ACS = 31, UNIT_DOOR = 32, UNIT_INTERCOM = 33;
         // event list pages; a page of the event table's units is that unit (the search counts are kept per unit and read per page)
         public static readonly UNIT_TYPE EL_EVENTLOG_LIVE = UNIT_CAMERA, EL_EVENTLOG_RECORDING = 61, EL_EVENTLOG_TSM = UNIT_SSM,
             EL_EVENTLOG_DEVICE = UNIT_DEVICE, EL_EVENTLOG_USER = UNIT_USER, EL_EVENTLOG_SYSTEM = UNIT_SYSTEM, EL_EVENTLOG_METADATA = 66,

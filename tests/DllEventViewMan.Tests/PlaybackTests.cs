@@ -15,7 +15,8 @@ using Xunit;
 
 namespace DllEventViewMan.Tests
 {
-    // The sample data with 2 s before and 3 s after an event (system pre/post time), so repeat and sequences turn quickly.
+    // The sample data with 2 s before and 3 s after an event (system pre/post time), so repeat and sequences turn quickly,
+    // and with no recording of Elevator Hall on 13 Dec.
     public sealed class ShortTimesData : IDisposable
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
@@ -24,7 +25,7 @@ namespace DllEventViewMan.Tests
         {
             Directory.CreateDirectory(Dir);
             foreach (string f in Directory.GetFiles(Rig.DataDir))
-                File.WriteAllLines(Path.Combine(Dir, Path.GetFileName(f)), File.ReadAllLines(f).Select(l =>
+                File.WriteAllLines(Path.Combine(Dir, Path.GetFileName(f)), File.ReadAllLines(f).Where(l => !l.StartsWith("C13\t2026-12-13")).Select(l =>
                     l.StartsWith("m_nSeqPlayPreTime") ? "m_nSeqPlayPreTime\t2" : l.StartsWith("m_nSeqPlayPostTime") ? "m_nSeqPlayPostTime\t3" : l));
         }
 
@@ -135,6 +136,31 @@ namespace DllEventViewMan.Tests
                 cams.SelectedIndex = 1; // the user picks Lobby Desk
                 Raise(cams, "OnSelectionChangeCommitted", EventArgs.Empty);
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Desk")), "the linked camera does not play");
+            }
+        }
+
+        [Fact]
+        public void ASensorEventPlaysItsLinkedCamera()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig, 13, 13);
+                DoubleClick(list, RowOf(list, "100105")); // sensor input at Door Sensor 13:07:33, linked to Lobby Entrance
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
+                Assert.Equal(new DateTime(2026, 12, 13, 13, 7, 31), LastOpenedAt(rig));
+            }
+        }
+
+        [Fact]
+        public void AfterAFailedOpenTheNextEventOfTheSameRecorderPlaysAtOnce()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig, 13, 13);
+                DoubleClick(list, RowOf(list, "100100")); // Elevator Hall, not recorded that day
+                Assert.True(rig.WaitFor(() => rig.Get<XScreen>("m_xScreen").GetSelectedTileStatus().m_bNoData), "the open did not fail");
+                DoubleClick(list, RowOf(list, "100113")); // Lobby Desk on the same recorder
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Desk")), "not playing");
             }
         }
 
