@@ -354,6 +354,9 @@ namespace DllEventViewMan
                                 m_xScreen.MediaControl_SelectedTile(CommonLib.MEDIA_CONTROL.MEDIA_CONTROL_REPEAT_PLAY, speed, time);
                                 break;
                             }
+                        default:
+                            m_xScreen.MediaControl_SelectedTile(MediaControlType, speed, time);
+                            break;
                     }
                 }
             }

@@ -179,8 +179,8 @@ namespace StandIn
                     break;
                 case REQ_TYPE.REQ_MEDIA_OPEN:
                     var media = (MediaReq)data;
-                    Send(Answer(REQ_TYPE.RES_MEDIA_OPEN, req, media), CanPlay(media) ? RES_CODE.NONE : RES_CODE.NOT_QUREYABLE);
-                    Note("media open " + Name(media.Uuid) + " at " + (media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToString() : "-") + " on screen " + media.m_nScreenID);
+                    Send(MediaOpened(req, media), CanPlay(media) ? RES_CODE.NONE : RES_CODE.NOT_QUREYABLE);
+                    Note("media open " + Name(media.Uuid) + " at " + (media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToString() : "-") + " on screen " + media.m_nScreenID + " (" + media.m_nStreamType + ")");
                     break;
                 case REQ_TYPE.REQ_MEDIA_CLOSE:
                     Send(Answer(REQ_TYPE.RES_MEDIA_CLOSE, req, data));
@@ -330,6 +330,26 @@ namespace StandIn
             DateTime start = find.m_tStart.ToDateTime(), end = find.m_tEnd.ToDateTime();
             res.m_lstTrackID.AddRange(Recordings.Where(r => Data.DeviceOf(r.m_CamUuid) == find.Uuid && r.m_tEnd >= start && r.m_tStart <= end)
                 .Select(r => r.m_nTrackID).Distinct().OrderBy(n => n));
+            return res;
+        }
+
+        // the open answer: the media, what the tile gets from the server (the recorder's play speed capability) and the
+        // camera's recordings so far (of the asked track); day playback's browser stream, asked with no time, opens at the first
+        // recording of the camera's last recorded day
+        private RequestObj MediaOpened(RequestObj req, MediaReq media)
+        {
+            List<Recording> recs = Recordings.Where(r => r.m_CamUuid == media.Uuid && r.m_tStart <= DateTime.Now && (media.m_nTrackID <= 0 || r.m_nTrackID == media.m_nTrackID))
+                .OrderBy(r => r.m_tStart).ToList();
+            if (media.m_nStreamType == STREAM_TYPE.STREAM_TYPE_PLAYBACK_BROWSER && media.m_lstTime.Count == 0 && recs.Count > 0)
+            {
+                DateTime day = recs.Max(r => r.m_tEnd).Date;
+                media.m_lstTime.Add(new MediaReq.TimeInfo { m_tStart = new SYSTEM_TIME(Max(recs.Where(r => r.m_tEnd >= day).Min(r => r.m_tStart), day)) });
+            }
+            Data.SpeedCaps.TryGetValue(Data.DeviceOf(media.Uuid), out int cap);
+            var recorded = new SearchTime { Uuid = media.Uuid, m_nTrackID = media.m_nTrackID };
+            recorded.m_lstRecData.AddRange(recs.Select(r => new SearchTime.Record { m_tStart = new SYSTEM_TIME(r.m_tStart), m_tEnd = new SYSTEM_TIME(Min(r.m_tEnd, DateTime.Now)), m_nTrackID = r.m_nTrackID }));
+            RequestObj res = Answer(REQ_TYPE.RES_MEDIA_OPEN, req, media, new TileStatus { m_nPlaySpeedCapV2 = cap });
+            res.m_lstData.Add(recorded);
             return res;
         }
 

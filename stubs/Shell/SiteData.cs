@@ -24,6 +24,8 @@ namespace StandIn
     {
         public List<BaseUnit> Units = new List<BaseUnit>();
         public Dictionary<Guid, List<Guid>> LinkedCameras = new Dictionary<Guid, List<Guid>>();
+        // a recorder's play speed capability (TileStatus.m_nPlaySpeedCapV2)
+        public Dictionary<Guid, int> SpeedCaps = new Dictionary<Guid, int>();
         public List<EventInfo> EventTypes = new List<EventInfo>();
         public Dictionary<string, LOG_TYPE> TypeCodes = new Dictionary<string, LOG_TYPE>();
         public List<User> Users = new List<User>();
@@ -138,6 +140,7 @@ namespace StandIn
             var cap = (DEV_CAPABILITY)Convert.ToInt32(r["capability"], r["capability"].StartsWith("0x") ? 16 : 10);
             List<Guid> links = r["linked"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(k => m_dicKey[k]).ToList();
             LinkedCameras[uuid] = links;
+            if (r["speedcap"] != "") SpeedCaps[uuid] = Convert.ToInt32(r["speedcap"], r["speedcap"].StartsWith("0x") ? 16 : 10);
             BaseUnit u;
             switch (r["type"])
             {

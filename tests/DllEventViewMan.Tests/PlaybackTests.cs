@@ -139,6 +139,32 @@ namespace DllEventViewMan.Tests
         }
 
         [Fact]
+        public void TheTileControlsStepTheSpeedWithinTheRecordersCapAndPauseAndLastReachThePlayer()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig);
+                DoubleClick(list, RowOf(list, "100109")); // Lobby Entrance on NVR Lobby: forward up to x4, backward up to -2
+                Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Day == 13), "not playing");
+                XScreen screen = rig.Get<XScreen>("m_xScreen");
+                Func<string, string> press = text =>
+                {
+                    screen.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+                    return screen.Controls.OfType<XTile.Tile>().Single().Text.Split('\n')[2].Split(new[] { "  " }, StringSplitOptions.None)[0];
+                };
+                Assert.Equal(new[] { "x2", "x4", "x1", "x-1", "x-2", "x-1" }, new[] { ">>", ">>", ">>", "<<", "<<", "<<" }.Select(press).ToArray());
+                DateTime t = PlayTime(rig);
+                Assert.True(rig.WaitFor(() => PlayTime(rig) < t.AddSeconds(-1)), "does not play backward");
+                Assert.Equal("Paused", press("Pause"));
+                t = PlayTime(rig);
+                rig.Pump(600);
+                Assert.Equal(t, PlayTime(rig));
+                Assert.Equal("End of recording", press("Last"));
+                Assert.Equal(new DateTime(2026, 12, 13, 23, 59, 59), PlayTime(rig));
+            }
+        }
+
+        [Fact]
         public void AnEventInARecordingGapPlaysFromTheLastSegmentOfItsDay()
         {
             using (Rig rig = new Rig())
