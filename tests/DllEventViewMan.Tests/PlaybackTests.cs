@@ -173,9 +173,10 @@ namespace DllEventViewMan.Tests
                 DoubleClick(list, RowOf(list, "100109")); // Lobby Entrance on NVR Lobby: forward up to x4, backward up to -2
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Day == 13), "not playing");
                 XScreen screen = rig.Get<XScreen>("m_xScreen");
+                Func<string, Button> button = text => screen.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text);
                 Func<string, string> press = text =>
                 {
-                    screen.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+                    button(text).PerformClick();
                     return screen.Controls.OfType<XTile.Tile>().Single().Text.Split('\n')[2].Split(new[] { "  " }, StringSplitOptions.None)[0];
                 };
                 Assert.Equal(new[] { "x2", "x4", "x1", "x-1", "x-2", "x-1" }, new[] { ">>", ">>", ">>", "<<", "<<", "<<" }.Select(press).ToArray());
@@ -187,6 +188,8 @@ namespace DllEventViewMan.Tests
                 Assert.Equal(t, PlayTime(rig));
                 Assert.Equal("End of recording", press("Last"));
                 Assert.Equal(new DateTime(2026, 12, 13, 23, 59, 59), PlayTime(rig));
+                button("Play").PerformClick(); // reopens the event's media under the authority held
+                Assert.True(rig.WaitFor(() => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN) == 2 && Plays(rig, "Lobby Entrance")), "Play did not reopen");
             }
         }
 
