@@ -485,7 +485,7 @@ namespace DllEventViewMan
 			// once.
 			if (e.Button == MouseButtons.Left)
 			{
-				string _id = ((CustomTreeView.NodeInfo)m_EventPresetTree.treeView.SelectedNode.Tag).UID;
+				string _id = ((CustomTreeView.NodeInfo)e.Node.Tag).UID;
 				int index = Int32.Parse(_id);
 				EvtSearchPanel_loadPreset(index, true);
 				EventSearch_Click(null, null);

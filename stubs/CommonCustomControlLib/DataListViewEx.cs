@@ -107,7 +107,15 @@ namespace CommonCustomControlLib
             DataGridViewRow row = Rows[nIndex];
             row.Tag = tag;
             row.DefaultCellStyle.ForeColor = textColor;
-            if (!ScrollLock && IsHandleCreated && DisplayedRowCount(false) > 0) FirstDisplayedScrollingRowIndex = nIndex;
+            if (ScrollLock || !IsHandleCreated || DisplayedRowCount(false) == 0) return;
+            FirstDisplayedScrollingRowIndex = nIndex;
+            // Mono's grid stays where its scroll bar was moved whatever FirstDisplayedScrollingRowIndex says: the wheel
+            // brings a row added on top (the live list's newest) into view
+            for (int nLast = -1; nIndex == 0 && VerticalScrollBar.Value > 0 && VerticalScrollBar.Value != nLast; )
+            {
+                nLast = VerticalScrollBar.Value;
+                OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, SystemInformation.MouseWheelScrollDelta));
+            }
         }
 
         // Times show in the list's date and time formats, log types as their event names.

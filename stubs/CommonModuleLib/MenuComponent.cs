@@ -77,7 +77,7 @@ namespace CommonModuleLib
                     if (recNodes[nTree] == null)
                     {
                         recNodes[nTree] = NewNode(recorder);
-                        trees[nTree].treeView.Nodes.Add(recNodes[nTree]);
+                        SiteNode(trees[nTree].treeView.Nodes, dc.GetChannel(recorder.ParentUuid)).Nodes.Add(recNodes[nTree]);
                     }
                     recNodes[nTree].Nodes.Add(NewNode(unit));
                 }
@@ -89,6 +89,17 @@ namespace CommonModuleLib
             }
             CommonCustomControlLib.Class.EventType.InsertCustomTreeNode(ref m_EvtTypeScrollTree);
             EvtSearchPanel.FillKeywords(dc.SysInfo);
+        }
+
+        // the node of the unit a recorder belongs to (its management server): a tree's root, the recorders below it
+        private static TreeNode SiteNode(TreeNodeCollection roots, BaseUnit site)
+        {
+            TreeNode[] found = roots.Find(site.Uuid.ToString(), false);
+            if (found.Length > 0)
+                return found[0];
+            TreeNode node = NewNode(site);
+            roots.Add(node);
+            return node;
         }
 
         private static TreeNode NewNode(BaseUnit unit)

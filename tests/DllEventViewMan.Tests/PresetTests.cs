@@ -40,7 +40,7 @@ namespace DllEventViewMan.Tests
                 using (Rig rig = new Rig(null, db))   // the search tab's conditions are kept when the shell closes the viewer
                 {
                     rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-                    rig.Get<MenuComponent>("m_LiveSideMenu").CustomDeviceTreeview.treeView.Nodes[0].Nodes[1].Checked = false;   // Lobby Desk
+                    rig.Get<MenuComponent>("m_LiveSideMenu").CustomDeviceTreeview.treeView.Nodes[0].Nodes[0].Nodes[1].Checked = false;   // Lobby Desk
                     rig.Shell.HideViewer();
                     Assert.True(rig.WaitFor(() => File.Exists(Path.Combine(db, "ConsoleLogQueryEventViewerPreset.xml"))));
                 }
@@ -48,10 +48,10 @@ namespace DllEventViewMan.Tests
                 {
                     MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
                     TreeView devices = menu.CustomDeviceTreeview.treeView;
-                    Assert.True(devices.Nodes[0].Nodes[1].Checked);   // live tab
+                    Assert.True(devices.Nodes[0].Nodes[0].Nodes[1].Checked);   // live tab
                     rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-                    Assert.False(devices.Nodes[0].Nodes[1].Checked);   // search tab, as left
-                    Assert.True(devices.Nodes[0].Nodes[0].Checked);
+                    Assert.False(devices.Nodes[0].Nodes[0].Nodes[1].Checked);   // search tab, as left
+                    Assert.True(devices.Nodes[0].Nodes[0].Nodes[0].Checked);
                     Assert.True(menu.ctrlGroupPaneBarEx.groupPane[menu.EVENT_EVENTPRESET_TREE_INDEX].Visible);
                     menu.EvtSearchPanel.SetConfirmStatus(1);
                     TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
@@ -94,6 +94,29 @@ namespace DllEventViewMan.Tests
             finally
             {
                 Directory.Delete(db, true);
+            }
+        }
+
+        [Fact]
+        public void TheFirstClickOnAPresetSearchesWithThatPreset()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+                EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
+                panel.SetConfirmStatus(1);
+                Rig.OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Confirmed", 3, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                Items(rig)[0].PerformClick();
+                panel.SetConfirmStatus(0);
+                TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
+                Assert.Null(tree.SelectedNode);
+                int nSent = rig.Shell.Received.Count;
+                Timer noData = Rig.OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
+                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
+                Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
+                noData.Dispose();
+                Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, ((LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0]).m_nStatus);
             }
         }
 

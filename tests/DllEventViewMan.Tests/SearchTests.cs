@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using CommonCustomControlLib;
+using CommonCustomControlLib.CustomControls.Event;
 using CommonLib;
+using CommonLib.Channels;
 using CommonLib.Control;
 using CommonMessageForms;
 using CommonModuleLib;
@@ -70,6 +72,21 @@ namespace DllEventViewMan.Tests
                 Assert.InRange(expected, 1, 49);
                 Assert.Equal(expected, Rows(rig).Count);
                 Assert.Equal("1 ~ " + expected + " : " + expected, Page(rig));
+            }
+        }
+
+        [Fact]
+        public void OnlyTheDeviceTypeFindsTheRecorderEvents()
+        {
+            using (Rig rig = new Rig())
+            {
+                OpenSearchTab(rig, 11, 14);
+                string device = rig.Shell.Data.TypeCodes["ROOT_DEVICE"].ToString();
+                foreach (TreeNode root in rig.Get<MenuComponent>("m_LiveSideMenu").m_EvtTypeScrollTree.treeView.Nodes) root.Checked = root.Name == device;
+                Press(rig, "m_btnEventSearch");
+                var recorderLogs = rig.Shell.Data.Logs.Where(l => rig.Shell.Data.Unit(l.Uuid) is Recorder).Select(l => l.m_nLogID).OrderBy(id => id);
+                Assert.NotEmpty(recorderLogs);
+                Assert.Equal(recorderLogs, Rows(rig).Cast<DataGridViewRow>().Select(r => ((EventLogTagObj)r.Tag).LogUid).OrderBy(id => id));
             }
         }
 
