@@ -168,9 +168,9 @@ namespace CommonLib
         public override int GetHashCode() => m_nValue;
         public override string ToString() => m_nValue.ToString();
 
-        // units of the event table
+        // units of the event table; the recorders' unit has two names (src searches UNIT_SVR, names the group by UNIT_DEVICE)
         public static readonly UNIT_TYPE UNIT_BASE = 1, UNIT_SVR = 2, UNIT_SERVER = 3, UNIT_SSM = 4, UNIT_SYSTEM = 5,
-            UNIT_USER = 6, UNIT_DEVICE = 7, UNIT_ENCODER = 8, UNIT_CAMERA = 9, UNIT_SENSOR = 10, UNIT_SENSOR_CHANNEL = 11,
+            UNIT_USER = 6, UNIT_DEVICE = UNIT_SVR, UNIT_ENCODER = 8, UNIT_CAMERA = 9, UNIT_SENSOR = 10, UNIT_SENSOR_CHANNEL = 11,
             UNIT_ALARM_IN = 12, UNIT_ALARM_OUT = 13, UNIT_ALARMOUT_SIGNAL = 14, UNIT_ALARMENGINE = 15, UNIT_POS = 16,
             UNIT_NUMPLATE = 17, UNIT_SCHEDULE = 18, UNIT_EMAP = 19, UNIT_EMAP_GROUP = 20, UNIT_EMAP_LINK_GROUP = 21,
             UNIT_ANALYTICS = 22, UNIT_ETC = 23, UNIT_TYPE_DIGITALINPUT = 24, UNIT_TYPE_ANALYTICS_EVENT = 25,
@@ -182,11 +182,11 @@ namespace CommonLib
         // units of the event table for access-control readers, doors and intercoms
         public static readonly UNIT_TYPE UNIT_ACS = 31, UNIT_DOOR = 32, UNIT_INTERCOM = 33;
         // event list pages; a page of the event table's units is that unit (the search counts are kept per unit and read per page)
-        public static readonly UNIT_TYPE EL_EVENTLOG_LIVE = UNIT_CAMERA, EL_EVENTLOG_RECORDING = 61, EL_EVENTLOG_TSM = UNIT_SSM,
-            EL_EVENTLOG_DEVICE = UNIT_DEVICE, EL_EVENTLOG_USER = UNIT_USER, EL_EVENTLOG_SYSTEM = UNIT_SYSTEM, EL_EVENTLOG_METADATA = 66,
-            EL_EVENTLOG_CAMERA_DETECT_VEHICLE = 67, EL_EVENTLOG_CAMERA_DETECT_FACE = 68,
-            EL_EVENTLOG_CAMERA_DETECT_BARCODE_QRCODE_LPR = 69, EL_EVENTLOG_CAMERA_FACE_RECOGNITION = 70,
-            EL_EVENTLOG_CATEGORYSEARCH = 71;
+        public static readonly UNIT_TYPE EL_EVENTLOG_LIVE = UNIT_CAMERA, EL_EVENTLOG_RECORDING = UNIT_SENSOR, EL_EVENTLOG_TSM = UNIT_SSM,
+            EL_EVENTLOG_DEVICE = UNIT_DEVICE, EL_EVENTLOG_USER = UNIT_USER, EL_EVENTLOG_SYSTEM = UNIT_SYSTEM, EL_EVENTLOG_METADATA = UNIT_POS,
+            EL_EVENTLOG_CAMERA_DETECT_VEHICLE = UNIT_ALARM_IN, EL_EVENTLOG_CAMERA_DETECT_FACE = UNIT_ALARM_OUT,
+            EL_EVENTLOG_CAMERA_DETECT_BARCODE_QRCODE_LPR = UNIT_SENSOR_CHANNEL, EL_EVENTLOG_CAMERA_FACE_RECOGNITION = UNIT_EMAP_GROUP,
+            EL_EVENTLOG_CATEGORYSEARCH = UNIT_EMAP_LINK_GROUP;
     }
 
     // Log status, and the status mask of a log query: NEW 1, CONFIRMED 2, LOG 4, REPLY 8.
