@@ -136,9 +136,7 @@ namespace CommonCustomControlLib
             DateTime t = (DateTime)e.Value;
             e.FormattingApplied = true;
             if (t == DateTime.MinValue) { e.Value = ""; return; }
-            string date = DateFormatType == DATE_FORMAT_TYPE.DATE_FORMAT_YYYYMMDD_DOT ? "yyyy.MM.dd" : DateFormatType == DATE_FORMAT_TYPE.DATE_FORMAT_MMDDYY ? "MM/dd/yyyy" : "yyyy-MM-dd";
-            string time = TimeFormatType == TIME_FORMAT_TYPE.TIME_FORMAT_AM_HHMMSS ? "HH:mm:ss" : "hh:mm:ss tt";
-            e.Value = t.ToString(date + " " + time);
+            e.Value = SystemControl.ConvertDateTimeFormat(t, DateFormatType, TimeFormatType);
         }
 
         public void SetRowColor(Color color, List<int> lstRow)

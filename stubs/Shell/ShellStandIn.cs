@@ -150,6 +150,7 @@ namespace StandIn
                     {
                         var history = new LogQuery { m_bHistory = true, m_nLogUID = q.m_nLogUID };
                         if (m_dicHistory.TryGetValue(q.m_nLogUID ?? "", out List<Log> rows)) history.m_lstLog.AddRange(rows.Select(l => l.Copy()));
+                        Note("history of " + q.m_nLogUID + ": " + history.m_lstLog.Count + " rows");
                         Send(Answer(REQ_TYPE.RES_LOG_QUERY, req, history));
                     }
                     else
@@ -165,6 +166,7 @@ namespace StandIn
                     if (Data.LinkedCameras.TryGetValue(log.Uuid, out List<Guid> cams))
                         action.m_lstAction.AddRange(cams.Select(c => new EventActionTable.CameraAction { m_Uuid = c, m_bInstantViewer = 1 }));
                     Send(Answer(REQ_TYPE.RES_GET_INSTANT_PLAYBACK, req, log.Copy(), action, SUB_REQ_TYPE.RES_SUB_GET_EVENT_ALARM));
+                    Note("event action of " + log.m_nLogID + " param " + req.m_nParam + ": " + action.m_lstAction.Count + " linked cameras");
                     break;
                 case REQ_TYPE.REQ_PERMISSION_MANAGE:
                 case REQ_TYPE.SEARCH:
@@ -172,17 +174,21 @@ namespace StandIn
                     break;
                 case REQ_TYPE.SEARCH_CALENDAR:
                     Send(Answer(REQ_TYPE.RES_SEARCHING_CALENDAR, req, Calendar((SearchTime)data, req.m_nNodeUuid)));
+                    Note("calendar search " + Name(CameraOf((SearchTime)data, req.m_nNodeUuid)));
                     break;
                 case REQ_TYPE.SEARCH_TIME_RECORD:
                     Send(Answer(REQ_TYPE.RES_SEARCHING_TIMERECORD, req, TimeRecord((SearchTime)data, req.m_nNodeUuid)));
+                    Note("time record search " + Name(CameraOf((SearchTime)data, req.m_nNodeUuid)) + " track " + ((SearchTime)data).m_nTrackID);
                     break;
                 case REQ_TYPE.REQ_SEARCH_OVERLAP_TRACK:
                     Send(Answer(REQ_TYPE.EVENT_CM_SEARCH_OVERLAP, req, OverlapTracks((SearchOverlapTrack)data)));
+                    Note("overlap track search " + Name(data.Uuid));
                     break;
                 case REQ_TYPE.REQ_MEDIA_OPEN:
                     var media = (MediaReq)data;
-                    Send(MediaOpened(req, media), CanPlay(media) ? RES_CODE.NONE : RES_CODE.NOT_QUREYABLE);
-                    Note("media open " + Name(media.Uuid) + " at " + (media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToString() : "-") + " on screen " + media.m_nScreenID + " (" + media.m_nStreamType + ")");
+                    bool bPlay = CanPlay(media);
+                    Send(MediaOpened(req, media), bPlay ? RES_CODE.NONE : RES_CODE.NOT_QUREYABLE);
+                    Note((bPlay ? "" : "refused: ") + "media open " + Name(media.Uuid) + " at " + (media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToString() : "-") + " on screen " + media.m_nScreenID + " (" + media.m_nStreamType + ")");
                     break;
                 case REQ_TYPE.REQ_MEDIA_CLOSE:
                     Send(Answer(REQ_TYPE.RES_MEDIA_CLOSE, req, data));

@@ -58,7 +58,8 @@ namespace XScreenCtrl
         // why the play time stands still (paused, stopped, at an end of the recording); null while it plays
         private string m_strHeld;
         private bool m_bPlaybackActive;
-        private string m_strTimeFormat = "yyyy-MM-dd HH:mm:ss";
+        private DATE_FORMAT_TYPE m_nDateFormat;
+        private TIME_FORMAT_TYPE m_nTimeFormat;
 
         public XScreen()
         {
@@ -91,8 +92,8 @@ namespace XScreenCtrl
         public void SetParam(int nDisplayOSD, DATE_FORMAT_TYPE nDateFormat, TIME_FORMAT_TYPE nTimeFormat, bool bViewCamName2, bool bKeepAspectRatio,
             int nEventSingleMode, int nUseLowVideoUID, int nFullDecChannel, int nDeblockingChannel, int nReserved, bool bReserved)
         {
-            m_strTimeFormat = (nDateFormat == DATE_FORMAT_TYPE.DATE_FORMAT_MMDDYY ? "MM/dd/yyyy" : nDateFormat == DATE_FORMAT_TYPE.DATE_FORMAT_YYYYMMDD_DOT ? "yyyy.MM.dd" : "yyyy-MM-dd")
-                + (nTimeFormat == TIME_FORMAT_TYPE.TIME_FORMAT_AM_HHMMSS ? " HH:mm:ss" : " tt hh:mm:ss");
+            m_nDateFormat = nDateFormat;
+            m_nTimeFormat = nTimeFormat;
             ShowTile();
         }
 
@@ -267,7 +268,7 @@ namespace XScreenCtrl
             if (!m_Tile.bMediaOpen)
                 return;
             string state = m_strHeld ?? (m_bLive ? "Live" : m_bSlow ? string.Format("Slow x{0}1/{1}", m_nSpeed < 0 ? "-" : "", Math.Abs(m_nSpeed)) : string.Format("x{0}", m_nSpeed));
-            m_Tile.Text = string.Format("{0}\n{1}\n{2}  zoom {3:0.0}", CameraName(m_OpenReq.Uuid), m_tPlayTime.ToString(m_strTimeFormat), state, m_Tile.Status.m_fDzRatio);
+            m_Tile.Text = string.Format("{0}\n{1}\n{2}  zoom {3:0.0}", CameraName(m_OpenReq.Uuid), SystemControl.ConvertDateTimeFormat(m_tPlayTime, m_nDateFormat, m_nTimeFormat), state, m_Tile.Status.m_fDzRatio);
         }
 
         private static string CameraName(Guid uuid)

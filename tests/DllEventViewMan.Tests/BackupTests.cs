@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CommonCustomControlLib;
 using CommonLib;
@@ -18,27 +17,19 @@ namespace DllEventViewMan.Tests
         // a copy of the sample data with 3000 more logs, one each 20 s from 19 Dec 2026 22:00: those of 20 Dec are 360..2999
         private static string DataWithManyLogs()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (string file in Directory.GetFiles(Rig.DataDir)) File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            string dir = Rig.CopyOfData();
             string[] kinds = { "{0}\tMOTION\tC11\t{1}\tNew\t\t\t\t{2}\t", "{0}\tSENSOR_IN\tS1\t{1}\tConfirmed\tguard\t1\t{1}\t{2}\t", "{0}\tVLOSS\tC22\t{1}\tLog\t\t\t\t{2}\t" };
             File.AppendAllLines(Path.Combine(dir, "Logs.tsv"), Enumerable.Range(0, 3000).Select(i => string.Format(kinds[i % 3],
                 200000 + i, new DateTime(2026, 12, 19, 22, 0, 0).AddSeconds(i * 20).ToString("yyyy-MM-dd HH:mm:ss"), "Generated log " + i)));
             return dir;
         }
 
-        private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
-        private static void Click(Form dlg, string button) => Field<Button>(dlg, button).PerformClick();
+        private static void Click(Form dlg, string button) => Rig.Field<Button>(dlg, button).PerformClick();
 
         // the search tab with the range set to one day; the backup button opens the dialog, act runs in it and closes it
         private static void Backup(Rig rig, int day, Action<EventLogBackup> act)
         {
-            rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-            EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
-            panel.SetStartTimeCalendar(2026, 12, day);
-            panel.SetStartTimeDateTime(0, 0, 0);
-            panel.SetEndTimeCalendar(2026, 12, day);
-            panel.SetEndTimeDateTime(23, 59, 59);
+            rig.OpenSearchTab(day, day);
             bool bDone = false;
             Rig.OnDialog<EventLogBackup>(dlg => { act(dlg); bDone = true; dlg.Close(); });
             rig.Get<CustomButtonEx>("m_btnEventLogBackup").PerformClick();
@@ -54,18 +45,10 @@ namespace DllEventViewMan.Tests
                 fd.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
             });
             Click(dlg, "m_btnSelectBackupFileLocation");
-            Assert.Equal(csv, Field<Control>(dlg, "m_txtBoxBackupFileLocation").Text);
+            Assert.Equal(csv, Rig.Field<Control>(dlg, "m_txtBoxBackupFileLocation").Text);
         }
 
-        private static string Progress(EventLogBackup dlg) => Field<Label>(dlg, "m_lblProgressPercent").Text;
-        // the text of the message box that act brings up (closed again)
-        private static string Message(Rig rig, Action act)
-        {
-            string text = null;
-            Rig.OnDialog<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
-            act();
-            return rig.WaitFor(() => text != null) ? text : null;
-        }
+        private static string Progress(EventLogBackup dlg) => Rig.Field<Label>(dlg, "m_lblProgressPercent").Text;
 
         private static int Batches(Rig rig) => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_GET_EVENT);
 
@@ -78,7 +61,7 @@ namespace DllEventViewMan.Tests
                 {
                     ChooseFile(dlg, csv);
                     // Stop, pressed as the first batch shows its progress, confirmed: no further batch, the file stays short
-                    Label progress = Field<Label>(dlg, "m_lblProgressPercent");
+                    Label progress = Rig.Field<Label>(dlg, "m_lblProgressPercent");
                     EventHandler stop = null;
                     progress.TextChanged += stop = (s, e) =>
                     {
@@ -113,7 +96,7 @@ namespace DllEventViewMan.Tests
 
                     // View report: the summary with the total and the count per type
                     string[] report = null;
-                    Rig.OnDialog<SummaryReportForm>(f => { report = Field<DataGridView>(f, "m_Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray(); f.Close(); });
+                    Rig.OnDialog<SummaryReportForm>(f => { report = Rig.Field<DataGridView>(f, "m_Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value).ToArray(); f.Close(); });
                     Click(dlg, "m_btnReport");
                     Assert.Contains("m_nTotal=2640", report);
                     Assert.Contains(rig.Shell.Data.TypeCodes["MOTION"] + "=880", report);
@@ -128,7 +111,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
                 Backup(rig, 12, dlg =>
                 {
-                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_BACKUP_FILE_PATH_CHECK"), Message(rig, () => Click(dlg, "m_btnBackup")));
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_BACKUP_FILE_PATH_CHECK"), rig.Message(() => Click(dlg, "m_btnBackup")));
                     Assert.Equal(0, Batches(rig));
                 });
         }
@@ -141,7 +124,7 @@ namespace DllEventViewMan.Tests
                 Backup(rig, 25, dlg =>
                 {
                     ChooseFile(dlg, csv);
-                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NODATA"), Message(rig, () => Click(dlg, "m_btnBackup")));
+                    Assert.Equal(Language.GetInstance().GetText("IDS_CMS_NODATA"), rig.Message(() => Click(dlg, "m_btnBackup")));
                     Assert.Equal(1, Batches(rig));
                     Assert.False(File.Exists(csv));
                 });

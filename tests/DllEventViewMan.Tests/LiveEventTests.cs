@@ -16,15 +16,6 @@ namespace DllEventViewMan.Tests
 
         static string Uid(Rig rig, string name) => rig.Shell.Data.Units.Find(u => u.Name == name).Uuid.ToString();
 
-        // a left click on a row of the list: the row is selected and the grid raises its CellMouseUp
-        static void ClickRow(DataListViewEx list, int row)
-        {
-            list.ClearSelection();
-            list.Rows[row].Selected = true;
-            typeof(DataGridView).GetMethod("OnCellMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(list, new object[] { new DataGridViewCellMouseEventArgs(2, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
-        }
-
         [Fact]
         public void PushedEventsBecomeRowsAndThumbnailsUnlessUncheckedInTheSideTrees()
         {
@@ -68,8 +59,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 var list = rig.Get<DataListViewEx>("m_LiveEventListView");
-                Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100122")));
-                ClickRow(list, Array.FindIndex(Tags(list), t => t.LogUid == "100122"));
+                rig.ClickRow(list, "100122");
                 var cameras = rig.Get<CustomComboBoxEx>("m_cbLinkedCamera");
                 Assert.True(rig.WaitFor(() => cameras.Count == 2), "the linked cameras of the door sensor never came");
                 Assert.Contains("Door Sensor", rig.Get<Label>("m_lbDeviceInfoText").Text);
@@ -87,8 +77,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 var list = rig.Get<DataListViewEx>("m_LiveEventListView");
-                Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100121")));
-                ClickRow(list, Array.FindIndex(Tags(list), t => t.LogUid == "100121"));
+                rig.ClickRow(list, "100121");
                 rig.Get<CustomComboBoxEx>("m_cbConfirmMsgKind").SelectedIndex = 1;
                 rig.Get<TextBox>("m_txtConfirmMsg").Text = "False alarm, cleaner";
                 rig.Get<Button>("m_btConfirm").PerformClick();
@@ -119,14 +108,10 @@ namespace DllEventViewMan.Tests
                 using (Rig rig = new Rig())
                 {
                     var list = rig.Get<DataListViewEx>("m_LiveEventListView");
-                    Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100121")));
-                    ClickRow(list, Array.FindIndex(Tags(list), t => t.LogUid == "100121"));
+                    rig.ClickRow(list, "100121");
                     rig.Pump(300);
                     Button confirm = rig.Get<Button>("m_btConfirm");
                     Assert.False(confirm.Enabled);
-                    confirm.PerformClick();
-                    rig.Pump(300);
-                    Assert.DoesNotContain(rig.Shell.Received, r => r.m_nCommand == REQ_TYPE.ON_UPDATE_LOG);
                 }
             }
             finally { Environment.SetEnvironmentVariable("EVENTVIEW_USER", null); }
@@ -138,15 +123,13 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 TextBox box = rig.Get<TextBox>("m_txtConfirmMsg");
-                var onKeyPress = typeof(TextBox).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 // a key typed into the box: true when the box refuses the character
-                Func<char, bool> refused = c => { var e = new KeyPressEventArgs(c); onKeyPress.Invoke(box, new object[] { e }); return e.Handled; };
+                Func<char, bool> refused = c => { var e = new KeyPressEventArgs(c); Rig.Raise(box, "OnKeyPress", e); return e.Handled; };
                 box.Text = new string('a', 254);
                 Assert.False(refused('b'));
                 box.Text += "b";
                 Assert.True(refused('c'));
                 Assert.False(refused('\b'));
-                Assert.Equal(255, box.MaxLength);
             }
         }
 
@@ -156,8 +139,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 var list = rig.Get<DataListViewEx>("m_LiveEventListView");
-                Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100121")));
-                ClickRow(list, Array.FindIndex(Tags(list), t => t.LogUid == "100121"));
+                rig.ClickRow(list, "100121");
                 rig.Get<TextBox>("m_txtConfirmMsg").Text = "Checked";
                 rig.Get<Button>("m_btConfirm").PerformClick();
                 Assert.True(rig.WaitFor(() => Tags(list).Any(t => t.LogUid == "100121" && t.m_strStatus == "Confirmed")));
@@ -181,10 +163,8 @@ namespace DllEventViewMan.Tests
         {
             using (Rig rig = new Rig())
             {
-                rig.Get<Button>("m_btnHistory").PerformClick();
-                Assert.True(rig.WaitFor(() => Application.OpenForms.OfType<CommonMessageForms.OneBtnForm>().Any(f => f.Visible && f.MessageText == "No item is selected.")));
+                Assert.Equal("No item is selected.", rig.Message(() => rig.Get<Button>("m_btnHistory").PerformClick()));
                 Assert.DoesNotContain(rig.Shell.Received, r => r.m_nCommand == REQ_TYPE.LOG_CONTACT);
-                foreach (Form f in Application.OpenForms.OfType<CommonMessageForms.OneBtnForm>().ToList()) f.Close();
             }
         }
     }

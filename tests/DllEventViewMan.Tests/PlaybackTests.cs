@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CommonCustomControlLib;
 using CommonCustomControlLib.CustomControls.CustomTimeLine;
@@ -19,15 +18,8 @@ namespace DllEventViewMan.Tests
     // and with no recording of Elevator Hall on 13 Dec.
     public sealed class ShortTimesData : IDisposable
     {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
-
-        public ShortTimesData()
-        {
-            Directory.CreateDirectory(Dir);
-            foreach (string f in Directory.GetFiles(Rig.DataDir))
-                File.WriteAllLines(Path.Combine(Dir, Path.GetFileName(f)), File.ReadAllLines(f).Where(l => !l.StartsWith("C13\t2026-12-13")).Select(l =>
-                    l.StartsWith("m_nSeqPlayPreTime") ? "m_nSeqPlayPreTime\t2" : l.StartsWith("m_nSeqPlayPostTime") ? "m_nSeqPlayPostTime\t3" : l));
-        }
+        public readonly string Dir = Rig.CopyOfData(l => l.StartsWith("C13\t2026-12-13") ? null
+            : l.StartsWith("m_nSeqPlayPreTime") ? "m_nSeqPlayPreTime\t2" : l.StartsWith("m_nSeqPlayPostTime") ? "m_nSeqPlayPostTime\t3" : l);
 
         public void Dispose() => Directory.Delete(Dir, true);
     }
@@ -38,40 +30,14 @@ namespace DllEventViewMan.Tests
 
         public PlaybackTests(ShortTimesData data) { m_strData = data.Dir; }
 
-        // raises a control's protected On<Event>, as the control does on the user's action
-        private static void Raise(Control c, string method, EventArgs e) =>
-            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-
         // the search tab with the sample logs of the given days of Dec 2026 (newest first)
         private static DataListViewEx Search(Rig rig, int nFirstDay = 11, int nLastDay = 13)
         {
-            rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-            EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
-            panel.SetStartTimeCalendar(2026, 12, nFirstDay);
-            panel.SetStartTimeDateTime(0, 0, 0);
-            panel.SetEndTimeCalendar(2026, 12, nLastDay);
-            panel.SetEndTimeDateTime(23, 59, 59);
+            rig.OpenSearchTab(nFirstDay, nLastDay);
             rig.Get<CustomButtonEx>("m_btnEventSearch").PerformClick();
             DataListViewEx list = rig.Get<DataListViewEx>("m_EventSearchListView");
             Assert.True(rig.WaitFor(() => list.Rows.Count > 0), "no rows shown");
             return list;
-        }
-
-        private static int RowOf(DataListViewEx list, string logId) =>
-            list.Rows.Cast<DataGridViewRow>().First(r => ((EventLogTagObj)r.Tag).LogUid == logId).Index;
-
-        // selects the rows (a click, then ctrl-clicks) and releases the button over the last
-        private static void Click(DataListViewEx list, MouseButtons button, params int[] rows)
-        {
-            list.ClearSelection();
-            foreach (int row in rows) list.Rows[row].Selected = true;
-            Raise(list, "OnCellMouseUp", new DataGridViewCellMouseEventArgs(0, rows.Last(), 5, 5, new MouseEventArgs(button, 1, 5, 5, 0)));
-        }
-
-        private static void DoubleClick(DataListViewEx list, int row)
-        {
-            Click(list, MouseButtons.Left, row);
-            Raise(list, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, row));
         }
 
         private static DateTime LastOpenedAt(Rig rig) =>
@@ -94,21 +60,21 @@ namespace DllEventViewMan.Tests
             {
                 DataListViewEx live = rig.Get<DataListViewEx>("m_LiveEventListView");
                 Assert.True(rig.WaitFor(() => live.Rows.Count > 0));
-                DoubleClick(live, RowOf(live, "100121")); // motion at Lobby Entrance, pushed just now
+                Rig.DoubleClick(live, Rig.RowOf(live, "100121")); // motion at Lobby Entrance, pushed just now
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
                 Assert.True(Asked(rig, REQ_TYPE.REQ_GET_SERVER_EVENT, 2) && Asked(rig, REQ_TYPE.REQ_PERMISSION_MANAGE));
                 // an event younger than 30 s plays from 30 s before it
-                SYSTEM_TIME tEvent = ((EventLogTagObj)live.Rows[RowOf(live, "100121")].Tag).DeviceTime;
+                SYSTEM_TIME tEvent = ((EventLogTagObj)live.Rows[Rig.RowOf(live, "100121")].Tag).DeviceTime;
                 Assert.Equal(tEvent.ToDateTime().AddSeconds(-30), LastOpenedAt(rig));
                 Assert.True(Asked(rig, REQ_TYPE.SEARCH_CALENDAR) && Asked(rig, REQ_TYPE.SEARCH_TIME_RECORD));
                 Assert.True(rig.Get<CustomTimeLineEx>("PlayerTimeLine").TimeLineCtrl.IsExistRecData());
 
                 DataListViewEx list = Search(rig);
-                int row = RowOf(list, "100109"); // audio at Lobby Entrance, 2026-12-13 15:31:34, linked to Lobby Desk
-                Click(list, MouseButtons.Left, row);
+                int row = Rig.RowOf(list, "100109"); // audio at Lobby Entrance, 2026-12-13 15:31:34, linked to Lobby Desk
+                Rig.Click(list, MouseButtons.Left, row);
                 CustomComboBoxEx cams = rig.Get<CustomComboBoxEx>("m_cbLinkedCamera");
                 Assert.True(rig.WaitFor(() => cams.Count == 2));
-                DoubleClick(list, row);
+                Rig.DoubleClick(list, row);
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Year == 2026 && PlayTime(rig).Day == 13), "not playing");
                 Assert.Equal(new DateTime(2026, 12, 13, 15, 31, 32), LastOpenedAt(rig)); // the system pre-time (2 s) before it
 
@@ -134,7 +100,7 @@ namespace DllEventViewMan.Tests
                 Assert.True(rig.WaitFor(() => PlayTime(rig) < new DateTime(2026, 12, 13, 15, 31, 34)), "repeat did not loop");
 
                 cams.SelectedIndex = 1; // the user picks Lobby Desk
-                Raise(cams, "OnSelectionChangeCommitted", EventArgs.Empty);
+                Rig.Raise(cams, "OnSelectionChangeCommitted", EventArgs.Empty);
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Desk")), "the linked camera does not play");
             }
         }
@@ -145,7 +111,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig, 13, 13);
-                DoubleClick(list, RowOf(list, "100105")); // sensor input at Door Sensor 13:07:33, linked to Lobby Entrance
+                Rig.DoubleClick(list, Rig.RowOf(list, "100105")); // sensor input at Door Sensor 13:07:33, linked to Lobby Entrance
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
                 Assert.Equal(new DateTime(2026, 12, 13, 13, 7, 31), LastOpenedAt(rig));
             }
@@ -157,9 +123,9 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig, 13, 13);
-                DoubleClick(list, RowOf(list, "100100")); // Elevator Hall, not recorded that day
+                Rig.DoubleClick(list, Rig.RowOf(list, "100100")); // Elevator Hall, not recorded that day
                 Assert.True(rig.WaitFor(() => rig.Get<XScreen>("m_xScreen").GetSelectedTileStatus().m_bNoData), "the open did not fail");
-                DoubleClick(list, RowOf(list, "100113")); // Lobby Desk on the same recorder
+                Rig.DoubleClick(list, Rig.RowOf(list, "100113")); // Lobby Desk on the same recorder
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Desk")), "not playing");
             }
         }
@@ -170,7 +136,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig);
-                DoubleClick(list, RowOf(list, "100109")); // Lobby Entrance on NVR Lobby: forward up to x4, backward up to -2
+                Rig.DoubleClick(list, Rig.RowOf(list, "100109")); // Lobby Entrance on NVR Lobby: forward up to x4, backward up to -2
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Day == 13), "not playing");
                 XScreen screen = rig.Get<XScreen>("m_xScreen");
                 Func<string, Button> button = text => screen.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text);
@@ -199,7 +165,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 DataListViewEx list = Search(rig, 11, 11);
-                DoubleClick(list, RowOf(list, "100012")); // audio at Parking Gate 06:20:02: 10 s before is in the gap 06:00-06:20
+                Rig.DoubleClick(list, Rig.RowOf(list, "100012")); // audio at Parking Gate 06:20:02: 10 s before is in the gap 06:00-06:20
                 Assert.True(rig.WaitFor(() => Plays(rig, "Parking Gate")), "not playing");
                 Assert.Equal(new DateTime(2026, 12, 11, 6, 20, 0), LastOpenedAt(rig));
             }
@@ -213,13 +179,13 @@ namespace DllEventViewMan.Tests
                 CustomThumbnailList strip = rig.Get<CustomThumbnailList>("m_ThumbnailList");
                 Func<CustomThumbnail> pos = () => strip.Controls.OfType<CustomThumbnail>().FirstOrDefault(t => t.ThumbnailObj.strLogID == "100125");
                 Assert.True(rig.WaitFor(() => pos() != null));
-                Raise(pos(), "OnDoubleClick", EventArgs.Empty); // a sale at Register 1: its linked camera plays
+                Rig.Raise(pos(), "OnDoubleClick", EventArgs.Empty); // a sale at Register 1: its linked camera plays
                 Assert.True(rig.WaitFor(() => Plays(rig, "Parking Level 1")), "not playing");
                 Assert.True(Asked(rig, REQ_TYPE.REQ_GET_SERVER_EVENT, 5));
 
-                Raise(pos(), "OnMouseHover", EventArgs.Empty);
+                Rig.Raise(pos(), "OnMouseHover", EventArgs.Empty);
                 Assert.True(rig.Get<Form>("m_ThumbnailPreviewForm").Visible);
-                Raise(pos(), "OnMouseLeave", EventArgs.Empty);
+                Rig.Raise(pos(), "OnMouseLeave", EventArgs.Empty);
                 Assert.False(rig.Get<Form>("m_ThumbnailPreviewForm").Visible);
             }
         }
@@ -231,7 +197,7 @@ namespace DllEventViewMan.Tests
             {
                 DataListViewEx list = rig.Get<DataListViewEx>("m_LiveEventListView");
                 Assert.True(rig.WaitFor(() => list.Rows.Count > 0));
-                Click(list, MouseButtons.Right, RowOf(list, "100121"));
+                Rig.Click(list, MouseButtons.Right, Rig.RowOf(list, "100121"));
                 ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
                 menu.Items[0].PerformClick();
                 menu.Items[1].PerformClick();
@@ -249,14 +215,14 @@ namespace DllEventViewMan.Tests
             {
                 DataListViewEx list = Search(rig);
                 string[] ids = { "100109", "100113", "100118" }, cams = { "Lobby Entrance", "Lobby Desk", "Parking Level 2" };
-                Click(list, MouseButtons.Right, ids.Select(id => RowOf(list, id)).ToArray());
+                Rig.Click(list, MouseButtons.Right, ids.Select(id => Rig.RowOf(list, id)).ToArray());
                 ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
                 menu.Items[2].PerformClick();
                 menu.Close();
                 for (int i = 0; i < ids.Length; i++)
                 {
                     Assert.True(rig.WaitFor(() => Plays(rig, cams[i]), 20000), cams[i] + " did not play");
-                    Assert.Equal(EventCommonLib.GetPlayingRowsColor, list.Rows[RowOf(list, ids[i])].DefaultCellStyle.BackColor);
+                    Assert.Equal(EventCommonLib.GetPlayingRowsColor, list.Rows[Rig.RowOf(list, ids[i])].DefaultCellStyle.BackColor);
                 }
                 rig.Get<CustomButtonEx>("m_btnSeqPlayCtrl").PerformClick();
                 Assert.True(rig.WaitFor(() => !rig.Get<XScreen>("m_xScreen").GetSelectedTileStatus().m_bMediaOpen), "the player stays open");
@@ -270,7 +236,7 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig);
-                Click(list, MouseButtons.Right, RowOf(list, "100109"));
+                Rig.Click(list, MouseButtons.Right, Rig.RowOf(list, "100109"));
                 ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
                 menu.Close();
                 Assert.False(rig.Get<CustomButtonEx>("m_btnSeqPlayCtrl").Enabled);

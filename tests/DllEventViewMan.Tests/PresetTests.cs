@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CommonCustomControlLib;
 using CommonLib;
@@ -14,17 +13,15 @@ namespace DllEventViewMan.Tests
 {
     public class PresetTests
     {
-        private static T F<T>(object o, string field) => (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-
         // fills the save dialog (day offsets as combo indexes, times of today) and presses Save
         private static void Save(EventSearchPresetSaveForm f, string name, int startDays, TimeSpan start, int endDays, TimeSpan end)
         {
-            F<CustomTextBoxEx>(f, "m_txtBoxName").Text = name;
-            F<CustomComboBoxEx>(f, "m_cbBoxStartDay").SelectedIndex = startDays;
-            F<CustomComboBoxEx>(f, "m_cbBoxEndDay").SelectedIndex = endDays;
-            F<DateTimePicker>(f, "m_dtPickerStartDate").Value = DateTime.Today + start;
-            F<DateTimePicker>(f, "m_dtPickerEndDate").Value = DateTime.Today + end;
-            F<CommonCustomControlLib.CustomTextButtonEx>(f, "m_btnSave").PerformClick();
+            Rig.Field<CustomTextBoxEx>(f, "m_txtBoxName").Text = name;
+            Rig.Field<CustomComboBoxEx>(f, "m_cbBoxStartDay").SelectedIndex = startDays;
+            Rig.Field<CustomComboBoxEx>(f, "m_cbBoxEndDay").SelectedIndex = endDays;
+            Rig.Field<DateTimePicker>(f, "m_dtPickerStartDate").Value = DateTime.Today + start;
+            Rig.Field<DateTimePicker>(f, "m_dtPickerEndDate").Value = DateTime.Today + end;
+            Rig.Field<CommonCustomControlLib.CustomTextButtonEx>(f, "m_btnSave").PerformClick();
         }
 
         private static ToolStripItemCollection Items(Rig rig) => rig.Get<ContextMenuStrip>("m_ContextMenuEventPreset").Items;
@@ -69,22 +66,10 @@ namespace DllEventViewMan.Tests
                 }
                 using (Rig rig = new Rig(null, db))
                 {
-                    MenuComponent menu = rig.Get<MenuComponent>("m_LiveSideMenu");
                     rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
                     TreeView tree = rig.Get<CustomScrollTree>("m_EventPresetTree").treeView;
                     Assert.Equal("Confirmed 3 days", tree.Nodes.Cast<TreeNode>().Single().Text);
                     tree.SelectedNode = tree.Nodes[0];
-                    int nSent = rig.Shell.Received.Count;
-                    Timer noData = Rig.OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
-                    typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
-                    Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
-                    LogQuery q = (LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0];
-                    noData.Dispose();
-                    Assert.Equal(DateTime.Today.AddDays(-3), q.m_tStart);
-                    Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, q.m_nStatus);
-                    Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, menu.EvtSearchPanel.GetStatus);
-
                     Rig.OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
                     Items(rig)[2].PerformClick();
                     Assert.Empty(tree.Nodes);
@@ -98,7 +83,7 @@ namespace DllEventViewMan.Tests
         }
 
         [Fact]
-        public void TheFirstClickOnAPresetSearchesWithThatPreset()
+        public void TheFirstClickOnAPresetFillsThePanelAndSearchesWithThatPreset()
         {
             using (Rig rig = new Rig())
             {
@@ -112,11 +97,13 @@ namespace DllEventViewMan.Tests
                 Assert.Null(tree.SelectedNode);
                 int nSent = rig.Shell.Received.Count;
                 Timer noData = Rig.OnDialog<OneBtnForm>(m => m.Close());   // should the sample logs lie outside the range
-                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5) });
+                Rig.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(tree.Nodes[0], MouseButtons.Left, 1, 5, 5));
                 Assert.True(rig.WaitFor(() => rig.Shell.Received.Skip(nSent).Any(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG)));
                 noData.Dispose();
-                Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, ((LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0]).m_nStatus);
+                LogQuery q = (LogQuery)rig.Shell.Received.Skip(nSent).First(r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG).m_lstData[0];
+                Assert.Equal(DateTime.Today.AddDays(-3), q.m_tStart);
+                Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, q.m_nStatus);
+                Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, panel.GetStatus);
             }
         }
 

@@ -5,6 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CommonCustomControlLib;
+using CommonCustomControlLib.CustomControls.Event;
+using CommonMessageForms;
+using CommonModuleLib;
 using DllEventViewMan;
 using StandIn;
 using Xunit;
@@ -42,6 +46,16 @@ namespace DllEventViewMan.Tests
             }
         }
 
+        /// <summary>A copy of the sample data in a new temporary folder, each line passed through edit (null drops the line).</summary>
+        public static string CopyOfData(Func<string, string> edit = null)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "evdata-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string f in Directory.GetFiles(DataDir))
+                File.WriteAllLines(Path.Combine(dir, Path.GetFileName(f)), File.ReadAllLines(f).Select(edit ?? (l => l)).Where(l => l != null));
+            return dir;
+        }
+
         /// <summary>Pumps the UI until the condition holds.</summary>
         public bool WaitFor(Func<bool> condition, int ms = 15000)
         {
@@ -72,9 +86,60 @@ namespace DllEventViewMan.Tests
             return timer;
         }
 
+        /// <summary>The text of the message box that act brings up (closed again), or null when none comes.</summary>
+        public string Message(Action act)
+        {
+            string text = null;
+            OnDialog<OneBtnForm>(m => { text = m.MessageText; m.Close(); });
+            act();
+            return WaitFor(() => text != null) ? text : null;
+        }
+
         public void Pump(int ms) { WaitFor(() => false, ms); }
 
-        public T Get<T>(string field) => (T)typeof(EventViewMan).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
+        public static T Field<T>(object obj, string field) => (T)obj.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(obj);
+
+        public T Get<T>(string field) => Field<T>(Form, field);
+
+        /// <summary>Switches to the search tab and sets the range in the side menu to the given days of Dec 2026.</summary>
+        public EventSearchPanel OpenSearchTab(int startDay, int endDay)
+        {
+            Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
+            EventSearchPanel panel = Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
+            panel.SetStartTimeCalendar(2026, 12, startDay);
+            panel.SetStartTimeDateTime(0, 0, 0);
+            panel.SetEndTimeCalendar(2026, 12, endDay);
+            panel.SetEndTimeDateTime(23, 59, 59);
+            return panel;
+        }
+
+        /// <summary>Raises a control's protected On&lt;Event&gt;, as the control does on the user's action.</summary>
+        public static void Raise(Control c, string method, EventArgs e) =>
+            c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+        public static int RowOf(DataGridView list, string logId) =>
+            list.Rows.Cast<DataGridViewRow>().First(r => ((EventLogTagObj)r.Tag).LogUid == logId).Index;
+
+        /// <summary>Selects the rows (a click, then ctrl-clicks) and releases the button over the last.</summary>
+        public static void Click(DataGridView list, MouseButtons button, params int[] rows)
+        {
+            list.ClearSelection();
+            foreach (int row in rows) list.Rows[row].Selected = true;
+            Raise(list, "OnCellMouseUp", new DataGridViewCellMouseEventArgs(0, rows.Last(), 5, 5, new MouseEventArgs(button, 1, 5, 5, 0)));
+        }
+
+        public static void DoubleClick(DataGridView list, int row)
+        {
+            Click(list, MouseButtons.Left, row);
+            Raise(list, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, row));
+        }
+
+        /// <summary>Waits for the row of the log and clicks it.</summary>
+        public void ClickRow(DataGridView list, string logId)
+        {
+            Assert.True(WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => ((EventLogTagObj)r.Tag).LogUid == logId)), "no row of " + logId);
+            Click(list, MouseButtons.Left, RowOf(list, logId));
+        }
 
         public object Call(string method, params object[] args) =>
             typeof(EventViewMan).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Form, args);

@@ -6,7 +6,6 @@ using CommonCustomControlLib.CustomControls.Event;
 using CommonLib;
 using CommonLib.Channels;
 using CommonLib.Control;
-using CommonMessageForms;
 using CommonModuleLib;
 using Xunit;
 
@@ -14,18 +13,6 @@ namespace DllEventViewMan.Tests
 {
     public class SearchTests
     {
-        // switches to the search tab and sets the range in the side menu
-        private static EventSearchPanel OpenSearchTab(Rig rig, int startDay, int endDay)
-        {
-            rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-            EventSearchPanel panel = rig.Get<MenuComponent>("m_LiveSideMenu").EvtSearchPanel;
-            panel.SetStartTimeCalendar(2026, 12, startDay);
-            panel.SetStartTimeDateTime(0, 0, 0);
-            panel.SetEndTimeCalendar(2026, 12, endDay);
-            panel.SetEndTimeDateTime(23, 59, 59);
-            return panel;
-        }
-
         // presses a button and waits for the answer to the log query it sent
         private static LogQuery Press(Rig rig, string button)
         {
@@ -47,7 +34,7 @@ namespace DllEventViewMan.Tests
         {
             using (Rig rig = new Rig())
             {
-                EventSearchPanel panel = OpenSearchTab(rig, 11, 13);
+                EventSearchPanel panel = rig.OpenSearchTab(11, 13);
                 LogQuery q = Press(rig, "m_btnEventSearch");
                 var inRange = rig.Shell.Data.Logs.Where(l => l.m_tTime >= q.m_tStart && l.m_tTime <= q.m_tEnd && q.m_lstEvtTypeInfo.Exists(t => t.m_nType == l.m_nType)).ToList();
                 Assert.True(inRange.Count > 100);
@@ -80,7 +67,7 @@ namespace DllEventViewMan.Tests
         {
             using (Rig rig = new Rig())
             {
-                OpenSearchTab(rig, 11, 14);
+                rig.OpenSearchTab(11, 14);
                 string device = rig.Shell.Data.TypeCodes["ROOT_DEVICE"].ToString();
                 foreach (TreeNode root in rig.Get<MenuComponent>("m_LiveSideMenu").m_EvtTypeScrollTree.treeView.Nodes) root.Checked = root.Name == device;
                 Press(rig, "m_btnEventSearch");
@@ -95,7 +82,7 @@ namespace DllEventViewMan.Tests
         {
             using (Rig rig = new Rig())
             {
-                OpenSearchTab(rig, 11, 13);
+                rig.OpenSearchTab(11, 13);
                 Press(rig, "m_btnEventSearch");
                 string totalText = rig.Get<Label>("m_lbListPageTotalNumber").Text;
                 Func<string> firstRow = () => Rows(rig)[0].Cells[0].Value + "/" + Rows(rig).Count + "/" + Page(rig);
@@ -117,20 +104,8 @@ namespace DllEventViewMan.Tests
         {
             using (Rig rig = new Rig())
             {
-                OpenSearchTab(rig, 13, 11);
-                string shown = null;
-                Timer timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    OneBtnForm msg = Application.OpenForms.OfType<OneBtnForm>().FirstOrDefault(f => f.Visible);
-                    if (msg == null) return;
-                    timer.Dispose();
-                    shown = msg.MessageText;
-                    msg.BeginInvoke(new Action(() => ((Button)msg.AcceptButton).PerformClick()));
-                };
-                timer.Start();
-                rig.Get<CustomButtonEx>("m_btnEventSearch").PerformClick();
-                Assert.Equal(Language.GetInstance().GetText("IDS_CMS_TIMELIMIT"), shown);
+                rig.OpenSearchTab(13, 11);
+                Assert.Equal(Language.GetInstance().GetText("IDS_CMS_TIMELIMIT"), rig.Message(() => rig.Get<CustomButtonEx>("m_btnEventSearch").PerformClick()));
                 rig.Pump(300);
                 Assert.DoesNotContain(rig.Shell.Received, r => r.m_nCommand == REQ_TYPE.REQ_PROC_LOG);
             }

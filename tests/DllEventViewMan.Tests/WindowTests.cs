@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CommonCustomControlLib.CustomControls.Event;
 using CommonLib;
@@ -13,17 +12,6 @@ namespace DllEventViewMan.Tests
     public class WindowTests
     {
         static bool Logged(Rig rig, string line) => rig.WaitFor(() => rig.Shell.ShellLog.Contains(line));
-
-        // a double-click on the row of a log, as the grid raises it
-        static void DoubleClickRow(DataGridView list, string logId)
-        {
-            int row = list.Rows.Cast<DataGridViewRow>().First(r => ((EventLogTagObj)r.Tag).LogUid == logId).Index;
-            list.ClearSelection();
-            list.Rows[row].Selected = true;
-            list.CurrentCell = list.Rows[row].Cells[1];
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(list, new object[] { new DataGridViewCellEventArgs(1, row) });
-        }
 
         // log-out, log-in and lock reach the shell; the layout follows a resize; the close asks the shell
         // (maximise and restore need a window manager, which the test display has not)
@@ -85,9 +73,9 @@ namespace DllEventViewMan.Tests
                 var list = rig.Get<DataGridView>("m_LiveEventListView");
                 // the live events of two cameras that recorded
                 Assert.True(rig.WaitFor(() => list.Rows.Count >= 4));
-                DoubleClickRow(list, "100123");
+                Rig.DoubleClick(list, Rig.RowOf(list, "100123"));
                 Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media open"))));
-                DoubleClickRow(list, "100124");
+                Rig.DoubleClick(list, Rig.RowOf(list, "100124"));
                 Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media close"))));
                 Assert.True(rig.WaitFor(() => rig.Get<Control>("m_GotoTimePicker").Left == 165));
 
@@ -109,7 +97,7 @@ namespace DllEventViewMan.Tests
                 EventViewMan f = rig.Form;
                 var list = rig.Get<DataGridView>("m_LiveEventListView");
                 Assert.True(rig.WaitFor(() => list.Rows.Count >= 4));
-                DoubleClickRow(list, "100123");
+                Rig.DoubleClick(list, Rig.RowOf(list, "100123"));
                 Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media open"))));
                 rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
                 rig.Get<CommonModuleLib.MenuComponent>("m_LiveSideMenu").EvtSearchPanel.StartCalendar.PerformClick();
