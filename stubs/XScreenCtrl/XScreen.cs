@@ -43,6 +43,7 @@ namespace XScreenCtrl
         public ReqTilePlaybackCtrl DeleTilePlayBackCtrl;
 
         public uint nScreenID;
+        // set by the form as it closes: its streams are still closed at the server
         public bool bParentFormClosing;
 
         private readonly Tile m_Tile = new Tile();
@@ -118,8 +119,7 @@ namespace XScreenCtrl
                 return;
             MediaReq req = m_OpenReq;
             CloseTile();
-            if (!bParentFormClosing)
-                SendMediaRequest(REQ_TYPE.REQ_MEDIA_CLOSE, req);
+            SendMediaRequest(REQ_TYPE.REQ_MEDIA_CLOSE, req);
         }
 
         public void MediaControl_SelectedTile(MEDIA_CONTROL nControl, int nSpeed, SYSTEM_TIME tTime, int nTrackID = 0)

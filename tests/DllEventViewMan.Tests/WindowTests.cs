@@ -95,21 +95,22 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig())
             {
                 EventViewMan f = rig.Form;
-                var list = rig.Get<DataGridView>("m_LiveEventListView");
-                Assert.True(rig.WaitFor(() => list.Rows.Count >= 4));
-                Rig.DoubleClick(list, Rig.RowOf(list, "100123"));
+                rig.ClickRow(rig.Get<DataGridView>("m_LiveEventListView"), "100121");
+                rig.OpenSearchTab(13, 13).StartCalendar.PerformClick();
+                rig.Get<Button>("m_btnEventSearch").PerformClick();
+                var list = rig.Get<DataGridView>("m_EventSearchListView");
+                Assert.True(rig.WaitFor(() => list.Rows.Count > 0));
+                Rig.DoubleClick(list, Rig.RowOf(list, "100113"));
                 Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Any(l => l.StartsWith("media open"))));
-                rig.Get<CustomTextButtonEx>("LogSearchTab").PerformClick();
-                rig.Get<CommonModuleLib.MenuComponent>("m_LiveSideMenu").EvtSearchPanel.StartCalendar.PerformClick();
                 Form calendar = rig.Get<Form>("CalForm");
                 Assert.True(calendar.Visible);
 
+                int nLogged = rig.Shell.ShellLog.Count;
                 f.CloseButton.PerformClick();
                 Assert.True(f.IsDisposed && calendar.IsDisposed);
                 Assert.Null(rig.Get<Form>("EndCalForm"));
                 Assert.Empty(rig.Get<ContextMenuStrip>("m_ContextMenu").Items);
-                Assert.Contains(rig.Shell.ShellLog, l => l.StartsWith("media close"));
-                Assert.Contains(rig.Shell.ShellLog, l => l.StartsWith("release authority"));
+                Assert.True(rig.WaitFor(() => rig.Shell.ShellLog.Skip(nLogged).Intersect(new[] { "media close Lobby Desk", "release authority NVR Lobby NONE" }).Count() == 2));
                 Assert.True(File.Exists(Path.Combine(rig.DbPath, "ConsoleLogQueryEventViewerPreset.xml")));
                 Assert.True(File.Exists(Path.Combine(rig.DbPath, "UI_CONFIG.ini")));
             }
