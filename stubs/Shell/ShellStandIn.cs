@@ -26,9 +26,9 @@ namespace StandIn
         private readonly List<string> m_lstShellLog = new List<string>();
         private readonly List<Log> m_lstLog;
         private readonly Dictionary<string, List<Log>> m_dicHistory = new Dictionary<string, List<Log>>();
-        // the grants of each recorder's playback authority this viewer holds: a grant while held is counted (and answered as
-        // already granted), and the authority is free once each grant was released
-        private readonly Dictionary<Guid, int> m_dicAuthority = new Dictionary<Guid, int>();
+        // the recorders whose playback authority this viewer holds: a grant while held is answered as already granted; it
+        // is answered and logged only, an archive open does not depend on it
+        private readonly HashSet<Guid> m_setAuthority = new HashSet<Guid>();
         // each camera's last recording begun before the run: the camera keeps recording it while the shell runs
         private readonly HashSet<Recording> m_setRecordingNow;
         private readonly BlockingCollection<Action> m_Outbox = new BlockingCollection<Action>();
@@ -294,11 +294,9 @@ namespace StandIn
         {
             bool bGrant = req.m_nSubCommand == SUB_REQ_TYPE.SUB_PREQ_MEDIA_SEARCH_AUTHORITY || req.m_nSubCommand == SUB_REQ_TYPE.REQ_GRANT_AUTH;
             RES_CODE code = RES_CODE.NONE;
-            m_dicAuthority.TryGetValue(auth.Uuid, out int nGrants);
-            if (!bGrant) nGrants = Math.Max(nGrants - 1, 0);
+            if (!bGrant) m_setAuthority.Remove(auth.Uuid);
             else if (!(Data.Unit(auth.Uuid) is Recorder)) code = RES_CODE.NOT_QUREYABLE;
-            else if (nGrants++ > 0) code = RES_CODE.ALREADY_GRANTED_AUTHORITY;
-            m_dicAuthority[auth.Uuid] = nGrants;
+            else if (!m_setAuthority.Add(auth.Uuid)) code = RES_CODE.ALREADY_GRANTED_AUTHORITY;
             Note((bGrant ? "grant " : "release ") + "authority " + Name(auth.Uuid) + " " + code);
             Send(Answer(REQ_TYPE.RES_AUTHORITY, req, auth, null, bGrant ? SUB_REQ_TYPE.RSP_GRANT_AUTH : SUB_REQ_TYPE.RSP_RELEASE_AUTH), code);
         }
@@ -363,12 +361,11 @@ namespace StandIn
             return res;
         }
 
-        // archive media opens when the recorder's authority is held and the camera recorded at the asked time
+        // archive media opens when the camera recorded at the asked time (and track)
         private bool CanPlay(MediaReq media)
         {
             if (!(Data.Unit(media.Uuid) is Camera)) return false;
             if (media.m_nStreamType == STREAM_TYPE.STREAM_TYPE_LIVE) return true;
-            if (!m_dicAuthority.TryGetValue(Data.DeviceOf(media.Uuid), out int nGrants) || nGrants == 0) return false;
             DateTime t = media.m_lstTime.Count > 0 ? media.m_lstTime[0].m_tStart.ToDateTime() : DateTime.Now;
             return Recordings.Exists(r => r.m_CamUuid == media.Uuid && r.m_tStart <= t && t <= r.m_tEnd
                 && (media.m_nTrackID <= 0 || r.m_nTrackID == media.m_nTrackID));

@@ -138,6 +138,7 @@ namespace DllEventViewMan.Tests
                 DataListViewEx list = Search(rig);
                 Rig.DoubleClick(list, Rig.RowOf(list, "100109")); // Lobby Entrance on NVR Lobby: forward up to x4, backward up to -2
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance") && PlayTime(rig).Day == 13), "not playing");
+                DateTime tOpen = LastOpenedAt(rig);
                 XScreen screen = rig.Get<XScreen>("m_xScreen");
                 Func<string, Button> button = text => screen.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == text);
                 Func<string, string> press = text =>
@@ -154,8 +155,14 @@ namespace DllEventViewMan.Tests
                 Assert.Equal(t, PlayTime(rig));
                 Assert.Equal("End of recording", press("Last"));
                 Assert.Equal(new DateTime(2026, 12, 13, 23, 59, 59), PlayTime(rig));
-                button("Play").PerformClick(); // reopens the event's media under the authority held
-                Assert.True(rig.WaitFor(() => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN) == 2 && Plays(rig, "Lobby Entrance")), "Play did not reopen");
+                Func<int, bool> opened = n => rig.Shell.Received.Count(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN) == n && Plays(rig, "Lobby Entrance");
+                button("Day").PerformClick();
+                Assert.True(rig.WaitFor(() => opened(2)), "Day did not open");
+                button("Play").PerformClick(); // reopens the event's media after Day, whatever the close's authority release
+                Assert.True(rig.WaitFor(() => opened(3)), "Play after Day did not reopen");
+                button("Play").PerformClick();
+                Assert.True(rig.WaitFor(() => opened(4)), "Play did not reopen");
+                Assert.Equal(tOpen, LastOpenedAt(rig));
             }
         }
 
