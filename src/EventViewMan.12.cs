@@ -366,8 +366,8 @@ namespace DllEventViewMan
         #region Event Confirm Permission Check (Confirm Button)
         public void CheckEventConfirmPermission(CommonCustomControlLib.CustomControls.Event.EventLogTagObj _evtLogobj)
         {
-            // Without the confirm capability, the controls and m_bConfirmPermission are left
-            // exactly as they were.
+            // Without the confirm capability, m_bConfirmPermission is cleared and the controls are
+            // disabled.
             if (m_DataCenter.CheckUserPermission(_evtLogobj.Uuid, USER_CAP.EVENT_CONFIRM))
             {
                 m_bConfirmPermission = true;
@@ -392,10 +392,9 @@ namespace DllEventViewMan
 
                 if (selectedLogObj != null)
                 {
-                    // The confirm button stays disabled for log-only entries and for type 6000.
-                    // The status comparison is case-sensitive: "LOG" blocks only type 3002, while
-                    // "Log" and "log" block every other type.
-                    if ((selectedLogObj.m_strStatus == "LOG" && selectedLogObj.m_nType == 3002) ||
+                    // The confirm button stays disabled for log-only entries (but type 3002) and
+                    // for type 6000.
+                    if ((selectedLogObj.m_strStatus == "LOG" && selectedLogObj.m_nType != 3002) ||
                         (selectedLogObj.m_strStatus == "Log" && selectedLogObj.m_nType != 3002) ||
                         (selectedLogObj.m_strStatus == "log" && selectedLogObj.m_nType != 3002) ||
                         selectedLogObj.m_nType == 6000)
@@ -424,6 +423,14 @@ namespace DllEventViewMan
                 {
                     m_txtConfirmMsg.BackColor = EventCommonLib.GetEnableColor();
                 }
+            }
+            else
+            {
+                m_bConfirmPermission = false;
+                m_btConfirm.Enabled = false;
+                m_txtConfirmMsg.Enabled = false;
+                m_txtConfirmMsg.BackColor = EventCommonLib.GetDisableColor();
+                m_cbConfirmMsgKind.Enabled = false;
             }
         }
         #endregion

@@ -759,6 +759,10 @@ namespace DllEventViewMan
         private void m_btnGetFilter_BtnClick(object sender, EventArgs e)
         {
             LogQuery filter = m_ReportMan.GetFiterOptionForScheduledReport();
+            if (filter == null)
+            {
+                return;
+            }
             m_nPage = filter.m_nResStartIndex;
             // TimeIndex 0 means server time, 1 local client time and 2 client UTC. A local-time
             // filter with another time type leaves the index unchanged.
@@ -1032,9 +1036,8 @@ namespace DllEventViewMan
                 m_ThumbnailPreviewForm = new CommonMessageForms.ThumbnailViewForm(m_ThumbnailList.ThumbnailSaveFolder, obj.strLogID, obj.strCameraName, obj.dtEventTime);
                 m_ThumbnailPreviewForm.m_ParentForm = this;
 
-                // The edge test adds Bounds.Y, not Bounds.X, so on a screen not at the origin the
-                // flip point shifts.
-                if ((point.X + m_ThumbnailPreviewForm.Width) >= (scr.Bounds.Y + scr.Bounds.Width))
+                // Near the screen's right edge the preview opens to the left of the thumbnail.
+                if ((point.X + m_ThumbnailPreviewForm.Width) >= (scr.Bounds.X + scr.Bounds.Width))
                 {
                     Win32API.MoveWindow(m_ThumbnailPreviewForm.Handle, point.X - m_ThumbnailPreviewForm.Width + 120, point.Y + mouse_offset, m_ThumbnailPreviewForm.Width, m_ThumbnailPreviewForm.Height, true);
                 }
@@ -1052,7 +1055,7 @@ namespace DllEventViewMan
                 // a closed Form cannot be shown again.
                 if(m_ThumbnailPreviewForm.IsHandleCreated)
                 {
-                    if ((point.X + m_ThumbnailPreviewForm.Width) >= (scr.Bounds.Y + scr.Bounds.Width))
+                    if ((point.X + m_ThumbnailPreviewForm.Width) >= (scr.Bounds.X + scr.Bounds.Width))
                     {
                         Win32API.MoveWindow(m_ThumbnailPreviewForm.Handle, point.X - m_ThumbnailPreviewForm.Width + 120, point.Y + mouse_offset, m_ThumbnailPreviewForm.Width, m_ThumbnailPreviewForm.Height, true);
                     }

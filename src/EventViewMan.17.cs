@@ -133,7 +133,7 @@ namespace DllEventViewMan
                         // because bChangedOverlapID is cleared at the end.
                         if (bChangedOverlapID && m_PlayBackRecTime.wYear != 0)
                         {
-                            RequestPlayBackWtihTrackID(GetParentUid(m_CurrentPlayerInfo.uid), m_CurrentPlayerInfo.uid, m_CurrentPlayerInfo.timestamp, m_nCurTrackId);
+                            RequestPlayBackWtihTrackID(GetParentUid(m_CurrentPlayerInfo.uid), m_CurrentPlayerInfo.uid, m_PlayBackRecTime, m_nCurTrackId);
                         }
                         else
                         {

@@ -490,6 +490,11 @@ namespace DllEventViewMan
 				EvtSearchPanel_loadPreset(index, true);
 				EventSearch_Click(null, null);
 			}
+			else if (e.Button == MouseButtons.Right)
+			{
+				// The context menu's Modify and Delete act on the node that was right-clicked.
+				m_EventPresetTree.treeView.SelectedNode = e.Node;
+			}
 		}
 		#region PresetSaveToXml
 		/// <summary>

@@ -431,15 +431,15 @@ namespace DllEventViewMan
         /// </summary>
         private bool EvtSearchPanel_loadPreset(int index, bool bApplyUI)
         {
+            // Reentrancy guard. A load started while another is in progress (for example from
+            // a UI event raised by ApplyLogQueryDataToUI) returns false and leaves the flag set.
+            // The finally block clears the flag of the load that set it, including on early returns.
+            if (m_bIsLoadPreset)
+            {
+                return false;
+            }
             try
             {
-                // Reentrancy guard. A load started while another is in progress (for example from
-                // a UI event raised by ApplyLogQueryDataToUI) returns false. The finally block
-                // always clears the flag, including on early returns.
-                if (m_bIsLoadPreset)
-                {
-                    return false;
-                }
                 m_bIsLoadPreset = true;
                 string filePath = "";
                 filePath = CommUtil.GetDBPath();
@@ -832,9 +832,8 @@ namespace DllEventViewMan
                             break;
                         }
                     }
-
-                    m_LiveSideMenu.EvtSearchPanel.KeyWord.SelectedIndex = nIndex;
                 }
+                m_LiveSideMenu.EvtSearchPanel.KeyWord.SelectedIndex = nIndex;
             }
             else
             {

@@ -72,32 +72,35 @@ namespace DllEventViewMan {
 				{
 					try
 					{
+						object lockObj = null;
+						bool lockTaken = false;
+						try
+						{
+							Monitor.Enter(lockObj = this.currentCountLocker, ref lockTaken);
+							// -1 tells Res_LogQuery to drop the next batch answer and stop
+							// requesting batches, also when no batch has opened the writer yet.
+							this.m_nCurrentCount = -1;
+						}
+						finally
+						{
+							if (lockTaken)
+							{
+								Monitor.Exit(lockObj);
+							}
+						}
 						if (this.m_csvWriter != null)
 						{
 							this.m_csvWriter.Flush();
 							this.m_csvWriter.Close();
 							this.m_csvWriter.Dispose();
 							this.m_csvWriter = null;
-							object lockObj = null;
-							bool lockTaken = false;
-							try
-							{
-								Monitor.Enter(lockObj = this.currentCountLocker, ref lockTaken);
-								// -1 tells Res_LogQuery to drop the next batch answer and stop
-								// requesting batches. The flag is set only when a writer is open.
-								this.m_nCurrentCount = -1;
-							}
-							finally
-							{
-								if (lockTaken)
-								{
-									Monitor.Exit(lockObj);
-								}
-							}
 						}
 					}
 					catch 
 					{
+						// A writer that fails to flush or close is dropped, so the next export
+						// opens a new file.
+						this.m_csvWriter = null;
 					}	
 				}
 				finally
@@ -218,8 +221,7 @@ namespace DllEventViewMan {
 						}
 					}
 					// Free space is read before progress is reported. If it runs short, no next
-					// batch is requested and the export stops at the current count without closing
-					// the file here.
+					// batch is requested, the file is closed and the counter reset.
 					bool bEnoughSpace = this.m_frmEventLogBackup.IsEnoughFreeSpace();
 					this.m_frmEventLogBackup.SetBackupProcess(dProgress);
 					// After the last batch, the writer is flushed and closed and the counter reset
@@ -274,6 +276,16 @@ namespace DllEventViewMan {
 							if (lockTaken8) {
 								Monitor.Exit((object)this.currentCountLocker);
 							}
+						}
+					}
+					else {
+						if (this.m_csvWriter != null) {
+							this.m_csvWriter.Close();
+							this.m_csvWriter.Dispose();
+							this.m_csvWriter = null;
+						}
+						lock (this.currentCountLocker) {
+							this.m_nCurrentCount = 0;
 						}
 					}
 				}

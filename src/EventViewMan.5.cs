@@ -71,11 +71,11 @@ namespace DllEventViewMan
                         {
                             if (m_PlayBackRecTime < m_seqPlayBack.m_lstDateTime[k])
                             {
-                                // With the pivot unset, it takes the frame time. Any later event
-                                // that lies between the frame and this pivot then replaces it.
+                                // With the pivot unset, it takes this event's time. Any later
+                                // event that lies between the frame and this pivot then replaces it.
                                 if (m_seqPlayBack.m_pivotTime.wYear == 1987)
                                 {
-                                    m_seqPlayBack.m_pivotTime = m_PlayBackRecTime;
+                                    m_seqPlayBack.m_pivotTime = m_seqPlayBack.m_lstDateTime[k];
                                     lst.Add(m_seqPlayBack.m_lstRowIndex[k]);
                                 }
                                 else if (m_seqPlayBack.m_pivotTime >= m_seqPlayBack.m_lstDateTime[k])
@@ -110,7 +110,7 @@ namespace DllEventViewMan
                             {
                                 if (m_seqPlayBack.m_pivotTime.wYear == 1987)
                                 {
-                                    m_seqPlayBack.m_pivotTime = m_PlayBackRecTime;
+                                    m_seqPlayBack.m_pivotTime = m_seqPlayBack.m_lstDateTime[k];
                                     lst.Add(m_seqPlayBack.m_lstRowIndex[k]);
                                 }
                                 else if (m_seqPlayBack.m_pivotTime <= m_seqPlayBack.m_lstDateTime[k])
@@ -864,17 +864,17 @@ namespace DllEventViewMan
                     if (EvtTable.m_lstAction[i].GetType() == typeof(EventActionTable.CameraAction))
                     {
                         CamAction = EvtTable.m_lstAction[i] as EventActionTable.CameraAction;
+                        break;
                     }
                 }
             }
 
             if (CamAction != null)
             {
-                // Only instant-viewer modes 1 and 2 add a camera. It is taken from the first
-                // action entry of the table, not from the CameraAction that was found.
+                // Only instant-viewer modes 1 and 2 add a camera: the first CameraAction's.
                 if (CamAction.m_bInstantViewer == 1 || CamAction.m_bInstantViewer == 2)
                 {
-                    m_ListAlaramCam.Add(EvtTable.m_lstAction[0].m_Uuid);
+                    m_ListAlaramCam.Add(CamAction.m_Uuid);
                 }
 
             }

@@ -78,8 +78,8 @@ namespace DllEventViewMan
 
             if (m_seqPlayBack.m_bIsSeqPlay)
             {
-                // Stopping and preparing run on new threads. Methods reached from them that touch
-                // controls marshal through Invoke.
+                // Stopping and preparing run on new threads. The controls they touch are reached
+                // through Invoke.
                 Thread seqThread = new Thread(StopSeqPlay);
                 seqThread.Start();
             }
@@ -100,11 +100,11 @@ namespace DllEventViewMan
             // prepared.
             if (!m_bInstantPlayerAuth)
             {
-                m_EventSearchListView.ClearSelection();
+                this.Invoke(new DeleBtnUIEnable(m_EventSearchListView.ClearSelection));
                 return;
             }
 
-            m_seqPlayBack.SetListInfo(m_EventSearchListView.SelectedRows);
+            m_seqPlayBack.SetListInfo((DataGridViewSelectedRowCollection)this.Invoke(new Func<DataGridViewSelectedRowCollection>(() => m_EventSearchListView.SelectedRows)));
 
         }
 
@@ -113,7 +113,7 @@ namespace DllEventViewMan
             FinishSeqPlay();
             m_seqPlayBack.m_bIsStopSeqPlayCmd = true;
             MediaCloseByUser(true);
-            m_btnSeqPlayCtrl.ToolTipText = m_CommonLanguage.GetText("IDS_CMS_SEQ_EVENT_PLAYBACK");
+            this.Invoke(new DeleBtnUIEnable(() => m_btnSeqPlayCtrl.ToolTipText = m_CommonLanguage.GetText("IDS_CMS_SEQ_EVENT_PLAYBACK")));
         }
         
         

@@ -129,12 +129,10 @@ namespace DllEventViewMan
                                         if ((action.m_bInstantViewer == 1) || (action.m_bInstantViewer == 2))
                                         {
                                             // For a replay request (m_nParam 4), the playback
-                                            // camera is taken from the first action in the table,
-                                            // not from the current action. It is reassigned on
-                                            // every matching iteration.
-                                            if (ResObj.m_nParam == 4)
+                                            // camera is the first matching camera action.
+                                            if ((ResObj.m_nParam == 4) && !this.m_seqPlayBack.m_bGetEventAction)
                                             {
-                                                this.m_seqPlayBack.m_nLinkedCamUID = eventAction.m_lstAction[0].m_Uuid;
+                                                this.m_seqPlayBack.m_nLinkedCamUID = action.m_Uuid;
                                                 this.m_seqPlayBack.m_bGetEventAction = true;
                                             }
                                             // This check prevents duplicates when the event source
@@ -709,7 +707,7 @@ namespace DllEventViewMan
                                     // Rows that are plain logs, or of fixed type 0x1770, cannot be
                                     // confirmed. The status text is compared case by case,
                                     // together with type 0xbba.
-                                    if (((selectedTag.m_strStatus == "LOG") && (selectedTag.m_nType == 0xbba)) || ((((selectedTag.m_strStatus == "Log") && (selectedTag.m_nType != 0xbba)) || ((selectedTag.m_strStatus == "log") && (selectedTag.m_nType != 0xbba))) || (selectedTag.m_nType == 0x1770)))
+                                    if (((selectedTag.m_strStatus == "LOG") && (selectedTag.m_nType != 0xbba)) || ((((selectedTag.m_strStatus == "Log") && (selectedTag.m_nType != 0xbba)) || ((selectedTag.m_strStatus == "log") && (selectedTag.m_nType != 0xbba))) || (selectedTag.m_nType == 0x1770)))
                                     {
                                         flag = false;
                                     }
