@@ -164,7 +164,8 @@ namespace StandIn
                     Log log = Find(asked.m_nLogID) ?? asked;
                     var action = new EventActionTable { Uuid = log.Uuid };
                     if (Data.LinkedCameras.TryGetValue(log.Uuid, out List<Guid> cams))
-                        action.m_lstAction.AddRange(cams.Select(c => new EventActionTable.CameraAction { m_Uuid = c, m_bInstantViewer = 1 }));
+                        action.m_lstAction.AddRange(cams.Select(c => Data.Unit(c) is Camera ? new EventActionTable.CameraAction { m_Uuid = c, m_bInstantViewer = 1 }
+                            : new EventActionTable.EventAction { m_Uuid = c }));   // a linked relay: its output action
                     Send(Answer(REQ_TYPE.RES_GET_INSTANT_PLAYBACK, req, log.Copy(), action, SUB_REQ_TYPE.RES_SUB_GET_EVENT_ALARM));
                     Note("event action of " + log.m_nLogID + " param " + req.m_nParam + ": " + action.m_lstAction.Count + " linked cameras");
                     break;

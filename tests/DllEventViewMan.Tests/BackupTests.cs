@@ -106,6 +106,28 @@ namespace DllEventViewMan.Tests
         }
 
         [Fact]
+        public void AStopBeforeTheFirstBatchAnswerWritesNoFile()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "evstop-" + Guid.NewGuid().ToString("N") + ".csv");
+            using (Rig rig = new Rig())
+                Backup(rig, 13, dlg =>
+                {
+                    ChooseFile(dlg, csv);
+                    lock (Rig.Field<object>(rig.Shell, "m_Lock"))   // the server answers no request until Stop is confirmed
+                    {
+                        Click(dlg, "m_btnBackup");
+                        Rig.OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
+                        Click(dlg, "m_btnBackupStop");
+                        Assert.False(dlg.m_bBackupStart);
+                    }
+                    Assert.True(rig.WaitFor(() => Batches(rig) == 1));
+                    rig.Pump(1500);
+                    Assert.Equal(1, Batches(rig));
+                    Assert.False(File.Exists(csv));
+                });
+        }
+
+        [Fact]
         public void BackupWithoutAPathWarnsAndSendsNothing()
         {
             using (Rig rig = new Rig())

@@ -115,6 +115,18 @@ namespace DllEventViewMan.Tests
                 }
             }
             finally { Environment.SetEnvironmentVariable("EVENTVIEW_USER", null); }
+            // an event the user may confirm, then one of a device without that right
+            using (Rig rig = new Rig())
+            {
+                var list = rig.Get<DataListViewEx>("m_LiveEventListView");
+                Button confirm = rig.Get<Button>("m_btConfirm");
+                rig.ClickRow(list, "100121");
+                Assert.True(rig.WaitFor(() => confirm.Enabled));
+                DataCenter.GetInstance().m_CurrentUserGroup = new UserGroup { m_nPermission = AUTHORITY_TYPE.VIEW_EVENT_VIEWER };
+                rig.ClickRow(list, "100122");
+                rig.Pump(300);
+                Assert.False(confirm.Enabled);
+            }
         }
 
         [Fact]

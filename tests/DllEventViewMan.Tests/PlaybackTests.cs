@@ -15,10 +15,10 @@ using Xunit;
 namespace DllEventViewMan.Tests
 {
     // The sample data with 2 s before and 3 s after an event (system pre/post time), so repeat and sequences turn quickly,
-    // and with no recording of Elevator Hall on 13 Dec.
+    // with no recording of Elevator Hall on 13 Dec, and the Door Sensor's action table starting with the Gate Siren's output.
     public sealed class ShortTimesData : IDisposable
     {
-        public readonly string Dir = Rig.CopyOfData(l => l.StartsWith("C13\t2026-12-13") ? null
+        public readonly string Dir = Rig.CopyOfData(l => l.StartsWith("C13\t2026-12-13") ? null : l.StartsWith("S1\t") ? l.Replace("C11;C13", "O1;C11;C13")
             : l.StartsWith("m_nSeqPlayPreTime") ? "m_nSeqPlayPreTime\t2" : l.StartsWith("m_nSeqPlayPostTime") ? "m_nSeqPlayPostTime\t3" : l);
 
         public void Dispose() => Directory.Delete(Dir, true);
@@ -111,9 +111,28 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig, 13, 13);
-                Rig.DoubleClick(list, Rig.RowOf(list, "100105")); // sensor input at Door Sensor 13:07:33, linked to Lobby Entrance
+                Rig.DoubleClick(list, Rig.RowOf(list, "100105")); // sensor input at Door Sensor 13:07:33, linked to the siren, then Lobby Entrance
                 Assert.True(rig.WaitFor(() => Plays(rig, "Lobby Entrance")), "not playing");
                 Assert.Equal(new DateTime(2026, 12, 13, 13, 7, 31), LastOpenedAt(rig));
+            }
+        }
+
+        [Fact]
+        public void ChangingTheOverlapTrackPlaysThatTrackAtThePlayTime()
+        {
+            using (Rig rig = new Rig(m_strData))
+            {
+                DataListViewEx list = Search(rig, 13, 13);
+                Rig.DoubleClick(list, Rig.RowOf(list, "100095")); // motion at Parking Level 1 09:26:30; track 1 holds 10:00 to 11:00
+                Assert.True(rig.WaitFor(() => Plays(rig, "Parking Level 1")), "not playing");
+                rig.Get<CustomDateTimePicker>("m_GotoTimePicker").Value = new DateTime(2026, 12, 13, 10, 30, 0);
+                rig.Get<CustomButtonEx>("m_btnGoto").PerformClick();
+                CustomComboBoxEx tracks = rig.Get<CustomComboBoxEx>("combo_Overlap");
+                Assert.True(rig.WaitFor(() => PlayTime(rig) >= new DateTime(2026, 12, 13, 10, 30, 0) && tracks.Count == 2), "no second track");
+                tracks.SelectedIndex = 1;
+                Rig.Raise(tracks, "OnSelectionChangeCommitted", EventArgs.Empty);
+                Assert.True(rig.WaitFor(() => ((MediaReq)rig.Shell.Received.Last(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN).m_lstData[0]).m_nTrackID == 1), "track 1 not opened");
+                Assert.InRange(LastOpenedAt(rig), new DateTime(2026, 12, 13, 10, 30, 0), new DateTime(2026, 12, 13, 10, 31, 0));
             }
         }
 

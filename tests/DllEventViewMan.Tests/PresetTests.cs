@@ -104,6 +104,16 @@ namespace DllEventViewMan.Tests
                 Assert.Equal(DateTime.Today.AddDays(-3), q.m_tStart);
                 Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, q.m_nStatus);
                 Assert.Equal(CONFIRM_STATUS.CONFIRM_COMPLETE, panel.GetStatus);
+
+                // Delete from the menu of a right-clicked preset that is not the selected one deletes the right-clicked one
+                Rig.OnDialog<EventSearchPresetSaveForm>(f => Save(f, "Yesterday on", 1, TimeSpan.Zero, 0, new TimeSpan(23, 59, 59)));
+                Items(rig)[0].PerformClick();
+                tree.SelectedNode = tree.Nodes[0];
+                Rig.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(tree.Nodes[1], MouseButtons.Right, 1, 5, 5));
+                Rig.OnDialog<TwoBtnForm>(f => ((Button)f.AcceptButton).PerformClick());
+                Items(rig)[2].PerformClick();
+                Assert.Equal("Confirmed", tree.Nodes.Cast<TreeNode>().Single().Text);
+                Assert.DoesNotContain("Yesterday on", File.ReadAllText(PresetFile(rig)));
             }
         }
 
