@@ -418,8 +418,8 @@ namespace DllEventViewMan
         }
 
         /// <summary>
-        /// Steps back one item. Returns null on an empty queue or at item 0, leaving m_nIndex
-        /// unchanged.
+        /// Steps back one item. Returns null on an empty queue, at item 0 or before the first
+        /// item (-1), leaving m_nIndex unchanged.
         /// </summary>
         public SeqPlayBackInfo GetPreviousPlayItem()
         {
@@ -428,9 +428,8 @@ namespace DllEventViewMan
                 return null;
             }
 
-            // m_nIndex of -1, before any item was played, passes this check and would be
-            // decremented to -2.
-            if (this.m_nIndex == 0)
+            // m_nIndex of -1, before any item was played, also has no item before it.
+            if (this.m_nIndex <= 0)
             {
                 return null;
             }

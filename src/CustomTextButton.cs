@@ -299,6 +299,8 @@ namespace DllEventViewMan
                     this._ShowText.ForeColor = this._ForeColorSet[tmpState];
                 }
             }
+            else
+                this._ShowText.Text = "";
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -335,9 +337,8 @@ namespace DllEventViewMan
         {
             if (BtnClick != null)
             {
-                // A click on the button raises BtnClick with the parent as sender, but a click on
-                // the label passes the button itself.
-                BtnClick(this.Parent, null);
+                // A click on the button and a click on the label both pass the button itself.
+                BtnClick(this, null);
             }
         }
 

@@ -435,6 +435,7 @@ namespace DllEventViewMan
                 m_btnBackupStop.Enabled = false;
                 m_btnBackup.Enabled = true;
                 m_btnSelectBackupFileLocation.Enabled = true;
+                m_bBackupStart = false;
                 string strFolderName = m_txtBoxBackupFileLocation.Text;
                 backupComplete = new TwoBtnForm(Language.GetInstance().GetText("STRING_RECORD_FINISHED"), MSG_IMAGE_TYPE.INFO, MSG_FORM_TYPE.TYPE_2);
                 backupComplete.MessageText = Language.GetInstance().GetText("IDS_CMS_MSG_BACKUP_COMPLETE");

@@ -77,9 +77,15 @@ namespace DllEventViewMan.Tests
                     Assert.InRange(Batches(rig), 2, 5);
                     Assert.InRange(File.ReadAllLines(csv).Length, 501, 2500);
 
+                    // once the dialog shows the run complete (the report button comes on), the run no longer counts as
+                    // running, so closing the dialog then asks for no stop and sends none
+                    Control reportButton = Rig.Field<Control>(dlg, "m_btnReport");
+                    bool bRunningWhenDone = true;
+                    reportButton.EnabledChanged += (s, e) => { if (reportButton.Enabled) bRunningWhenDone = dlg.m_bBackupStart; };
                     int nBefore = rig.Shell.Received.Count;
                     Click(dlg, "m_btnBackup");
                     Assert.True(rig.WaitFor(() => !dlg.m_bBackupStart, 30000));
+                    Assert.False(bRunningWhenDone);
                     Assert.Equal(Enumerable.Range(0, 6), rig.Shell.Received.Skip(nBefore).Where(r => r.m_nCommand == REQ_TYPE.REQ_GET_EVENT)
                         .Select(r => (LogQuery)r.m_lstData[0]).Select(q => { Assert.Equal(500u, q.m_nResCount); return (int)q.m_nResStartIndex; }));
                     Assert.Equal("100.00%", Progress(dlg));

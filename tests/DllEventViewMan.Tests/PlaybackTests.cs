@@ -221,6 +221,12 @@ namespace DllEventViewMan.Tests
             using (Rig rig = new Rig(m_strData))
             {
                 DataListViewEx list = Search(rig);
+                // a queue just built from two rows, before its first item plays, has no item to step back to
+                SeqPlayBack queue = new SeqPlayBack(null, null, () => { });
+                Rig.Click(list, MouseButtons.Left, Rig.RowOf(list, "100109"), Rig.RowOf(list, "100101"));
+                queue.SetListInfo(list.SelectedRows);
+                Assert.Equal(2, queue.GetSelectedRowCount);
+                Assert.Null(queue.GetPreviousPlayItem());
                 string[] ids = { "100109", "100113", "100118" }, cams = { "Lobby Entrance", "Lobby Desk", "Parking Level 2" };
                 Rig.Click(list, MouseButtons.Right, ids.Select(id => Rig.RowOf(list, id)).ToArray());
                 ContextMenuStrip menu = rig.Get<ContextMenuStrip>("m_ContextMenu");
