@@ -316,7 +316,7 @@ namespace DllEventViewMan
             this.OnPaintBackground(e);
             // Painting goes into an offscreen bitmap so MakeTransparent can knock out
             // TransparentColor before the result is copied to the screen. A new bitmap is
-            // allocated on every paint and is not disposed.
+            // allocated on every paint and disposed once it is drawn.
             Image imagebuffer = new Bitmap(this.Width, this.Height);
 
             using (Graphics graphics = Graphics.FromImage(imagebuffer))
@@ -331,6 +331,7 @@ namespace DllEventViewMan
 
                 e.Graphics.DrawImage(imagebuffer, 0, 0);
             }
+            imagebuffer.Dispose();
         }
 
         private void CustomTextButton_Click(Object sender, EventArgs e)
@@ -450,8 +451,9 @@ namespace DllEventViewMan
         {
             if (!_ManualStateChange)
             {
-                // State 3 selects the fourth, disabled frame of each strip.
-                ButtonState = (this.Enabled) ? 0 : 3;
+                // State 3 selects the fourth, disabled frame of each strip; a checked button
+                // returns to the pressed frame.
+                ButtonState = (this.Enabled) ? (bIsSetChecked ? 2 : 0) : 3;
             }
         }
 

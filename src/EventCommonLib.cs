@@ -122,16 +122,14 @@ namespace DllEventViewMan
                         x = (destX + destWidth);
                     }
                 }
-                // The row only advances while a further full tile still fits, so the last row
-                // starts one source height below the previous one. Example: destY 0, destHeight
-                // 25, srcHeight 10 gives rows at y 0 and 10; at y 10, 10+20 is 30, which exceeds
-                // 25, so y jumps to 25 and the loop stops, with the row at 10 covering pixels up
-                // to 20.
-                if ((y + srcHeight * 2) <= (destY + destHeight))
+                // Rows advance like the columns: a row that would cross the bottom edge is still
+                // drawn once. Example: destY 0, destHeight 25, srcHeight 10 gives rows at y 0, 10
+                // and 20; after the row at 20, 30 exceeds 25, so y jumps to 25 and the loop stops.
+                if ((y + srcHeight) <= (destY + destHeight))
                 {
                     y = y + srcHeight;
                 }
-                else if ((y + srcHeight * 2) > (destY + destHeight))
+                else if ((y + srcHeight) > (destY + destHeight))
                 {
                     y = (destY + destHeight);
                 }

@@ -114,7 +114,8 @@ namespace DllEventViewMan
             using (Label lbl = new Label())
             {
                 lbl.Text = lang.GetText("IDS_CMS_VIEW_REPORT");
-                SizeF textSize = lbl.CreateGraphics().MeasureString(lbl.Text, lbl.Font);
+                Graphics g = lbl.CreateGraphics();
+                SizeF textSize = g.MeasureString(lbl.Text, lbl.Font);
 
                 m_btnReport.Text = lang.GetText("IDS_CMS_VIEW_REPORT");
                 m_btnReport.Width = (int)textSize.Width + 20;
@@ -123,7 +124,10 @@ namespace DllEventViewMan
                 m_btnReport.Location = new System.Drawing.Point(this.Width - m_btnReport.Width - 6, m_btnReport.Location.Y);
          
 
+                // Stop, Close and Backup are measured in the dialog's font, the one they show.
+                lbl.Font = this.Font;
                 lbl.Text = " " + lang.GetText("IDS_CMS_STOP") + " ";
+                textSize = g.MeasureString(lbl.Text, lbl.Font);
                 // Centers Stop on the form. For width 475 and text width 60, X = 237 - 32 = 205.
                 // Close and Backup are then placed 5 px to the right and 10 px plus the text width
                 // to the left of it.
@@ -131,12 +135,15 @@ namespace DllEventViewMan
                 m_btnBackupStop.Width = (int)textSize.Width + 5;
 
                 lbl.Text = " " + lang.GetText("IDS_CMS_CLOSE") + " ";
+                textSize = g.MeasureString(lbl.Text, lbl.Font);
                 m_btnBackupClose.Location = new System.Drawing.Point(m_btnBackupStop.Location.X + m_btnBackupStop.Width + 5, m_btnBackupStop.Location.Y);
                 m_btnBackupClose.Width = (int)textSize.Width + 5;
 
                 lbl.Text = " " +  m_StrBackup + " ";
+                textSize = g.MeasureString(lbl.Text, lbl.Font);
                 m_btnBackup.Location = new System.Drawing.Point(m_btnBackupStop.Location.X - (int)textSize.Width - 10, m_btnBackupStop.Location.Y);
                 m_btnBackup.Width = (int)textSize.Width + 5;
+                g.Dispose();
             }
             #endregion
         }
@@ -542,8 +549,8 @@ namespace DllEventViewMan
 
             bool deviceCheck = false, acsCheck = false, doorCheck = false, visCheck = false, NvrCheck = false, deviceSumCheck = false;
 
-            // Each category is named only once, whatever the number of event types in it. The
-            // comma is decided by the loop index, not by whether text was already added.
+            // Each category is named only once, whatever the number of event types in it. A comma
+            // goes before a name only when text was already added.
             for (int i = 0; i < m_LogQuery.m_lstEvtTypeInfo.Count; i++)
             {
                 // Types that are not in the event table, or that have no name, add nothing to the
@@ -566,7 +573,7 @@ namespace DllEventViewMan
 
                             string strSystem = Language.GetInstance().GetText("IDS_CMS_SYSTEM");
 
-                            if (i != 0)
+                            if (m_ReportTxt.EventTypeValue != "")
                                 m_ReportTxt.EventTypeValue += ", " + strSystem;
                             else
                                 m_ReportTxt.EventTypeValue = strSystem;
@@ -611,7 +618,7 @@ namespace DllEventViewMan
                                 
                                 string strCameraSystem = Language.GetInstance().GetText("IDS_CMS_CAMERA") + " " + Language.GetInstance().GetText("IDS_CMS_SYSTEM");
                                 
-                                if ( i != 0 )
+                                if ( m_ReportTxt.EventTypeValue != "" )
                                     m_ReportTxt.EventTypeValue += ", " + strCameraSystem;
                                 else 
                                     m_ReportTxt.EventTypeValue = strCameraSystem;
@@ -622,7 +629,7 @@ namespace DllEventViewMan
                         if (!acsCheck)
                         {
                             acsCheck = true;
-                            if (i != 0)
+                            if (m_ReportTxt.EventTypeValue != "")
                                 m_ReportTxt.EventTypeValue += ", " + Language.GetInstance().GetText("IDS_CMS_ACCESS_CONTROL");
                             else
                                 m_ReportTxt.EventTypeValue = Language.GetInstance().GetText("IDS_CMS_ACCESS_CONTROL");
@@ -633,7 +640,7 @@ namespace DllEventViewMan
                         if (!doorCheck)
                         {
                             doorCheck = true;
-                            if (i != 0)
+                            if (m_ReportTxt.EventTypeValue != "")
                                 m_ReportTxt.EventTypeValue += ", " + Language.GetInstance().GetText("IDS_CMS_DOOR");
                             else
                                 m_ReportTxt.EventTypeValue = Language.GetInstance().GetText("IDS_CMS_DOOR");
@@ -644,7 +651,7 @@ namespace DllEventViewMan
                         if (!NvrCheck)
                         {
                             NvrCheck = true;
-                            if (i != 0)
+                            if (m_ReportTxt.EventTypeValue != "")
                                 m_ReportTxt.EventTypeValue += ", " + "INTERCOM";
                             else
                                 m_ReportTxt.EventTypeValue = "INTERCOM";
@@ -667,7 +674,7 @@ namespace DllEventViewMan
                         {
                             visCheck = true;
 
-                            if (i != 0)
+                            if (m_ReportTxt.EventTypeValue != "")
                                 m_ReportTxt.EventTypeValue += ", " + evtInfoName;
                             else
                                 m_ReportTxt.EventTypeValue = evtInfoName;
@@ -675,7 +682,7 @@ namespace DllEventViewMan
                     }
                     else
                     {
-                        if (i != 0)
+                        if (m_ReportTxt.EventTypeValue != "")
                             m_ReportTxt.EventTypeValue += ", " + evtInfoName;
                         else
                             m_ReportTxt.EventTypeValue = evtInfoName;
