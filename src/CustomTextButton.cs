@@ -299,6 +299,8 @@ namespace DllEventViewMan
                     this._ShowText.ForeColor = this._ForeColorSet[tmpState];
                 }
             }
+            else
+                this._ShowText.Text = "";
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -314,7 +316,7 @@ namespace DllEventViewMan
             this.OnPaintBackground(e);
             // Painting goes into an offscreen bitmap so MakeTransparent can knock out
             // TransparentColor before the result is copied to the screen. A new bitmap is
-            // allocated on every paint and is not disposed.
+            // allocated on every paint and disposed once it is drawn.
             Image imagebuffer = new Bitmap(this.Width, this.Height);
 
             using (Graphics graphics = Graphics.FromImage(imagebuffer))
@@ -329,15 +331,15 @@ namespace DllEventViewMan
 
                 e.Graphics.DrawImage(imagebuffer, 0, 0);
             }
+            imagebuffer.Dispose();
         }
 
         private void CustomTextButton_Click(Object sender, EventArgs e)
         {
             if (BtnClick != null)
             {
-                // A click on the button raises BtnClick with the parent as sender, but a click on
-                // the label passes the button itself.
-                BtnClick(this.Parent, null);
+                // A click on the button and a click on the label both pass the button itself.
+                BtnClick(this, null);
             }
         }
 
@@ -449,8 +451,9 @@ namespace DllEventViewMan
         {
             if (!_ManualStateChange)
             {
-                // State 3 selects the fourth, disabled frame of each strip.
-                ButtonState = (this.Enabled) ? 0 : 3;
+                // State 3 selects the fourth, disabled frame of each strip; a checked button
+                // returns to the pressed frame.
+                ButtonState = (this.Enabled) ? (bIsSetChecked ? 2 : 0) : 3;
             }
         }
 
