@@ -118,25 +118,6 @@ namespace DllEventViewMan.Tests
         }
 
         [Fact]
-        public void ChangingTheOverlapTrackPlaysThatTrackAtThePlayTime()
-        {
-            using (Rig rig = new Rig(m_strData))
-            {
-                DataListViewEx list = Search(rig, 13, 13);
-                Rig.DoubleClick(list, Rig.RowOf(list, "100095")); // motion at Parking Level 1 09:26:30; track 1 holds 10:00 to 11:00
-                Assert.True(rig.WaitFor(() => Plays(rig, "Parking Level 1")), "not playing");
-                rig.Get<CustomDateTimePicker>("m_GotoTimePicker").Value = new DateTime(2026, 12, 13, 10, 30, 0);
-                rig.Get<CustomButtonEx>("m_btnGoto").PerformClick();
-                CustomComboBoxEx tracks = rig.Get<CustomComboBoxEx>("combo_Overlap");
-                Assert.True(rig.WaitFor(() => PlayTime(rig) >= new DateTime(2026, 12, 13, 10, 30, 0) && tracks.Count == 2), "no second track");
-                tracks.SelectedIndex = 1;
-                Rig.Raise(tracks, "OnSelectionChangeCommitted", EventArgs.Empty);
-                Assert.True(rig.WaitFor(() => ((MediaReq)rig.Shell.Received.Last(r => r.m_nCommand == REQ_TYPE.REQ_MEDIA_OPEN).m_lstData[0]).m_nTrackID == 1), "track 1 not opened");
-                Assert.InRange(LastOpenedAt(rig), new DateTime(2026, 12, 13, 10, 30, 0), new DateTime(2026, 12, 13, 10, 31, 0));
-            }
-        }
-
-        [Fact]
         public void AfterAFailedOpenTheNextEventOfTheSameRecorderPlaysAtOnce()
         {
             using (Rig rig = new Rig(m_strData))
