@@ -392,7 +392,7 @@ namespace DllEventViewMan
 
                 if (selectedLogObj != null)
                 {
-                    // The confirm button stays disabled for log-only entries (but type 3002) and
+                    // The confirm button stays disabled for log entries of any type but 3002, and
                     // for type 6000.
                     if ((selectedLogObj.m_strStatus == "LOG" && selectedLogObj.m_nType != 3002) ||
                         (selectedLogObj.m_strStatus == "Log" && selectedLogObj.m_nType != 3002) ||
