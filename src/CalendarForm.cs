@@ -1,5 +1,5 @@
-// Own type missing from the first commit, written from how EventViewMan uses it (CalForm/EndCalForm, 5.cs:548,
-// 6.cs:687, 9.cs:544): a borderless pop-up month calendar that reports the picked date as a "yyyy-MM-dd" string.
+// A borderless pop-up month calendar for the search panel's start and end dates (CalForm/EndCalForm); it reports
+// the picked date as a "yyyy-MM-dd" string.
 using System;
 using System.Windows.Forms;
 

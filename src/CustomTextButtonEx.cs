@@ -1,5 +1,4 @@
-// Own type missing from the first commit, written from how the Designers use it: the own CustomTextButton with the
-// look number (Style) the Designer sets.
+// The own CustomTextButton with the look number (Style) that the Designers set.
 namespace DllEventViewMan
 {
     public class CustomTextButtonEx : CustomTextButton

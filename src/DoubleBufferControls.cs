@@ -1,5 +1,4 @@
-// Own types missing from the first commit, written from how the Designer uses them: a Panel and a Label that paint
-// double-buffered.
+// A Panel and a Label that paint double-buffered, as the Designer uses them.
 using System.Windows.Forms;
 
 namespace DllEventViewMan

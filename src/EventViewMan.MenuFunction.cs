@@ -1,4 +1,4 @@
-// Handler missing from the first commit: Res_ShowViewer (6.cs:726) detaches it from m_xScreen.OnNotifyMenuFunction
+// The player screen's menu notification, which Res_ShowViewer detaches from m_xScreen.OnNotifyMenuFunction
 // (XScreenCtrl.NotifyMenuFunction). The event viewer offers no menu on its player screen, so it does nothing.
 using System;
 

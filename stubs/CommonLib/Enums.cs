@@ -154,7 +154,7 @@ namespace CommonLib
     // the side trees of devices, sensors, alarm outputs and POS units
     public enum TREE_TYPE { NONE, DEVICE, SENSOR, ALARM, EPOS }
 
-    // sent as the event-action request's m_nParam; 4 routes the answer to Res_SetEventInfo (8.cs:263)
+    // sent as the event-action request's m_nParam; 4 routes the answer to Res_SetEventInfo
     public enum EXTERNAL_EVENT_ACTION_TYPE { NONE, EXTERNAL_EVENT_ACTION_TYPE_SEQ_PLAYBACK_CAMERA = 4 }
 
     public enum NODE_TYPE : uint { NODE_ALLCAMERAS = 1, FEDERATION_SERVER, FEDERATION_SITE }
