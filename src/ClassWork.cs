@@ -269,7 +269,7 @@ namespace DllEventViewMan
             // tag is not an EventLogTagObj, or whose first cell is not an integer, are left out.
             SortedList<int, EventLogTagObj> itemsSorted = new SortedList<int, EventLogTagObj>();
 
-            for (int i = (int)(items.Count - 1); i >= 0; i--)
+            for (int i = items.Count - 1; i >= 0; i--)
             {
                 tag = items[i].Tag as EventLogTagObj;
                 if (tag != null)
@@ -284,7 +284,7 @@ namespace DllEventViewMan
 
             // Walks the sorted keys from highest to lowest, so the queue is filled in descending
             // first-cell order.
-            for (int i = (int)(itemsSorted.Count - 1); i >= 0; i--)
+            for (int i = itemsSorted.Count - 1; i >= 0; i--)
             {
                 tag = itemsSorted.Values[i];
                 if (tag != null)

@@ -191,14 +191,14 @@ namespace DllEventViewMan
             {
                 if (EventViewerEventMap.IsUserType(type))
                 {
-                    if (list.Contains((LOG_TYPE)(LOG_TYPE.LOG_ROOT_USER)))
+                    if (list.Contains(LOG_TYPE.LOG_ROOT_USER))
                     {
                         return true;
                     }
                 }
                 if (EventViewerEventMap.IsSystemType(type))
                 {
-                    if (list.Contains((LOG_TYPE)(LOG_TYPE.LOG_ROOT_SYSTEM)))
+                    if (list.Contains(LOG_TYPE.LOG_ROOT_SYSTEM))
                     {
                         return true;
                     }
@@ -208,8 +208,8 @@ namespace DllEventViewMan
                     // For sensor types the answer is always final here. The sensor root or
                     // video-loss entry selects every sensor type; otherwise the type itself must
                     // be in the list.
-                    if (list.Contains((LOG_TYPE)(LOG_TYPE.LOG_ROOT_SENSOR))
-                        || list.Contains((LOG_TYPE)(LOG_TYPE.LOG_SENSOR_VIDEOLOSS)))
+                    if (list.Contains(LOG_TYPE.LOG_ROOT_SENSOR)
+                        || list.Contains(LOG_TYPE.LOG_SENSOR_VIDEOLOSS))
                     {
                         return true;
                     }
@@ -224,14 +224,14 @@ namespace DllEventViewMan
                 }
                 if (EventViewerEventMap.IsHAType(type))
                 {
-                    if (list.Contains((LOG_TYPE)(LOG_TYPE.LOG_ROOT_HA)))
+                    if (list.Contains(LOG_TYPE.LOG_ROOT_HA))
                     {
                         return true;
                     }
                 }
                 if (EventViewerEventMap.IsDeviceType(type))
                 {
-                    if (list.Contains((LOG_TYPE)(LOG_TYPE.LOG_ROOT_DEVICE)))
+                    if (list.Contains(LOG_TYPE.LOG_ROOT_DEVICE))
                     {
                         return true;
                     }

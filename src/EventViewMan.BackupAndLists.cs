@@ -49,7 +49,7 @@ namespace DllEventViewMan {
 			// is used whole.
 			logQuery.m_strLogBackupFileName = FilePath.Substring(FilePath.LastIndexOf("\\") + 1);
 			logQuery.m_strLogBackupFilePath = FilePath;
-			logQuery.m_nResCount = 500;
+			logQuery.m_nResCount = COUNT_LOG_BACKUP;
 			requestObj.m_lstData.Add(logQuery);
 			base.Request(ref requestObj);
 		}
@@ -123,7 +123,7 @@ namespace DllEventViewMan {
 			try {
 				// The cancel check and its reset to 0 happen under the same lock, so a cancel that
 				// arrives between batches drops this answer and no further batch is requested.
-				Monitor.Enter((object)this.currentCountLocker, ref lockTaken);
+				Monitor.Enter(this.currentCountLocker, ref lockTaken);
 				if (this.m_nCurrentCount == -1) {
 					bCanceled = true;
 					this.m_nCurrentCount = 0;
@@ -131,7 +131,7 @@ namespace DllEventViewMan {
 			}
 			finally {
 				if (lockTaken) {
-					Monitor.Exit((object)this.currentCountLocker);
+					Monitor.Exit(this.currentCountLocker);
 				}
 			}
 			if (!bCanceled) {
@@ -141,12 +141,12 @@ namespace DllEventViewMan {
 				if (logQuery.m_nTotalCount == 0u) {
 					bool lockTaken4 = false;
 					try {
-						Monitor.Enter((object)this.currentCountLocker, ref lockTaken4);
+						Monitor.Enter(this.currentCountLocker, ref lockTaken4);
 						this.m_nCurrentCount = 0;
 					}
 					finally {
 						if (lockTaken4) {
-							Monitor.Exit((object)this.currentCountLocker);
+							Monitor.Exit(this.currentCountLocker);
 						}
 					}
 					this.m_frmEventLogBackup.SetBackupProcess(-1.0);
@@ -173,12 +173,12 @@ namespace DllEventViewMan {
 						if (bOpenFailed) {
 							bool lockTaken5 = false;
 							try {
-								Monitor.Enter((object)this.currentCountLocker, ref lockTaken5);
+								Monitor.Enter(this.currentCountLocker, ref lockTaken5);
 								this.m_nCurrentCount = 0;
 							}
 							finally {
 								if (lockTaken5) {
-									Monitor.Exit((object)this.currentCountLocker);
+									Monitor.Exit(this.currentCountLocker);
 								}
 							}
 							this.m_frmEventLogBackup.SetBackupProcess(-4.0);
@@ -203,21 +203,21 @@ namespace DllEventViewMan {
 					}
 					// Rows are numbered from one across batches: batch index 2 with 500 per batch
 					// starts at row 2 * 500 + 1 = 1001.
-					this.SetData(ref this.m_DisabledDataListView, logQuery, logQuery.m_nResStartIndex * 500u + 1u, false);
+					this.SetData(ref this.m_DisabledDataListView, logQuery, logQuery.m_nResStartIndex * COUNT_LOG_BACKUP + 1u, false);
 					int nTotalPages = 0;
 					double dProgress = 0.0;
 					bool lockTaken6 = false;
 					try {
-						Monitor.Enter((object)this.currentCountLocker, ref lockTaken6);
+						Monitor.Enter(this.currentCountLocker, ref lockTaken6);
 						this.m_nCurrentCount++;
 						// Pages are rounded up: 1234 events give ceil(1234 / 500) = 3 batches, so
 						// after the first batch the progress is 1 / 3 * 100, about 33.3.
-						nTotalPages = Convert.ToInt32(Math.Ceiling((double)logQuery.m_nTotalCount / 500.0));
-						dProgress = (double)this.m_nCurrentCount / (double)nTotalPages * 100.0;
+						nTotalPages = Convert.ToInt32(Math.Ceiling((double)logQuery.m_nTotalCount / COUNT_LOG_BACKUP));
+						dProgress = (double)this.m_nCurrentCount / nTotalPages * 100.0;
 					}
 					finally {
 						if (lockTaken6) {
-							Monitor.Exit((object)this.currentCountLocker);
+							Monitor.Exit(this.currentCountLocker);
 						}
 					}
 					// Free space is read before progress is reported. If it runs short, no next
@@ -233,12 +233,12 @@ namespace DllEventViewMan {
 						this.m_csvWriter = null;
 						bool lockTaken7 = false;
 						try {
-							Monitor.Enter((object)this.currentCountLocker, ref lockTaken7);
+							Monitor.Enter(this.currentCountLocker, ref lockTaken7);
 							this.m_nCurrentCount = 0;
 						}
 						finally {
 							if (lockTaken7) {
-								Monitor.Exit((object)this.currentCountLocker);
+								Monitor.Exit(this.currentCountLocker);
 							}
 						}
 						this.m_frmEventLogBackup.SetCountingEvent(this.m_CountEventreport);
@@ -258,13 +258,13 @@ namespace DllEventViewMan {
 						logQuery2.m_strLogBackupFilePath = "bbbb.csv";
 						bool lockTaken8 = false;
 						try {
-							Monitor.Enter((object)this.currentCountLocker, ref lockTaken8);
+							Monitor.Enter(this.currentCountLocker, ref lockTaken8);
 							// The request is sent while the lock is held, so a cancel that set -1
 							// after this batch was counted still wins. The next start index equals
 							// the number of batches already written.
 							if (this.m_nCurrentCount != -1) {
 								logQuery2.m_nResStartIndex = (uint)this.m_nCurrentCount;
-								logQuery2.m_nResCount = 500u;
+								logQuery2.m_nResCount = COUNT_LOG_BACKUP;
 								requestObj.m_lstData.Add(logQuery2);
 								base.Request(ref requestObj);
 							}
@@ -274,7 +274,7 @@ namespace DllEventViewMan {
 						}
 						finally {
 							if (lockTaken8) {
-								Monitor.Exit((object)this.currentCountLocker);
+								Monitor.Exit(this.currentCountLocker);
 							}
 						}
 					}
@@ -628,7 +628,7 @@ namespace DllEventViewMan {
 						// In reverse mode, playback starts at the event time minus the post-event
 						// time if the GIS flag is set, and otherwise at the event time plus the
 						// post-event time.
-						this.m_CurrentPlayerInfo.timestamp = previousPlayItem.m_SysTime.AddSeconds((double)this.m_seqPlayBack.m_nPostEventTime * -1.0);
+						this.m_CurrentPlayerInfo.timestamp = previousPlayItem.m_SysTime.AddSeconds(this.m_seqPlayBack.m_nPostEventTime * -1.0);
 						this.m_seqPlayBack.m_bGISLeft = false;
 						this.m_seqPlayBack.m_bReverse = false;
 					}
@@ -678,7 +678,7 @@ namespace DllEventViewMan {
 					this.m_CurrentPlayerInfo.uid = nextPlayItem.UID;
 					// In forward mode, playback starts m_nPreEventTime seconds before the event:
 					// with an event at 10:00:30 and a pre-event time of 10, it starts at 10:00:20.
-					this.m_CurrentPlayerInfo.timestamp = nextPlayItem.m_SysTime.AddSeconds((double)this.m_seqPlayBack.m_nPreEventTime * -1.0);
+					this.m_CurrentPlayerInfo.timestamp = nextPlayItem.m_SysTime.AddSeconds(this.m_seqPlayBack.m_nPreEventTime * -1.0);
 					this.m_nReqId = nextPlayItem.m_nParentUID;
 					this.m_seqPlayBack.m_bIsFirstFrame = true;
 					this.m_seqPlayBack.m_bIsStopSeqPlayCmd = false;

@@ -394,7 +394,6 @@ namespace DllEventViewMan
             }
 
             filter.m_nLogUID = item.m_nLogUid;
-            BaseUnit bu = m_DataCenter.FindParentChannel(item.m_nUID, CHANNEL_TYPE.MAN_SERVER);
             RequestObj request = new RequestObj(REQ_TYPE.LOG_CONTACT);            
             // Kept so the history reply can be matched to the entry it was asked for.
             m_HistoryLog = item.CurrentLog;

@@ -246,12 +246,7 @@ namespace DllEventViewMan
                                 }
                                 else
                                 {
-                                    // The elapsed time around ReceiveLogResult is measured but
-                                    // never used.
-                                    DateTime now = DateTime.Now;
                                     this.ReceiveLogResult(ResObj);
-                                    DateTime time2 = DateTime.Now;
-                                    TimeSpan span = (TimeSpan)(time2 - now);
                                 }
                             }
                             break;

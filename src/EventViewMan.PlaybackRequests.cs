@@ -400,7 +400,7 @@ namespace DllEventViewMan
            
 
             MedReq.m_nScreenID = m_xScreen.nScreenID;
-            MedReq.m_nTileID = (uint)1;
+            MedReq.m_nTileID = 1;
             MedReq.ParentUuid = Pid;
             MediaReq.TimeInfo TimeInfoObj = new MediaReq.TimeInfo();
             TimeInfoObj.m_tStart = time;

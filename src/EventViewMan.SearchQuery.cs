@@ -140,7 +140,7 @@ namespace DllEventViewMan
             // Page count is the total rounded up: 250 results at 100 per page gives ceil(2.5) = 3
             // pages. m_nPage is zero-based, so page index 2 is the last. A total of 0 gives 0
             // pages, which also counts as the last page.
-            int Pagecount = System.Convert.ToInt32(Math.Ceiling((double)((double)m_nTotalCount / (double)m_nLogQueryCount)));
+            int Pagecount = System.Convert.ToInt32(Math.Ceiling((double)m_nTotalCount / m_nLogQueryCount));
 
             if (Pagecount <= m_nPage + 1)
                 return true;
@@ -463,8 +463,6 @@ namespace DllEventViewMan
         {
             LogQuery ReportViewFilter = new LogQuery();
             Search_Log_Type = LOG_TYPE.LOG_INPLACE;
-
-            RequestObj ReqObj = new RequestObj(REQ_TYPE.REQ_PROC_LOG);
 
             ReportViewFilter.m_tStart = m_LiveSideMenu.EvtSearchPanel.GetStartTime();
             ReportViewFilter.m_tEnd = m_LiveSideMenu.EvtSearchPanel.GetEndTime();

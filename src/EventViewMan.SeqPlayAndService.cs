@@ -368,7 +368,7 @@ namespace DllEventViewMan
         public override int AcceptInput(IManInput Input)
         {
             // Each input gets its own sink, and it is kept in m_lstInputSink for later use.
-            IManInputSink pInputSink = (IManInputSink)new IEventInputSink(this, Input.ManType);
+            IManInputSink pInputSink = new IEventInputSink(this, Input.ManType);
             m_lstInputSink.Add(pInputSink);
             pInputSink.AcceptInput(Input);
             return 0;

@@ -212,7 +212,7 @@ namespace DllEventViewMan
             }
 
             medReq.m_nScreenID = (UInt32)m_xScreen.nScreenID;
-            medReq.m_nTileID = (UInt32)1;
+            medReq.m_nTileID = 1;
             medReq.ParentUuid = Pid;
             medReq.m_nTrackID = nTrackID; 
             MediaReq.TimeInfo timeInfo = new MediaReq.TimeInfo();

@@ -70,7 +70,7 @@ namespace DllEventViewMan
             QueryData = _LogQuery;
             if (p != null)
             {
-                p.SetData(ref LiveEventListView, QueryData, (uint)1, true);
+                p.SetData(ref LiveEventListView, QueryData, 1, true);
             }
         }
 
