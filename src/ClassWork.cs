@@ -185,17 +185,17 @@ namespace DllEventViewMan
             return bFind;
         }
 
-        public SeqPlayBack(Dele_TimerCallback d, Dele_ReqEventAction d1, Dele_TimerCallback d2)
+        public SeqPlayBack(Dele_TimerCallback timerCallback, Dele_ReqEventAction reqEventAction, Dele_TimerCallback startCallback)
         {
             this.m_timer.Elapsed += new System.Timers.ElapsedEventHandler(m_timer_Elapsed);
             // A media open that takes longer than 10 seconds counts as a failure.
             m_timer.Interval = 10 * 1000;
 
-            this.callback = d;
+            this.callback = timerCallback;
 
-            this.D_ReqEventAction = d1;
+            this.D_ReqEventAction = reqEventAction;
 
-            this.StartCallback = d2;
+            this.StartCallback = startCallback;
         }
 
         private SeqPlayBack()

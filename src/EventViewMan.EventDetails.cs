@@ -717,14 +717,14 @@ namespace DllEventViewMan
         {
             // Collects the GUIDs of checked leaves below the given roots. Checked recorders are
             // also added to lstDeviceOnly for device-name search.
-            List<Guid> m_LstChildrenNode = new List<Guid>();
+            List<Guid> lstChildrenNode = new List<Guid>();
             foreach (TreeNode node in _node)
             {
-                GetChildrenNode(node, ref m_LstChildrenNode, ref lstDeviceOnly);
+                GetChildrenNode(node, ref lstChildrenNode, ref lstDeviceOnly);
             }
-            return m_LstChildrenNode;
+            return lstChildrenNode;
         }
-        public void GetChildrenNode(TreeNode _node , ref List<Guid> m_LstChildrenNode, ref List<Guid> lstDeviceOnly)
+        public void GetChildrenNode(TreeNode _node , ref List<Guid> lstChildrenNode, ref List<Guid> lstDeviceOnly)
         {
             if (_node.Checked == true)
             {
@@ -744,17 +744,17 @@ namespace DllEventViewMan
                             {
                                 // The recorder's own GUID is added before its children, and the
                                 // same value is mirrored into lstDeviceOnly.
-                                m_LstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
-                                lstDeviceOnly.Add(m_LstChildrenNode[m_LstChildrenNode.Count - 1]);
+                                lstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
+                                lstDeviceOnly.Add(lstChildrenNode[lstChildrenNode.Count - 1]);
                             }
-                            GetChildrenNode(_node.Nodes[i], ref m_LstChildrenNode, ref lstDeviceOnly);
+                            GetChildrenNode(_node.Nodes[i], ref lstChildrenNode, ref lstDeviceOnly);
                         }
                         else
                         {
                             // Non-container children are added whether checked or not, because
                             // their parent is checked. Guid.Parse throws if a node name is not a
                             // GUID.
-                            m_LstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
+                            lstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
                         }
                     }
                 }
@@ -764,7 +764,7 @@ namespace DllEventViewMan
                     bool bret = Guid.TryParse(_node.Name, out uid);
                     if (bret)
                     {
-                        m_LstChildrenNode.Add(Guid.Parse(_node.Name));
+                        lstChildrenNode.Add(Guid.Parse(_node.Name));
                     }
                     else
                     {
@@ -772,7 +772,7 @@ namespace DllEventViewMan
                         // skipped.
                         if (_node.Name == "0")
                         {
-                            m_LstChildrenNode.Add(Guid.Empty);
+                            lstChildrenNode.Add(Guid.Empty);
                         }
                     }
                 }
@@ -786,17 +786,17 @@ namespace DllEventViewMan
                     {
                         if (type == typeof(CommonLib.Channels.Recorder) && _node.Nodes[i].Checked == true)
                         {
-                            m_LstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
-                            lstDeviceOnly.Add(m_LstChildrenNode[m_LstChildrenNode.Count - 1]);
+                            lstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
+                            lstDeviceOnly.Add(lstChildrenNode[lstChildrenNode.Count - 1]);
                         }
-                        GetChildrenNode(_node.Nodes[i], ref m_LstChildrenNode, ref lstDeviceOnly);
+                        GetChildrenNode(_node.Nodes[i], ref lstChildrenNode, ref lstDeviceOnly);
                     }
                     else
                     {
                         TreeNode Child = _node.Nodes[i];
                         if (Child.Checked == true)
                         {
-                            m_LstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
+                            lstChildrenNode.Add(Guid.Parse(_node.Nodes[i].Name));
                         }
                         else if (Child.GetNodeCount(true) > 0)
                         {
@@ -804,7 +804,7 @@ namespace DllEventViewMan
                             {
                                 if (Child.Nodes[j].Checked == true)
                                 {
-                                    m_LstChildrenNode.Add(Guid.Parse(Child.Nodes[j].Name));
+                                    lstChildrenNode.Add(Guid.Parse(Child.Nodes[j].Name));
                                 }
                             }
                         }

@@ -39,15 +39,15 @@ namespace DllEventViewMan
 				m_btnGISRight.Visible = true;
 			}
 
-			// The list views and split container shrink only once. m_bNotCreated guards this so
+			// The list views and split container shrink only once. m_bListsEnlarged guards this so
 			// that calling the method again does not keep cutting 105/90 pixels off the same
 			// controls.
-			if(m_bNotCreated == true)
+			if(m_bListsEnlarged == true)
 			{
 				this.m_EventSearchListView.Height = this.m_EventSearchListView.Height - 105;
 				this.m_LiveEventListView.Height = this.m_LiveEventListView.Height - 105;
 				m_LiveSplitContainer.Height = m_LiveSplitContainer.Height - 90;
-				m_bNotCreated = false;
+				m_bListsEnlarged = false;
 			}
 
 			// The paging row sits just under the resized search list, so it must be placed after

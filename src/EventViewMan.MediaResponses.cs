@@ -478,9 +478,9 @@ namespace DllEventViewMan
                     // so a close response that arrives quickly still finds a handle to signal.
                     lock (this._handleLock)
                     {
-                        if (this.handle1 == null)
+                        if (this.m_MediaCloseHandle == null)
                         {
-                            this.handle1 = new ManualResetEvent(false);
+                            this.m_MediaCloseHandle = new ManualResetEvent(false);
                         }
                     }
                     // Marks the close as user-initiated so Res_MediaClose skips the automatic
@@ -491,17 +491,17 @@ namespace DllEventViewMan
                     // Waits at most 500 ms for Res_MediaClose to signal the handle; if no close
                     // response arrives in time, execution continues and the handle is disposed
                     // anyway.
-                    this.handle1.WaitOne(500);
+                    this.m_MediaCloseHandle.WaitOne(500);
 
                     // Res_MediaClose calls Set under the same lock and checks for null, so
                     // disposing here cannot race with a Set on a disposed handle.
                     lock (this._handleLock)
                     {
-                        if (this.handle1 != null)
+                        if (this.m_MediaCloseHandle != null)
                         {
-                            this.handle1.Close();
-                            this.handle1.Dispose();
-                            this.handle1 = null;
+                            this.m_MediaCloseHandle.Close();
+                            this.m_MediaCloseHandle.Dispose();
+                            this.m_MediaCloseHandle = null;
                         }
                     }
 
@@ -577,9 +577,9 @@ namespace DllEventViewMan
 
                     lock (this._handleLock)
                     {
-                        if (this.handle1 != null)
+                        if (this.m_MediaCloseHandle != null)
                         {
-                            this.handle1.Set();
+                            this.m_MediaCloseHandle.Set();
                         }
                     }
                     PlayBackUIEnable(false);

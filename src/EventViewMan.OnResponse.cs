@@ -792,9 +792,9 @@ namespace DllEventViewMan
                                 else
                                 {
                                     // When GIS rights are taken away, a licensed map layout falls
-                                    // back to the plain location layout, once the form has been
-                                    // created.
-                                    if (this.m_bGoogleLicensed && (base.WindowState != FormWindowState.Minimized) && !this.m_bNotCreated)
+                                    // back to the plain location layout while the lists are not
+                                    // enlarged.
+                                    if (this.m_bGoogleLicensed && (base.WindowState != FormWindowState.Minimized) && !this.m_bListsEnlarged)
                                     {
                                         this.InitControlLocation();
                                         this.RelocateControls();
@@ -875,12 +875,12 @@ namespace DllEventViewMan
         /// </summary>
         public void UpdateCameraCombo()
         {
-            List<Guid> m_ListAlarmCam = new List<Guid>();
+            List<Guid> lstAlarmCam = new List<Guid>();
             for (int i = 0; i < this.m_ListAlaramCam.Count; i++)
             {
-                m_ListAlarmCam.Add(this.m_ListAlaramCam[i]);
+                lstAlarmCam.Add(this.m_ListAlaramCam[i]);
             }
-            this.GetLinkedCameraName(m_ListAlarmCam);
+            this.GetLinkedCameraName(lstAlarmCam);
             this.SetCamreaCombo(true);
         }
     }

@@ -728,9 +728,9 @@ namespace DllEventViewMan
         public void SetData(ref DataListViewEx target, LogQuery source, uint nStartIndex, bool bHistory)
         {
             // Numbering is 1-based, so a start index of 0 is treated as 1.
-            uint m_nIndex = nStartIndex;
-            if (m_nIndex == 0)
-                m_nIndex = 1;
+            uint nIndex = nStartIndex;
+            if (nIndex == 0)
+                nIndex = 1;
 
             try
             {
@@ -752,7 +752,7 @@ namespace DllEventViewMan
                         }
                     }
 
-                    EventLogTagObj tagObj = InsertEvents.GetEventLogTagObj(info, m_nIndex, true);
+                    EventLogTagObj tagObj = InsertEvents.GetEventLogTagObj(info, nIndex, true);
 
                     if (tagObj != null)
                     {
@@ -842,7 +842,7 @@ namespace DllEventViewMan
                         }
                         // The index advances only when a tag object was built. Rows for which
                         // GetEventLogTagObj returns null are not numbered.
-                        m_nIndex++;
+                        nIndex++;
                     }
                 }
 

@@ -732,14 +732,14 @@ namespace DllEventViewMan
                 // referenced.
                 SystemEvents.DisplaySettingsChanged -= new System.EventHandler(SystemEvents_DisplaySettingsChanged);
 
-                // handle1 is shared with other threads, so it is closed under _handleLock.
+                // m_MediaCloseHandle is shared with other threads, so it is closed under _handleLock.
                 lock (_handleLock)
                 {
-                    if (handle1 != null)
+                    if (m_MediaCloseHandle != null)
                     {
-                        handle1.Close();
-                        handle1.Dispose();
-                        handle1 = null;
+                        m_MediaCloseHandle.Close();
+                        m_MediaCloseHandle.Dispose();
+                        m_MediaCloseHandle = null;
                     }                   
                 }
 

@@ -45,7 +45,7 @@ namespace DllEventViewMan
 		private DllGoogleMapViewerMan.GoogleMapFileManagemenet m_FileManage;
 		private List<string> m_strSearchGISList;
 		private bool bIsFirst = true;
-		private bool m_bNotCreated = false;
+		private bool m_bListsEnlarged = false;
 
 		private System.Windows.Forms.ContextMenuStrip m_ContextMenu;
 		/// <summary>
@@ -198,7 +198,7 @@ namespace DllEventViewMan
         private bool m_bIsPlaySeqEnter;
         private Dictionary<int, string> m_lstKeywordList;
         private object _handleLock = new object();
-        private ManualResetEvent handle1;
+        private ManualResetEvent m_MediaCloseHandle;
         private bool isMediaCloseByUser;
         private bool m_bGooglePermission;
         private bool m_bIsSearch;
@@ -609,12 +609,12 @@ namespace DllEventViewMan
 
             // The lists and split container grow only on the first call, after which the flag is
             // set. Without it, every relayout would add another 105, 105 and 90 pixels.
-            if (!m_bNotCreated)
+            if (!m_bListsEnlarged)
             {
                 m_EventSearchListView.Height += 105;
                 m_LiveEventListView.Height += 105;
                 m_LiveSplitContainer.Height += 90;
-                m_bNotCreated = true;
+                m_bListsEnlarged = true;
             }
 
             // The map host is hidden here. SetGoogleUI makes it visible again when the map is

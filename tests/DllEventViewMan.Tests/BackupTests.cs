@@ -68,7 +68,7 @@ namespace DllEventViewMan.Tests
                         if (progress.Text == "" || progress.Text == "0.00%") return;
                         progress.TextChanged -= stop;
                         Action ok = () => ((Button)Application.OpenForms.OfType<TwoBtnForm>().Last(f => f.Visible).AcceptButton).PerformClick();
-                        dlg.BeginInvoke((Action)(() => { dlg.BeginInvoke(ok); Click(dlg, "m_btnBackupStop"); }));
+                        dlg.BeginInvoke(() => { dlg.BeginInvoke(ok); Click(dlg, "m_btnBackupStop"); });
                     };
                     Click(dlg, "m_btnBackup");
                     Assert.True(rig.WaitFor(() => !dlg.m_bBackupStart));
